@@ -1,0 +1,15 @@
+public class GameFilter
+{
+    public GameFilter(string str)
+    {
+        _str = str;
+    }
+
+    private string _str;
+
+    public string str
+    {
+        set { _str = value; }
+        get { return _str; }
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Holds no members; the state values used are in SettingFormState.
+/// </summary>
+public class StateEnum
+{
+
+    public StateEnum()
+    {
+    }
+}
