@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameMessage;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -1692,7 +1691,7 @@ public class CommonParent : MonoBehaviour
         MessageStruct.GetPropNum gpn = new MessageStruct.GetPropNum();
         gpn.propID = id;
         this.SendData<MessageStruct.GetPropNum>
-        (gpn, (int)MessageID.MainID.MSG_MAIN_HALL, (int)MessageID.AssistantID.ASS_PROP_NUM);
+        (gpn, (int)MessageID.MainID.MSG_MAIN_HALL, (int)MessageID.AssistantID.GET_PROP_COUNT);
     }
 
     /// <summary>
@@ -1880,14 +1879,14 @@ public class CommonParent : MonoBehaviour
             {
                 sfc.SendData<MessageStruct.AddToBlackList>
             (ack, (int)MessageID.MainID.MSG_MAIN_HALL,
-            (int)MessageID.AssistantID.ASS_ADD_TO_BLACKLIST);
+            (int)MessageID.AssistantID.SendRequestFriendToBlackList);
 
             }
             else
             {
             this.SendData<MessageStruct.AddToBlackList>
             (ack, (int)MessageID.MainID.MSG_MAIN_HALL,
-            (int)MessageID.AssistantID.ASS_ADD_TO_BLACKLIST);
+            (int)MessageID.AssistantID.SendRequestFriendToBlackList);
         }
         };
 

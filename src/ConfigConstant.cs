@@ -63,5 +63,11 @@ public partial class ConfigConstant
     /// up.
     /// </summary>
     public const string HALL_Ipad_Version = "1.1";
+
+	public const string GAMECHATFilter_CONFIG = "Config/Hall/GameChatFilter";
+	public const string GAMEACTIVITY_PATH = "GameActivity.xml"; //游戏活动
+	public const string HALL_AD_DIRECTORY = "Advertisement"; //广告图片目录
+	public const string HALL_USER_DATA_DIRECTORY = "UserData/"; //用户数据目录
+	public const string HALL_TEMP_DATA_DIRECTORY = "Temp/"; //临时数据目录
 	
 }

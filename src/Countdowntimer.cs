@@ -74,7 +74,7 @@ public class Countdowntimer : MonoBehaviour {
 							TimeChangePos.y=TimeBeginPos.y; 
 							TimeChangePos.z=TimeBeginPos.z;
 							CountTime.transform.position=new Vector3(10.21f,8.11f,-21f);
-							if(mainHand.gameStatus==GameStatus.开始游戏){
+							if(mainHand.gameStatus==GameStatus.Waiting){
 								CountTime.transform.position = new Vector3 (-7.17f,14.83f,-34.5f);
 							}
 						}

@@ -73,7 +73,7 @@ public class GameParent : CommonParent
         if (!SmartClient.IsConnected())//第二SmartFox
             {
 
-            if (gameStatus == GameStatus.Gameing || gameStatus == GameStatus.Wait)
+            if (gameStatus == GameStatus.Gameing || gameStatus == GameStatus.Waiting)
                 {//在打牌中
 
                 //换桌、换房、自动重连
@@ -790,8 +790,8 @@ public class GameParent : CommonParent
         Debug.Log("发送游戏公聊-------------：" + message);
 
         this.SendData<MessageStruct.ChatMessage>(chatMsg,
-            RoomDeskID.DeskID.DeskID_ID,
-            RoomDeskID.DeskID.桌子群聊请求);
+            (int)RoomDeskID.DeskID.DeskID_ID,
+            (int)RoomDeskID.DeskID.桌子群聊请求);
     }
     /// <summary>
     /// 桌内踢人
@@ -809,8 +809,8 @@ public class GameParent : CommonParent
             KickUserDeskIndex = deskindex;
             MessageStruct.KickPlayer kickplayer = new MessageStruct.KickPlayer();
             kickplayer.station = deskindex;
-            this.SendData<MessageStruct.KickPlayer>(kickplayer, RoomDeskID.DeskID.DeskID_ID,
-                RoomDeskID.DeskID.管理员踢人);
+            this.SendData<MessageStruct.KickPlayer>(kickplayer, (int)RoomDeskID.DeskID.DeskID_ID,
+                (int)RoomDeskID.DeskID.管理员踢人);
         };
         GlobalClass.MsgBox.AddToBuffer(msg);
     }
@@ -831,8 +831,8 @@ public class GameParent : CommonParent
             SendData(MessageID.FriendList.FriendList_ID,
                 MessageID.FriendList.FriendList_Req);
 
-            SendData(RoomDeskID.RoomID.RoomID_ID,
-            RoomDeskID.RoomID.房间玩家列表请求);
+            SendData((int)RoomDeskID.RoomID.RoomID_ID,
+            (int)RoomDeskID.RoomID.房间玩家列表请求);
 
 
             #region 加入游戏，最后进入房间逻辑
@@ -875,8 +875,8 @@ public class GameParent : CommonParent
                     GlobalClass.Src_DeskNum = result.deskId;
                     NGUITools.SetActive(chonglianTip1, false);
                     LostConnectDeal();//断线重连
-                    SendData(RoomDeskID.DeskID.DeskID_ID,
-                       RoomDeskID.DeskID.桌子加入请求);//断线 重连 桌号
+                    SendData((int)RoomDeskID.DeskID.DeskID_ID,
+                       (int)RoomDeskID.DeskID.桌子加入请求);//断线 重连 桌号
                     GlobalClass.IsStartHeartSend = false;
                     Debug.Log("======请求断线重连=========1111111111=====");
                 }
@@ -974,8 +974,8 @@ public class GameParent : CommonParent
         {
             MessageStruct.JoinDesk msg = new MessageStruct.JoinDesk();
             msg.quickJoin = 1;
-            this.SendData<MessageStruct.JoinDesk>(msg, RoomDeskID.DeskID.DeskID_ID,
-                RoomDeskID.DeskID.桌子加入请求);
+            this.SendData<MessageStruct.JoinDesk>(msg, (int)RoomDeskID.DeskID.DeskID_ID,
+                (int)RoomDeskID.DeskID.桌子加入请求);
 
             GlobalClass.IsStartHeartSend = false;
             GlobalClass.IsRequestDeskData = true;
@@ -1005,8 +1005,8 @@ public class GameParent : CommonParent
                     {
                         GlobalClass.CurrentPlayer.DeskIndex = DeskPosition.Init;
 
-                        SendData(RoomDeskID.DeskID.DeskID_ID,
-                RoomDeskID.DeskID.桌子请求更新场景);
+                        SendData((int)RoomDeskID.DeskID.DeskID_ID,
+                (int)RoomDeskID.DeskID.桌子请求更新场景);
                     }
                     break;
 
@@ -1016,7 +1016,7 @@ public class GameParent : CommonParent
                 {
                     MessageBufferStruct msg = new MessageBufferStruct();
                     msg.MsgType = MsgDialogType.Infomation;
-                    if (joindeskResult.result == (byte)RoomDeskID.JoinDeskError.在黑名单不可加入)
+                    if (joindeskResult.result == (byte)RoomDeskID.JoinDeskError.黑名单)
                     {
                         msg.Msg = "对不起，本桌有玩家将您加入了黑名单，请选择其它桌就座。";
                     }
@@ -1180,7 +1180,7 @@ public class GameParent : CommonParent
 
         // A reset while waiting is applied now; during play it is deferred to NoMoneyQuitRoom so
         // the hand is not cut off.
-        if (gameStatus == GameStatus.Wait)
+        if (gameStatus == GameStatus.Waiting)
         {
             base.Get_ServerReset(message);
         }
@@ -1203,7 +1203,7 @@ public class GameParent : CommonParent
         MessageStruct.GameRoomInfo nextRoom = gameRoomInfoList.Find(item => item.uRoomID == MatchRoom.RoomID);//寻找跳转房间
 
 
-        if (gameStatus == GameStatus.Wait)//若在非打牌状态 打开提示
+        if (gameStatus == GameStatus.Waiting)//若在非打牌状态 打开提示
         {
             MatchTip_isGaming(true);
         }
@@ -1283,7 +1283,7 @@ public class GameParent : CommonParent
 
         // Only offered while waiting, ready, not already changing desk and not in a one-round
         // match.
-        if (gameStatus == GameStatus.Wait && !BChangeDesk && GlobalClass.CurrentPlayer.IsReady && !GlobalClass.IsYiQuanSai)
+        if (gameStatus == GameStatus.Waiting && !BChangeDesk && GlobalClass.CurrentPlayer.IsReady && !GlobalClass.IsYiQuanSai)
         {
             int userCount = 0;
             int deskUserCount = GlobalClass.CurrenDeskInfo.UserList.Length;
@@ -1477,7 +1477,7 @@ public class GameParent : CommonParent
         }
         else
         {
-            if (gameStatus == GameStatus.Wait)//若在非打牌状态 打开提示
+            if (gameStatus == GameStatus.Waiting)//若在非打牌状态 打开提示
             {
                 MatchTip_isGaming(true);
             }

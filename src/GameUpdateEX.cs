@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using System.Collections.Generic;
 using System;
-using com.obdeno.common;
 
 public class GameUpdateEX : MonoBehaviour {
 	public Texture2D image_backGround;
@@ -22,7 +21,7 @@ public class GameUpdateEX : MonoBehaviour {
 	private int updateVer = -1;
 	private bool IsClickCancleButton =false;
 	private int DownLoadFileCounts = 0;
-	private WebClient loader;
+	private System.Net.WebClient loader;
 	public static string application_dataPath;//获取dataPath的父目录
 	private int AllFiles = 0;
 	private int CurVer = 0;
@@ -240,7 +239,7 @@ public class GameUpdateEX : MonoBehaviour {
 	
 	public void Downloader(string xml, StateChangeCallBack callBack, UpdateCompleted ucb, StartSingleDownload ssd, SingleDownloadCompleted sdc, OnSingleDownloadError osde)
 	{
-		loader = new WebClient();
+		loader = new System.Net.WebClient();
 		
 		loader.DownloadProgressChanged += new DownloadProgressChangedEventHandler(OnDownloadProgressChanged);
 		loader.DownloadFileCompleted += new AsyncCompletedEventHandler(OnDownloadFileCompleted);

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using MessageStruct;
-using DataType;
-using AssetsLoader;
+using static AssetsLoader;
 public class Hall : CommonParent
 {
     public const string sqBi30 = "com.quaderio.sqmajiangdaoju6";

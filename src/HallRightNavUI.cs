@@ -95,7 +95,7 @@ public class HallRightNavUI
 			{
 				str = "match_title";
 			}
-			if (GlobalClass.RNavState == RightNavState.None)
+			if (GlobalClass.RNavState == RightNavState.ShowPlayerlist)
 			{
 				if (UnityEngine.GUI.Button(TAB_3_POSITION, string.Empty, str))
 				{
@@ -106,7 +106,7 @@ public class HallRightNavUI
         else if (!GlobalClass.IsCircleBaoMing)
 		{
 			// Outside a room, the friends tab is forced on, except while IsCircleBaoMing is set.
-			if (GlobalClass.RNavState == RightNavState.None || GlobalClass.RNavState == RightNavState.Showjiangjuan)
+			if (GlobalClass.RNavState == RightNavState.ShowPlayerlist || GlobalClass.RNavState == RightNavState.Showjiangjuan)
 			{
 				GlobalClass.RNavState = RightNavState.Showfriends;
 			}
@@ -615,7 +615,7 @@ public class HallRightNavUI
 			// offset.
 			this.CurrentRightMenuRect = new Rect(this.UserListRightMenuPosition.x, this.UserListRightMenuPosition.y - this.FriendListScrollView.y, vec.x, vec.y);
 		}
-        else if (GlobalClass.RNavState == RightNavState.None)
+        else if (GlobalClass.RNavState == RightNavState.ShowPlayerlist)
 		{
 			this.CurrentRightMenuRect = new Rect(this.UserListRightMenuPosition.x, this.UserListRightMenuPosition.y - this.PlayerScrollPosition.y, vec.x, vec.y);
 		}
@@ -645,7 +645,7 @@ public class HallRightNavUI
 		        {
 		            // RNavState None means the players tab is showing, so details are built from
 		            // room data. The friends tab asks the server instead.
-		            if (GlobalClass.RNavState == RightNavState.None)
+		            if (GlobalClass.RNavState == RightNavState.ShowPlayerlist)
 		            {
 		                GetUserDetailInfoRoom();
 		            }
@@ -664,7 +664,7 @@ public class HallRightNavUI
 				{
 					if (GlobalClass.LastViewFriendDetail == null || (GlobalClass.LastViewFriendDetail != null && GlobalClass.LastViewFriendDetail.Value.dwUserID != this.SelectedFriendInfo.userId))
 					{
-                        if (GlobalClass.RNavState == RightNavState.None)
+                        if (GlobalClass.RNavState == RightNavState.ShowPlayerlist)
 						{
 							GetUserDetailInfoRoom();
 						}

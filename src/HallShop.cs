@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using System.Reflection.Emit;	
 using System.Xml.Serialization;
-using Sfs2X;
-using Sfs2X.Core;
-using Sfs2X.Util;
-using Sfs2X.Requests;
 using UnityEngine;
 using System;
 

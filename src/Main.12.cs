@@ -4,7 +4,6 @@ using UnityEngine;
 using SmartFoxClientAPI;
 
 public partial class Main : GameParent {
-    private int OutRand = 0;//出牌时候随机的下标
 
     private bool IsNeedChaPai = false;  //下一个抓牌者的手牌是否需要让位
 
@@ -46,7 +45,6 @@ public partial class Main : GameParent {
 
     private GameObject DmLanPaiParent;
 
-    private bool[] KouTingHelp2;
 
 
 
@@ -54,7 +52,6 @@ public partial class Main : GameParent {
 
     public string LastPlayerOutMjName;
 
-    private int PaiQiangNum;
 
     private GameObject RightOutPaiParent;   //右边玩家打出去的牌的父节点
 
@@ -79,7 +76,6 @@ public partial class Main : GameParent {
 
     public List<GameObject> NearMjs = new List<GameObject>();
 
-    private GameObject DmPQParent;  //对面玩家需要抓取的牌的父节点
 
     private GameObject DmSPParent;  //对面玩家已经抓到的牌的父节点
 

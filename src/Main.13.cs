@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Sfs2X;
-using Sfs2X.Core;
-using Sfs2X.Entities;
-using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
 using System;
 
 

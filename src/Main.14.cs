@@ -103,7 +103,7 @@ public partial class Main : GameParent
 			MyShouPai[MyShouPai.Count - 1].transform.localScale = ConstString.Scale;
 			// When someone else won, the hand is rebuilt so that the last, enlarged tile goes back
 			// to its sorted place.
-			if(winDeskIndex != GlobalClass.CurrentPlayer.DeskIndex)/*放炮的时候，让自己最后一张牌放在正确的位置。*/
+			if(winDeskIndex != (int)GlobalClass.CurrentPlayer.DeskIndex)/*放炮的时候，让自己最后一张牌放在正确的位置。*/
 			{
 
 				// Rebuilding here also resets layers and action components, which the point-loss

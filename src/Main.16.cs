@@ -3,9 +3,6 @@ using System.Net.Sockets;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Sfs2X.Requests;
-using Sfs2X.Core;
-using Sfs2X.Entities.Data;
 
 public partial class Main :GameParent   //游戏类
 {
@@ -354,7 +351,7 @@ public partial class Main :GameParent   //游戏类
     private void PlayEndMusic(int deskindex)
     {
         // A loss clip plays unless the winning desk index is the local player's.
-        if (deskindex != GlobalClass.CurrentPlayer.DeskIndex)
+        if (deskindex != (int)GlobalClass.CurrentPlayer.DeskIndex)
         {
             // The cast truncates the float, so the key is usually 1 or 2. 3 comes up only when the
             // draw lands exactly on 3.0, because the float maximum is inclusive.

@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine;
 using SmartFoxClientAPI;
 using SmartFoxClientAPI.Data;
-using GameCommon;
 
 //遍历场上角色的游戏逻辑
 public partial class Main : GameParent

@@ -1,17 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.divinity.Controller.dto;
-using com.divinity.Controller.@event.dto;
-using com.divinity.Controller.model.player;
-using com.divinity.Controller.service;
-using com.divinity.Controller.util;
-using com.divinity.Model.dataparse;
-using com.divinity.Unity.constvalue;
-using com.divinity.Unity.faction.dto;
-using Facebook.Unity;
 using UnityEngine;
-using Vectrosity;
 
 public partial class Main : GameParent
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SelmeLix;
-using Sfs2X.Entities.Data;
 using UnityEngine;
 using Random = System.Random;
 

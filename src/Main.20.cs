@@ -138,7 +138,7 @@ public partial class Main : GameParent
         // DeskIndex equal to Init means our own seat is not yet known. The seat is found in the
         // desk's user list, and an avatar is requested for each other occupied seat that comes
         // before ours. The loop stops once our seat is found.
-        if (GlobalClass.CurrentPlayer.DeskIndex == MessageStruct.DeskPosition.Init)
+        if (GlobalClass.CurrentPlayer.DeskIndex == DeskPosition.Init)
         {
             wh = new RequestWeChatHead();
             foreach (var item in cdi.UserList)

@@ -1,13 +1,8 @@
 using SmartFoxClientAPI.Data;
 using System.Collections.Generic;
 using System.Collections;
-using LitJson;
 
 using SmartFoxClientAPI;
-using GF_CommonPlatformAPI;
-using GF_CommonPlatformAPI.ZhongShanMaJiang;
-using GF_CommonPlatformAPI.ZhongShanMaJiang.PublicEventHandle;
-using GF_CommonPlatformAPI.ZhongShanMaJiang.GameViewAllScripts;
 using UnityEngine;
 
 /// <summary>

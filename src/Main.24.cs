@@ -221,7 +221,7 @@ public partial class Main : GameParent
 				 SendData(obj, 301, 55);
 
 				 //手动托管时
-				 if (OutCardIndex == GlobalClass.CurrentPlayer.DeskIndex)
+				 if (OutCardIndex == (int)GlobalClass.CurrentPlayer.DeskIndex)
 				 {
 					 //自动出牌
 					 if (MyListMajiang.Count == 2 || MyListMajiang.Count == 5 || MyListMajiang.Count == 8 || MyListMajiang.Count == 11 || MyListMajiang.Count == 14)

@@ -609,7 +609,7 @@ public partial class Main : GameParent {
 			// When changing desk, every other occupied seat is cleared. The left hands are
 			// destroyed before a quick-join request is sent.
 			for(int i = 0; i < GlobalClass.CurrenDeskInfo.UserList.Length; i ++){
-				if(GlobalClass.CurrenDeskInfo.UserList[i] != null && GlobalClass.CurrentPlayer.DeskIndex != i){
+				if(GlobalClass.CurrenDeskInfo.UserList[i] != null && (int)GlobalClass.CurrentPlayer.DeskIndex != i){
 					DestoryHand(i);
 					UserLeave(i);
 				}

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using UnityEngine;
-using YbmjDataClass;
-using xl_gameInterface;
+using static YbmjDataClass;
 
 public partial class Main : GameParent
 {
@@ -243,7 +242,7 @@ public partial class Main : GameParent
         if (!GlobalClass.CurrentRoomInfo.bMatchRoom)
         {
             //初始化自己的签底
-            StartCoroutine(ChangDeskInfo(RoomText));
+            StartCoroutine(ChangDeskInfo(RoomText, 0f));
         }
 
         if (KuaiSuHuanZhuoTip.activeInHierarchy)
@@ -330,7 +329,7 @@ public partial class Main : GameParent
         // step with the server.
         MyListMajiang.Clear();
         MyListMajiang.AddRange(StringToMaJiangList(struct1.shouPai));
-        ShouPaiPaiXu();
+        ShouPaiPaiXu(false);
         MustOutPai = MaJiangZhuaPai;
         
         //躲过过胡的状态（首次摸牌后 就删除躲过胡的状态）
@@ -420,7 +419,7 @@ public partial class Main : GameParent
 
         if (isFenZhang && isCanhu)
         {
-            StartCoroutine(ZiMoAction(ZhuaPai)); 
+            StartCoroutine(ZiMoAction(ZhuaPai, 0f)); 
         }
         else if (MyListMajiang.Count == 13)
         {
@@ -452,7 +451,7 @@ public partial class Main : GameParent
         {
             if (isCanhu && IsTuoGuanIng)
             {
-                ZiDongHuTimer(ZhuaPai);
+                ZiDongHuTimer(ZhuaPai, true);
             }
             else 
             {
@@ -564,7 +563,7 @@ public partial class Main : GameParent
         LastOutPlayerDeskIndex = deskIndex;
 
         //给该玩家手里发一个默认的牌
-        DisSignMj(deskIndex, mjNum);
+        DisSignMj(deskIndex, mjNum, true);
 
         if (ConstString.HumanSound)
         {
@@ -585,7 +584,7 @@ public partial class Main : GameParent
                 Common.Log("快速出牌纠错处理错误牌：" + JustOutMaJiang + "__正确牌：" + mjNum);
                 MyListMajiang.Remove(mjNum);
                 MyListMajiang.Add(JustOutMaJiang);
-                ShouPaiPaiXu();
+                ShouPaiPaiXu(false);
 
 
                 MJCreater.Draw(mjNum, MyOutMJs["MyOutMJ_" + (MyOutMJs.Count - 1)], Texture_MaJiang);
@@ -675,7 +674,7 @@ public partial class Main : GameParent
             PlayerActionSound(action, deskIndex);
         }
         ChangeLightColor(deskIndex, direction);
-        StartCoroutine(DrawPengOrGangPaiMjs(0, direction, deskIndex, mj1));
+        StartCoroutine(DrawPengOrGangPaiMjs(0, deskIndex, direction, mj1));
         DestoryHuPaiTiShi();
         // Another player's claim cancels your pending prompts, timer and extra concealed-kong
         // options.
@@ -693,7 +692,7 @@ public partial class Main : GameParent
     /// <param name="message"></param>
     public override void SystemSendMoney(object message)
     {
-        PresentMoney struct1 = DataParse.AnalysisData<PresentMoney>(message as byte[]);
+        MessageStruct.PresentMoney struct1 = DataParse.AnalysisData<MessageStruct.PresentMoney>(message as byte[]);
         Debug.Log("========shusguangle===sendMoney.money=======" + struct1.money);
         NGUITools.SetActive(NoMoneyTip, true);
         NoMoneyTip.GetComponent<TweenPosition>().ResetToBeginning();
@@ -837,7 +836,7 @@ public partial class Main : GameParent
             PlayerActionSound(action, deskIndex);
         }
         ChangeLightColor(deskIndex, direction);
-        StartCoroutine(DrawPengOrGangPaiMjs(1, direction, deskIndex, mj1));
+        StartCoroutine(DrawPengOrGangPaiMjs(1, deskIndex, direction, mj1));
         DestoryHuPaiTiShi();
         if ((int)direction != (int)DeskDircetion.当前)
         {
@@ -886,7 +885,7 @@ public partial class Main : GameParent
         if (deskIndex == (int)GlobalClass.CurrentPlayer.DeskIndex)
         {
             MyListMajiang.Remove(JianGangMaJiang);
-            ShouPaiPaiXu();
+            ShouPaiPaiXu(false);
             if (PiaoTingIngType != -1)
             {
                 HuListTip.Clear();
@@ -924,7 +923,7 @@ public partial class Main : GameParent
                 {
                     LanPaiTimer();
                 }
-                HuPaiActionBefore(false, 1);
+                HuPaiActionBefore(false, 1, false);
             }
         }
         // A kong made in the end-of-wall stage is recorded per seat.

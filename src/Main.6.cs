@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ManagerClient;
 using System;
-using LitJson;
 
 public partial class Main : GameParent
 {
@@ -305,7 +303,7 @@ public partial class Main : GameParent
         IsBuPaiReducePaiQiang = true;
         // Down is the local seat. Its hu hint list is cleared while it is in a ting or piao state,
         // because the kong changes the hand.
-        if (direction == DeskDircetion.Down)
+        if (direction == DeskDircetion.当前)
         {
             if (IsTingPaiIng || PiaoTingIngType != -1)
             {

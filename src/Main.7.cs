@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Struct;
 using UnityEngine;
-using YbmjDataClass;
+using static YbmjDataClass;
 
 public partial class Main : GameParent
 {
@@ -41,78 +40,78 @@ public partial class Main : GameParent
 		MaJiang hunMj = new MaJiang(hu.laiZi);
 		List<MaJiang> spList = StringToMaJiangList(hu.spList);
 		List<MaJiang> lpList = StringToMaJiangList(hu.lpList);
-		base.fanXings = StringToIntList(hu.fanNames);
+		this.fanXings = StringToIntList(hu.fanNames);
 		Debug.Log("自摸——————————hu.fanNames——" + hu.fanNames);
-		base.fanShus = StringToIntList(hu.fanNums);
+		this.fanShus = StringToIntList(hu.fanNums);
 		Debug.Log("自摸——————————hu.fanNums——" + hu.fanNums);
 		// AllFanShu is multiplied, not summed, by every fan count, so a zero in fanNums makes the
 		// total zero. It is not reset here, so it must hold the starting value before this message
 		// arrives.
-		foreach (int num in base.fanShus)
+		foreach (int num in this.fanShus)
 		{
 			AllFanShu *= num;
 		}
-		base.endpointList.AddRange(StringToIntList(hu.changPoint));
+		this.endpointList.AddRange(StringToIntList(hu.changPoint));
 		Debug.Log("自摸——————————hu.changPoint——" + hu.changPoint);
-		base.endwalletList.AddRange(StringToIntList(hu.changeWallet));
+		this.endwalletList.AddRange(StringToIntList(hu.changeWallet));
 		Debug.Log("自摸——————————hu.changeWallet——" + hu.changeWallet);
 		string message2 = string.Empty;
 		// endwalletList is indexed by seat (DeskIndex), not by screen position, so it must hold at
 		// least four entries; a shorter changeWallet string throws here, outside any try block.
-		string winStr = base.endwalletList[(int)base.GlobalClass.CurrentPlayer.DeskIndex].ToString();
-		string leftStr = base.endwalletList[(int)base.LeftPlayer.DeskIndex].ToString();
-		string dmStr = base.endwalletList[(int)base.DmPlayer.DeskIndex].ToString();
-		string rightStr = base.endwalletList[(int)base.RightPlayer.DeskIndex].ToString();
+		string winStr = this.endwalletList[(int)GlobalClass.CurrentPlayer.DeskIndex].ToString();
+		string leftStr = this.endwalletList[(int)this.LeftPlayer.DeskIndex].ToString();
+		string dmStr = this.endwalletList[(int)this.DmPlayer.DeskIndex].ToString();
+		string rightStr = this.endwalletList[(int)this.RightPlayer.DeskIndex].ToString();
 		// In a non-match room the chat shows every nickname; in a match room only the local
 		// player's nickname appears and the others are shown by seat direction.
-		if (!base.GlobalClass.CurrentRoomInfo.bMatchRoom)
+		if (!GlobalClass.CurrentRoomInfo.bMatchRoom)
 		{
 			try
 			{
 				message2 = string.Concat(new string[]
 				{
-					base.GlobalClass.CurrentPlayer.NickName,
+					GlobalClass.CurrentPlayer.NickName,
 					" : ",
-					base.endwalletList[(int)base.GlobalClass.CurrentPlayer.DeskIndex].ToString(),
+					this.endwalletList[(int)GlobalClass.CurrentPlayer.DeskIndex].ToString(),
 					"     ",
-					base.LeftPlayer.NickName,
+					this.LeftPlayer.NickName,
 					" : ",
-					base.endwalletList[(int)base.LeftPlayer.DeskIndex].ToString(),
+					this.endwalletList[(int)this.LeftPlayer.DeskIndex].ToString(),
 					"    ",
-					base.DmPlayer.NickName,
+					this.DmPlayer.NickName,
 					" : ",
-					base.endwalletList[(int)base.DmPlayer.DeskIndex].ToString(),
+					this.endwalletList[(int)this.DmPlayer.DeskIndex].ToString(),
 					"     ",
-					base.RightPlayer.NickName,
+					this.RightPlayer.NickName,
 					" : ",
-					base.endwalletList[(int)base.RightPlayer.DeskIndex].ToString()
+					this.endwalletList[(int)this.RightPlayer.DeskIndex].ToString()
 				});
 				// Positive amounts get an explicit "+" for the chat lines; zero and negative
 				// amounts keep their plain ToString form.
-				if (base.endwalletList[(int)base.GlobalClass.CurrentPlayer.DeskIndex] > 0)
+				if (this.endwalletList[(int)GlobalClass.CurrentPlayer.DeskIndex] > 0)
 				{
-					winStr = "+" + base.endwalletList[(int)base.GlobalClass.CurrentPlayer.DeskIndex];
+					winStr = "+" + this.endwalletList[(int)GlobalClass.CurrentPlayer.DeskIndex];
 				}
-				if (base.endwalletList[(int)base.LeftPlayer.DeskIndex] > 0)
+				if (this.endwalletList[(int)this.LeftPlayer.DeskIndex] > 0)
 				{
-					leftStr = "+" + base.endwalletList[(int)base.LeftPlayer.DeskIndex];
+					leftStr = "+" + this.endwalletList[(int)this.LeftPlayer.DeskIndex];
 				}
-				if (base.endwalletList[(int)base.DmPlayer.DeskIndex] > 0)
+				if (this.endwalletList[(int)this.DmPlayer.DeskIndex] > 0)
 				{
-					dmStr = "+" + base.endwalletList[(int)base.DmPlayer.DeskIndex];
+					dmStr = "+" + this.endwalletList[(int)this.DmPlayer.DeskIndex];
 				}
-				if (base.endwalletList[(int)base.RightPlayer.DeskIndex] > 0)
+				if (this.endwalletList[(int)this.RightPlayer.DeskIndex] > 0)
 				{
-					rightStr = "+" + base.endwalletList[(int)base.RightPlayer.DeskIndex];
+					rightStr = "+" + this.endwalletList[(int)this.RightPlayer.DeskIndex];
 				}
 				base.ChatArea_Game.GetComponent<UITextList>().Add(string.Concat(new string[]
 				{
 					"[00ffff]",
-					base.GlobalClass.CurrentPlayer.NickName,
+					GlobalClass.CurrentPlayer.NickName,
 					" : ",
 					winStr,
 					"          ",
-					base.LeftPlayer.NickName,
+					this.LeftPlayer.NickName,
 					" : ",
 					leftStr,
 					"[-]"
@@ -120,11 +119,11 @@ public partial class Main : GameParent
 				base.ChatArea_Game.GetComponent<UITextList>().Add(string.Concat(new string[]
 				{
 					"[00ffff]",
-					base.DmPlayer.NickName,
+					this.DmPlayer.NickName,
 					" : ",
 					dmStr,
 					"          ",
-					base.RightPlayer.NickName,
+					this.RightPlayer.NickName,
 					" : ",
 					rightStr,
 					"[-]"
@@ -142,28 +141,28 @@ public partial class Main : GameParent
 			{
 				message2 = string.Concat(new object[]
 				{
-					base.GlobalClass.CurrentPlayer.NickName,
+					GlobalClass.CurrentPlayer.NickName,
 					" : ",
-					base.endwalletList[(int)base.GlobalClass.CurrentPlayer.DeskIndex].ToString(),
+					this.endwalletList[(int)GlobalClass.CurrentPlayer.DeskIndex].ToString(),
 					"     玩家",
-					(int)base.LeftPlayer.DeskDirection,
+					(int)this.LeftPlayer.DeskDirection,
 					" : ",
-					base.endwalletList[(int)base.LeftPlayer.DeskIndex].ToString(),
+					this.endwalletList[(int)this.LeftPlayer.DeskIndex].ToString(),
 					"    玩家",
-					(int)base.DmPlayer.DeskDirection,
+					(int)this.DmPlayer.DeskDirection,
 					" : ",
-					base.endwalletList[(int)base.DmPlayer.DeskIndex].ToString(),
+					this.endwalletList[(int)this.DmPlayer.DeskIndex].ToString(),
 					"     玩家",
-					(int)base.RightPlayer.DeskDirection,
+					(int)this.RightPlayer.DeskDirection,
 					" : ",
-					base.endwalletList[(int)base.RightPlayer.DeskIndex].ToString()
+					this.endwalletList[(int)this.RightPlayer.DeskIndex].ToString()
 				});
 				// The match-room chat lines reuse winStr and the other amounts without adding "+",
 				// because the sign step only runs in the non-match branch.
 				base.ChatArea_Game.GetComponent<UITextList>().Add(string.Concat(new string[]
 				{
 					"[00ffff]",
-					base.GlobalClass.CurrentPlayer.NickName,
+					GlobalClass.CurrentPlayer.NickName,
 					" : ",
 					winStr,
 					"          玩家 : ",
@@ -192,29 +191,29 @@ public partial class Main : GameParent
 		int huPlayerDeskIndex = hu.lDeskStation;
 		// mingGangNum and anGangNum are read one character at a time, one byte per character, and
 		// appended to the existing lists rather than replacing them.
-		base.minggang.AddRange(CharArrayToByteList(hu.mingGangNum.ToCharArray()));
+		this.minggang.AddRange(CharArrayToByteList(hu.mingGangNum.ToCharArray()));
 		Debug.Log("自摸——————————hu.mingGangNum——" + hu.mingGangNum);
-		base.angang.AddRange(CharArrayToByteList(hu.anGangNum.ToCharArray()));
+		this.angang.AddRange(CharArrayToByteList(hu.anGangNum.ToCharArray()));
 		Debug.Log("自摸——————————hu.anGangNum——" + hu.anGangNum);
 		ShowAnGangNum(hu.anGangListStr);
 		Debug.Log("自摸——————————hu.anGangListStr——" + hu.anGangListStr);
-		base.WinDeskindex = huDeskIndex;
+		this.WinDeskindex = huDeskIndex;
 		DeskDircetion huPlayerDeskDir = getPlayerDirection(huDeskIndex);
 		KouTingQiPai(huPlayerDeskDir);
 		EnableTimer();
 		SetAllButtonEnable();
 		StartCoroutine(LanPaiTishiFlash("zimo", huPlayerDeskDir));
-		base.TishiMusicObject.audio.PlayOneShot(base.TishiMusicClip["tinghu"]);
-		base.BGMusicObject.audio.Stop();
+		this.TishiMusicObject.audio.PlayOneShot(this.TishiMusicClip["tinghu"]);
+		this.BGMusicObject.audio.Stop();
 		if (ConstString.HumanSound)
 		{
 			PlayerAction curAction = PlayerAction.自摸;
 			PlayerActionSound(curAction, huDeskIndex);
-			base.BGMusicObject.audio.Stop();
+			this.BGMusicObject.audio.Stop();
 		}
 		// The self-drawn winner is recorded as the last discarder using the local player's seat,
 		// whatever seat actually won.
-		base.LastOutPlayerDeskIndex = (int)base.GlobalClass.CurrentPlayer.DeskIndex;
+		this.LastOutPlayerDeskIndex = (int)GlobalClass.CurrentPlayer.DeskIndex;
 		StartCoroutine(ZiMoTeXiao(huPlayerDeskDir, spList, hunMj, huDeskIndex));
 		// FanPai gets the undecoded message and starts 3 seconds in, so the tile reveal overlaps
 		// the self-draw effect started just above.
@@ -222,30 +221,30 @@ public partial class Main : GameParent
 		bool isShowTingImg = false;
 		// The ready-hand image is shown only when the winning seat had declared ready; for the
 		// other seats a float-ready hand does not count.
-		if (base.IsTingPaiIng || base.DmPlayerTingPai || base.LeftPlayerTingPai || base.RightPlayerTingPai)
+		if (this.IsTingPaiIng || this.DmPlayerTingPai || this.LeftPlayerTingPai || this.RightPlayerTingPai)
 		{
 			switch (huPlayerDeskDir)
 			{
 			case DeskDircetion.当前:
-				if (base.IsTingPaiIng)
+				if (this.IsTingPaiIng)
 				{
 					isShowTingImg = true;
 				}
 				break;
 			case DeskDircetion.右边:
-				if (base.RightPlayerTingPai && !rightPlayerPiaoTing)
+				if (this.RightPlayerTingPai && !rightPlayerPiaoTing)
 				{
 					isShowTingImg = true;
 				}
 				break;
 			case DeskDircetion.对面:
-				if (base.DmPlayerTingPai && !base.DmPlayerPiaoTing)
+				if (this.DmPlayerTingPai && !this.DmPlayerPiaoTing)
 				{
 					isShowTingImg = true;
 				}
 				break;
 			case DeskDircetion.左边:
-				if (base.LeftPlayerTingPai && !base.leftPlayerPiaoTing)
+				if (this.LeftPlayerTingPai && !this.leftPlayerPiaoTing)
 				{
 					isShowTingImg = true;
 				}
@@ -270,7 +269,7 @@ public partial class Main : GameParent
 		{
 			StartCoroutine(GameOver(spList, lpList, hunMj, huDeskIndex, huPlayerDeskIndex, 5f, true));
 		}
-		foreach (GameObject playerInfo in base.PlayerInfoObject.Values)
+		foreach (GameObject playerInfo in this.PlayerInfoObject.Values)
 		{
 			playerInfo.active = false;
 		}
@@ -360,13 +359,13 @@ public partial class Main : GameParent
 		if (gameStatus == 0 || gameStatus == 5)
 		{
 			base.gameStatus = GameStatus.Waiting;
-			base.GlobalClass.CurrentPlayer.DeskIndex = (DeskPosition)role3dIndex;
-			base.GlobalClass.CurrentPlayer.DeskDirection = getPlayerDirection(role3dIndex);
+			GlobalClass.CurrentPlayer.DeskIndex = (DeskPosition)role3dIndex;
+			GlobalClass.CurrentPlayer.DeskDirection = getPlayerDirection(role3dIndex);
 			if (!bGameReConnect)
 			{
-				AddUserInfo(base.GlobalClass.CurrentPlayer);
+				AddUserInfo(GlobalClass.CurrentPlayer);
 			}
-			ClientDeskInfo desk = base.GlobalClass.RoomDeskList[base.GlobalClass.Src_DeskNum];
+			ClientDeskInfo desk = GlobalClass.RoomDeskList[GlobalClass.Src_DeskNum];
 			for (int i = 0; i < 4; i++)
 			{
 				if (i == role3dIndex)
@@ -389,7 +388,7 @@ public partial class Main : GameParent
 					break;
 				}
 			}
-			if (!base.GlobalClass.IsYiQuanSai)
+			if (!GlobalClass.IsYiQuanSai)
 			{
 				StartCoroutine(ContinueButton(0.7f));
 			}
@@ -398,28 +397,28 @@ public partial class Main : GameParent
 		{
 			base.gameStatus = GameStatus.Gameing;
 			OutCardIndex = recomnInfo.currenPlayIndex;
-			if (OutCardIndex == (int)base.GlobalClass.CurrentPlayer.DeskIndex)
+			if (OutCardIndex == (int)GlobalClass.CurrentPlayer.DeskIndex)
 			{
 				CanOutCard = true;
 			}
 			// The previous discarder is the seat before the current one, wrapping around: current
 			// seat 0 gives seat 3.
-			base.LastOutPlayerDeskIndex = OutCardIndex - 1;
-			if (base.LastOutPlayerDeskIndex < 0)
+			this.LastOutPlayerDeskIndex = OutCardIndex - 1;
+			if (this.LastOutPlayerDeskIndex < 0)
 			{
-				base.LastOutPlayerDeskIndex = 3;
+				this.LastOutPlayerDeskIndex = 3;
 			}
 			ShaiZiNum = recomnInfo.shaizi;
 			int waittime = recomnInfo.waittime;
 			PaiQiangNum = recomnInfo.leftnum;
 			int liancount = 0;
-			base.LastPlayerOutMj = new MaJiang(recomnInfo.lastmj);
-			if (base.GlobalClass.IsYiQuanSai)
+			this.LastPlayerOutMj = new MaJiang(recomnInfo.lastmj);
+			if (GlobalClass.IsYiQuanSai)
 			{
 				liancount = recomnInfo.liancount;
 			}
-			base.EastDeskIndex = recomnInfo.eastIndex;
-			base.ZhuangJiaIndex = recomnInfo.zhuangIndex;
+			this.EastDeskIndex = recomnInfo.eastIndex;
+			this.ZhuangJiaIndex = recomnInfo.zhuangIndex;
 			string mymjs = recomnInfo.mymjs;
 			string[] outMjsArray = new string[4];
 			// The wire strings may carry a leading or trailing NUL. Trim(new char[1]) strips it
@@ -702,7 +701,7 @@ public partial class Main : GameParent
 			{
 				TingPaiTimer.RequestStop();
 			}
-			if (desk == (int)base.GlobalClass.CurrentPlayer.DeskIndex)
+			if (desk == (int)GlobalClass.CurrentPlayer.DeskIndex)
 			{
 				// When the local player declares, the pending discard is sent with the hand count
 				// plus one, to include the tile that is leaving the hand.
@@ -735,7 +734,7 @@ public partial class Main : GameParent
 			Common.Log("=======================扣听type================is" + kouTing.piaoTingType);
 			if (kouTing.piaoTingType != 255)
 			{
-				if (desk == (int)base.GlobalClass.CurrentPlayer.DeskIndex)
+				if (desk == (int)GlobalClass.CurrentPlayer.DeskIndex)
 				{
 					PiaoTingIngType = kouTing.piaoTingType;
 				}
@@ -748,8 +747,8 @@ public partial class Main : GameParent
 			}
 			// Random.Range with float bounds returns a value in [1,4). The cast truncates it, so
 			// the clip is "tingpai1", "tingpai2" or "tingpai3".
-			base.BGMusicObject.audio.clip = base.BGClip["tingpai" + (int)UnityEngine.Random.Range(1f, 4f)];
-			base.BGMusicObject.audio.Play();
+			this.BGMusicObject.audio.clip = this.BGClip["tingpai" + (int)UnityEngine.Random.Range(1f, 4f)];
+			this.BGMusicObject.audio.Play();
 			StartCoroutine(PengSound());
 			SetPlayerTing(getPlayerDirection(desk));
 		}
@@ -768,7 +767,7 @@ public partial class Main : GameParent
 		{
 			TingPaiTimer.RequestStop();
 		}
-		if (desk == (int)base.GlobalClass.CurrentPlayer.DeskIndex)
+		if (desk == (int)GlobalClass.CurrentPlayer.DeskIndex)
 		{
 			MyOutMJAction(JustOutMaJiang, false, MyListMajiang.Count + 1);
 		}
@@ -798,8 +797,8 @@ public partial class Main : GameParent
 			PlayerActionSound(curAction, desk);
 		}
 		StartCoroutine(MianPianAnimation(getPlayerDirection(desk), 0.1f, piaoTing.type));
-		base.BGMusicObject.audio.clip = base.BGClip["tingpai" + (int)UnityEngine.Random.Range(1f, 4f)];
-		base.BGMusicObject.audio.Play();
+		this.BGMusicObject.audio.clip = this.BGClip["tingpai" + (int)UnityEngine.Random.Range(1f, 4f)];
+		this.BGMusicObject.audio.Play();
 		StartCoroutine(PengSound());
 		SetPlayerTing(getPlayerDirection(desk), false, (int)piaoTing.type);
 	}
@@ -836,7 +835,7 @@ public partial class Main : GameParent
 	/// </summary>
 	public void MyOutMJAction(MaJiang mj, bool isTimeUp, int shouCount)
 	{
-		base.LastOutPlayerDeskIndex = (int)base.GlobalClass.CurrentPlayer.DeskIndex;
+		this.LastOutPlayerDeskIndex = (int)GlobalClass.CurrentPlayer.DeskIndex;
 		ChuPaiReq outMj = default(ChuPaiReq);
 		outMj.mjNum = mj.ToByte();
 		outMj.mjCount = (byte)shouCount;

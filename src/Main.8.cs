@@ -262,7 +262,7 @@ private List<MaJiang> GetCanAnGangCollections(List<MaJiang> shoupai, List<MaJian
   List<MaJiang> tempLanPais = new List<MaJiang>();
   tempLanPais.AddRange(MyListLanPaiMJs);
   List<MaJiang> returnList = new List<MaJiang>();
-  MaJiang tempMj = null;
+  MaJiang tempMj = new MaJiang();
   for (int i = 0; i < gangNums; i++)
   {
     // Take then Skip cuts out the i-th block of four. For example, with i = 1 it yields elements 4
@@ -534,7 +534,7 @@ private bool LanPaiAction(MaJiang mj, bool isHuPai, List<MaJiang> tingPai, out b
     if (tingPai.Count > 0)
       HuPaiActionBefore(true, lanPaiNum, true);
     else
-      HuPaiActionBefore(true, lanPaiNum);
+      HuPaiActionBefore(true, lanPaiNum, false);
   }
 
   if (lanPaiNum > 0)
@@ -556,7 +556,7 @@ private IEnumerator DelayOtherChuPai(int deskIndex, MaJiang mj, bool IsCanHuPai,
   yield return new WaitForSeconds(0.4f);
 
   int lanPaiNum = 0;
-  List<MaJiang> gangList = HuPaiRule.Default.GangPai(shouPai, mj);
+  List<MaJiang> gangList = HuPaiRule.Default.GangPai(shouPai, mj, 1);
 
   // Only the player seated directly after the discarder may chow. The second test covers the
   // wrap-around: a discard from seat 3 reaches seat 0 as the next player.
@@ -579,7 +579,7 @@ private IEnumerator DelayOtherChuPai(int deskIndex, MaJiang mj, bool IsCanHuPai,
         LanPaiTimer(true);
         ChiPaiBefore(chiList[0], chiList[1]);
       }
-      LanPaiAnimation();
+      LanPaiAnimation(1);
     }
     else if (chiList.Count >= 2 && IsTuoGuanIng && !IsCanHuPai && PiaoTingIngType == -1 && gangList.Count == 0)
     {
@@ -594,7 +594,7 @@ private IEnumerator DelayOtherChuPai(int deskIndex, MaJiang mj, bool IsCanHuPai,
     LanPaiTimer();
     lanPaiNum++;
     PengPaiBefore(lanPaiNum);
-    LanPaiAnimation();
+    LanPaiAnimation(1);
   }
   else if (isPeng && IsTuoGuanIng && !IsCanHuPai && PiaoTingIngType == -1 && gangList.Count == 0)
   {
@@ -631,7 +631,7 @@ private IEnumerator DelayOtherChuPai(int deskIndex, MaJiang mj, bool IsCanHuPai,
           LanPaiTimer();
           lanPaiNum++;
           GangPaiActionBefore(1, lanPaiNum);
-          LanPaiAnimation();
+          LanPaiAnimation(2);
         }
         else if (!IsCanHuPai)
         {
@@ -645,7 +645,7 @@ private IEnumerator DelayOtherChuPai(int deskIndex, MaJiang mj, bool IsCanHuPai,
         LanPaiTimer();
         lanPaiNum++;
         GangPaiActionBefore(1, lanPaiNum);
-        LanPaiAnimation();
+        LanPaiAnimation(2);
       }
     }
   }
@@ -654,12 +654,12 @@ private IEnumerator DelayOtherChuPai(int deskIndex, MaJiang mj, bool IsCanHuPai,
     Common.FlashWindow();
     // When auto-playing, the win is claimed by timer instead of waiting for the player.
     if (IsTuoGuanIng)
-      ZiDongHuTimer(mj);
+      ZiDongHuTimer(mj, false);
     else
       LanPaiTimer();
     lanPaiNum++;
-    HuPaiActionBefore(false, lanPaiNum);
-    LanPaiAnimation();
+    HuPaiActionBefore(false, lanPaiNum, false);
+    LanPaiAnimation(0);
   }
 }
 
@@ -845,7 +845,7 @@ private void ChiPaiBefore2(List<MaJiang> chiList)
   {
     SetAllButtonEnable();
     LanPaiDropAction();
-    ShouPaiPaiXu();
+    ShouPaiPaiXu(false);
     EnableTimer();
     DestoryHuPaiTiShi();
     // Cancelling hides every multi-choice object, including ones left over from an earlier offer.

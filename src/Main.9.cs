@@ -3,14 +3,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Timers;
-using Sfs2X;
-using Sfs2X.Entities;
-using Sfs2X.Core;
-using Sfs2X.Util;
-using Sfs2X.Logging;
-using Sfs2X.Requests;
-using Sfs2X.Entities.Data;
-using XsdLib;
 
 public partial class Main : GameParent
 {

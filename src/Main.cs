@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BririRia;
-using BririRia.DataStructer;
-using PELVALIX.Utils.Log;
-using BririRia.Notification_Observer;
-using BririRia.NotificationClass;
 
 public partial class Main:GameParent {
 	
@@ -35,7 +30,6 @@ public partial class Main:GameParent {
 	private DeskDircetion OutMjDirection,JianGangDirection;
 	private Vector3 OutMjPos;
 	private int MusicType;
-	private bool IsNeedChaPai;
 	private Vector3 OutPaiPos;
 	private string OutPaiName = string.Empty;
 	private bool IsXieZaiMj_self,IsXieZaiMj_right,IsXieZaiMj_dm,IsXieZaiMj_left;
@@ -54,10 +48,8 @@ public partial class Main:GameParent {
 	private bool HuType;//用来对比显示用，亮牌和基本不显示	
 	private DeskDircetion KTHuPaiDirection;
 	private bool JingTouTeXiao;
-	private float MyLanPaiLength, RightLanPaiLength, DmLanPaiLength, LeftLanPaiLength;
 
 	//标识发牌的位置
-	private GameObject FaPaiParent;
 
 	public bool CanTing;//用于控制杠是否要显示听牌？
 	
@@ -71,7 +63,6 @@ public partial class Main:GameParent {
 	public UserInfo LeftPlayer, RightPlayer, DmPlayer;
 
 	private bool started = false;
-	public List<MaJiang> MyListMajiang;
 	public int OutCardIndex = -1;//玩家要出的牌的下标	
 	private List<object> UserLeaveList, UserEnterList;//控制玩家离开加入时间间隔
 
@@ -81,16 +72,7 @@ public partial class Main:GameParent {
 	#region ---物体容器
 
 	//玩家的出牌字典（最下标的第一个数字为轮次，第二个为方向，第三个为手牌flag）
-	public Dictionary<string, GameObject> MyOutMJs;
-	public Dictionary<string, GameObject> LeftPlayerOutMJs;
-	public Dictionary<string, GameObject> RightPlayerOutMJs;
-	public Dictionary<string, GameObject> OppositePlayerOutMJs;
 	//玩家亮牌字典（最下标的第二个数字为亮牌计数，第二个为方向）
-	public Dictionary<string, GameObject> MyLanPaiMJs;
-	public Dictionary<string, GameObject> LeftLanPaiMJs;
-	public Dictionary<string, GameObject> RightLanPaiMJs;
-	public Dictionary<string, GameObject> DmLanPaiMJs;
-	public List<MaJiang> MyListLanPaiMJs;
 
 	public bool CanOutCard = false;	
 
@@ -100,17 +82,14 @@ public partial class Main:GameParent {
 	#region ---亮牌相关变量
 
 	private GameObject TuoGuangButton;
-	private GameObject MyLanPaiParent, LeftLanPaiParent, RightLanPaiParent, DmLanPaiParent;	
 
 	//申请亮牌
 	private bool[] KouTingHelp2;//统计每一张麻将是否已经取消亮牌
-	private byte[] KouTingHelp;
 	
 	#endregion
 
 	//麻将出牌提示指针
 	private MaJiang LastPlayerOutMj = new MaJiang(0);//这个是上一个出牌玩家所出的牌	
-	public string LastPlayerOutMjName;
 
 	#region ---牌墙变量
 
@@ -130,7 +109,6 @@ public partial class Main:GameParent {
 
 	public Dictionary<string, GameObject> JieSuanKuang;//用来管理每个玩家的结算框，好隐藏对应结算框
 	public GameObject MyOutPaiParent;
-	private GameObject RightOutPaiParent,	DmOutPaiParent, LeftOutPaiParent;	//用来控制每一家的父物体位置，然后进而设置子物体的位置。
 	public Dictionary<string, GameObject> PlayerInfo;//玩家信息的字典	
 	private MaJiang MustOutPai = new MaJiang (0);//这表示麻将刚从手牌里删除时，要流入的出牌牌堆
 	public Dictionary<string, GameObject> ZiMoTeXiaoCamera;//自摸要切换   的6个相机
@@ -146,14 +124,12 @@ public partial class Main:GameParent {
 	//播放器
 	private GameObject BGMusicObject;//背景音乐播放器
 	private GameObject HandOutMJMusicObject;	//手动出牌音乐播放器
-	private GameObject AnimationMusicObject;	//动画音乐播放器
 	private GameObject TishiMusicObject;		//提示音乐播放器
 	private GameObject FireObject;				//发牌器
 	private GameObject ZaPaiSnd;					//砸牌音乐播放器
 	//播放器剪辑集合
 	private Dictionary<string ,AudioClip> BGClip;//背景音乐部分
 	private Dictionary<string, AudioClip> HandOutMjClip;	//手动出牌音乐剪辑
-	private Dictionary<string, AudioClip> AnimationMusicClip;	//动画音乐剪辑
 	private Dictionary<string, AudioClip> LongFengMusicClip;	//动画音乐剪辑
 	private Dictionary<string, AudioClip> TishiMusicClip;//提示语音剪辑	
 
@@ -166,18 +142,12 @@ public partial class Main:GameParent {
 	private Dictionary<string, Color> NickNameColor; //玩家昵称颜色
 
 	//听牌部分
-	public GameObject MyWillOutMj;//将要打出的牌的物体
 
 
-	private bool RightPlayerTingPai = false;
-	private bool DmPlayerTingPai = false;
-	private bool LeftPlayerTingPai = false;
 	//用于我自己的按钮不会叠加的情况下，所记录的暗杠的牌
 	private MaJiang KtAnGang;	
 
 	//点炮时要显示的麻将物体
-	public List<GameObject> TheSameMjs;//其他玩家点炮显示的相同的外层
-	public List<GameObject> NearMjs;//附近的牌
 	//********************************************
 
 	//2013-7-22 在这个注释所在的这个地方添加了几个即时结算用的变量
@@ -212,12 +182,9 @@ public partial class Main:GameParent {
 	//玩家的摆牌父容器，牌堆父容器
 	private GameObject MyPQParent,DmPQParent,LeftPQParent,RightPQParent;
 	public GameObject MySPParent;
-	private GameObject DmSPParent,LeftSPParent,RightSPParent;
 	private bool IsPlayShopPai;//是否播放上牌动画
 
 	//玩家手牌容器
-	public List<GameObject> MyShouPai, LeftShouPai;
-	private List<GameObject> RightShouPai, DmShouPai;
 	private List<GameObject> MyPaiQiang, LeftPaiQiang, RightPaiQiang, DmPaiQiang;//牌墙容器
 	private Dictionary<int, List<GameObject>> DicPaiQaing;//玩家一下子抓的牌的集合
 	
@@ -234,7 +201,6 @@ public partial class Main:GameParent {
 	private int pos,PaiQiangIndex;//摸牌显示动画中要用的变量，pos每次加2
 	private GameObject Mj;//中间临时变量	
 	private float speedPaiQaing,speedShouPaiRotation;//中间临时变量
-	private Quaternion MyRotation, LeftRotation, RightRotation, DmRotation;//校准牌墙物体的旋转大小
 
 	//庄家标识索引牌堆
 	private int ZhuangJiaIndex;//是愿游戏开始，就要记录庄家的索引值	
@@ -316,7 +282,6 @@ public partial class Main:GameParent {
 	private Dictionary<string, Texture> PlayColor;
 	//当前发牌牌手的头像
 	private Texture CurrentPlayHeadphoto;
-	public Dictionary<string, Texture> Texture_MaJiang;
 	public MaJiang JustOutMaJiang;//最后打出麻将
 	public GameObject MJ_Table;
 	public bool Zimobright;//若是自摸发生了转置时用这个参数来切换模式（自摸翻三倍）
@@ -333,9 +298,6 @@ public partial class Main:GameParent {
 	private int DeskBian_State = 1;
 	private Texture Desk_Texture;
 	private Texture DeskBian_Texture;
-	private bool IsTuoGuanIng;
-	private bool IsTingPaiIng;
-	private int PiaoTingIngType = -1;
 	private bool Setup;
 	/// <summary>
 	/// Computed once from the screen size when the object is created. The window does not re-center
@@ -347,7 +309,6 @@ public partial class Main:GameParent {
 	private bool ShowExitDiag;
 	private UnityEngine.Object _TuoGuanPrefab;
 	private GameObject TuoGuanGO;
-	private int GangNum;
 	private Dictionary<string, Vector3> CameraPos;
 	private Dictionary<string, Quaternion> CameraRotate;
 	private List<GameObject> HuPaiTipOjbect;

@@ -79,7 +79,7 @@ public class MessageDialog{
 				// and fires no callback for other types. The early return skips drawing the rest
 				// of a message that has just been removed.
 				if (GUI.Button(tempRect, "",tempStr)) {
-					if(msg.MsgType==MsgDialogType.Tip)
+					if(msg.MsgType==MsgDialogType.Infomation)
 					{
 						if (msg.MsgOKCallback != null) {
 							msg.MsgOKCallback();
@@ -149,7 +149,7 @@ public class MessageDialog{
 					Close();
 				}
 			}
-			else if(msg.MsgType==MsgDialogType.Tip || msg.MsgType==MsgDialogType.JinBiBuZu || msg.MsgType==MsgDialogType.Prize || msg.MsgType==MsgDialogType.MatchTip)
+			else if(msg.MsgType==MsgDialogType.Infomation || msg.MsgType==MsgDialogType.JinBiBuZu || msg.MsgType==MsgDialogType.Prize || msg.MsgType==MsgDialogType.MatchTip)
 			{
 				string tempStr=string.Empty;
 				Rect tempRect=new Rect(126, 143+height, 94, 37);

@@ -60,7 +60,7 @@ public class MessageDialog2{
 				Close();			
 			}
 		}
-		else if(msg.MsgType==MsgDialogType.Tip){
+		else if(msg.MsgType==MsgDialogType.Infomation){
 			if (GUI.Button(new Rect(114, 147, 74, 27), "", "bt_confirm"))
 				
 			{

@@ -13,6 +13,27 @@ public class MessageID
         Room_Server = 300,
         GAME_FRAME_MSG = 301,
         GAME_NOTIFY_MSG = 302,
+        /// <summary>
+        /// The hall's main ID under the name the hall requests use; the same value as Lobby_Server.
+        /// </summary>
+        MSG_MAIN_HALL = 200,
+    }
+
+    /// <summary>
+    /// Friend list request: main ID and assistant ID as ints (the reply is ReceiveFriendList).
+    /// </summary>
+    public static class FriendList
+    {
+        public const int FriendList_ID = (int)MainID.Lobby_Server;
+        public const int FriendList_Req = (int)AssistantID.GET_FRIEND_List;
+    }
+
+    /// <summary>
+    /// Main ID of the game room list request (assistant YunUDPDataID.RequestMessageID.RoomList).
+    /// </summary>
+    public static class GameList
+    {
+        public const int GameList_ID = (int)MainID.Lobby_Server;
     }
 
     //ENUM C# No Short! No Short! No Short! No Short! No Short! No Short! 
@@ -205,5 +226,18 @@ public class MessageID
         REAL_AUTH_RESULT,      //实名认证，结果提示
         YOUNG_MAN_CAN_NOT_LOGIN,  //青年人 22：00到8：00 不可以登录
         YOUNG_MAN_GAME_TIME_EXPIRED,  //青年人 防沉迷提示 90
+
+        /// <summary>
+        /// Client requests under the names CommonParent sends them by. 225, 214, 421 to 423 are
+        /// otherwise unused here; MSG_CHAT (42) goes to the room server (main 300) and
+        /// ASS_USER_LEFT (53) to the desk (main 301), matching RoomDeskID.RequestID.
+        /// </summary>
+        ASS_BROADCAST_TALK = 225,              //大厅广播聊天
+        ASS_GET_MONEYTOP = 214,                //请求金币排行，返回MoneyRank
+        ASS_FRIEND_REQUEST = 421,              //应答好友请求(同意/拒绝)
+        ASS_SEND_CHAT = 422,                   //发送私聊，返回ReceiveChatMessage
+        ASS_SUPER_USER_GET_USER_INFO = 423,    //请求玩家明细，返回ReceiveFriendDetailInfo
+        MSG_CHAT = 42,                         //房间喇叭 (main 300)
+        ASS_USER_LEFT = 53,                    //离开桌子 (main 301)，返回LeaveDeskResult
     }
 }

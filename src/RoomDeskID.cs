@@ -36,6 +36,17 @@ public class RoomDeskID
 		SystemMisionCount = 34,		//系统/领奖计数
 		SystemMisionGameCountLimit = 35,//系统/领奖最大计数（要达到的局数）
 		ASS_RESPONSE_WECHAT_AVATAR = 58,
+
+		/// <summary>
+		/// Desk requests the client sends under these names: DeskID_ID is the desk's main ID (301,
+		/// MessageID.MainID.GAME_FRAME_MSG); the others are assistant IDs under it, kept apart from
+		/// the server's desk messages above so each value has one name.
+		/// </summary>
+		DeskID_ID = 301,
+		桌子加入请求 = 51,				//请求进入桌子 (RequestID.ASS_REQUEST_ENTER)
+		桌子群聊请求 = 43,				//桌内聊天，服务器以RoomGeneralMsg转发
+		管理员踢人 = 56,				//踢人 (RequestID.ASS_REQUEST_KICK_PLAYER)，返回KickUserResult
+		桌子请求更新场景 = 59,			//换桌后请求桌子场景，服务器按请求进入回复
 	}
 
 	public enum JoinDeskError   //加入桌子错误原因
@@ -95,5 +106,12 @@ public class RoomDeskID
 		UpdateSigleDesk = 20,				//更新桌子数据
 
 		ASS_RESPONSE_DESK_PWD = 45,		//密码验证结果
+
+		RoomLoginResult = 10,				//房间登陆结果 (同MessageID.AssistantID.RoomLoginResult)
+		/// <summary>
+		/// Room requests the client sends under these names: RoomID_ID is the room's main ID (300).
+		/// </summary>
+		RoomID_ID = 300,
+		房间玩家列表请求 = 47,				//请求房间玩家列表 (MessageID.AssistantID.ASS_ROOM_Version_DATA)
 	};
 }

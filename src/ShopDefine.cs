@@ -122,5 +122,22 @@ public class ShopDefine{
 		食指=76, 
 		无名指=77,
 		小指=78,		
+		/// <summary>
+		/// The shop pages list the ring and wrist props under these names; each is the same prop
+		/// type as the member it is set to.
+		/// </summary>
+		竖直拍=拇指,
+		枸杞树=食指,
+		劣质茶壶=无名指,
+		纸杯=小指,
+		茶壶=腕,
+	}
+	/// <summary>
+	/// EShopPropList.categoryID; the same numbers as PropType.
+	/// </summary>
+	public enum CategoryID{
+		形象 = 1,
+		麻将装备 = 7,
+		消耗品 = 8,
 	}
 }

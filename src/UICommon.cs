@@ -352,12 +352,12 @@ public class UICommon{
     public void ShowPublicElement()
     {
         //======================判断两个页面显示房间总人数
-        if (GlobalClass.CurrentHallState == CurrentState.GameHall || GlobalClass.CurrentHallState == CurrentState.RoomSelect)
+        if (GlobalClass.CurrentHallState == CurrentState.GameSelect || GlobalClass.CurrentHallState == CurrentState.RoomSelect)
         {
             GUI.Label(new Rect(10, 197, 181, 36), string.Empty, "zaixianrenshu");
             GUI.Label(new Rect(105, 205, 70, 25), GlobalClass.HallInfo.onlinePlayers.ToString(), SetGUIStyle.SetFontStyle(18, Color.white, FontStyle.Bold, TextAnchor.UpperRight));
 
-            if (GlobalClass.CurrentHallState == CurrentState.GameHall)
+            if (GlobalClass.CurrentHallState == CurrentState.GameSelect)
             {
               
             }

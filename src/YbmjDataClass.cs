@@ -43,25 +43,25 @@ public class YbmjDataClass
 	}
 	
 	/// <summary>
-	/// Each array is marshalled by the ByValTStr attribute with SizeConst 4, so how these int
-	/// arrays map to bytes depends on that attribute rather than on the element type.
+	/// Each array is marshalled by the ByValArray attribute with SizeConst 4: four ints per field,
+	/// one per seat, 112 bytes in all.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential,Pack=1)]
 	public struct CircleEnd
 	{
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] wlwallet;
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] level;
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] exper;
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] lottery;
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] wlchip;
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] crank;
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=4)]
+		[MarshalAs(UnmanagedType.ByValArray,SizeConst=4)]
 		public int[] deskStation;
 	}
 	
@@ -289,6 +289,32 @@ public class YbmjDataClass
 	{
 		public byte mjNum;
 	}
+	/// <summary>
+	/// Main ID of the game requests below (MessageID.MainID.GAME_NOTIFY_MSG).
+	/// </summary>
+	public static class MainCode
+	{
+		public const int MAINCODE = 302;
+	}
+
+	/// <summary>
+	/// Game requests sent under MainCode.MAINCODE; the numbers are those of YbmjMessageID.RequestID.
+	/// </summary>
+	public static class GameMsg
+	{
+		public const int EUI_UP_MJAnGang = (int)YbmjMessageID.RequestID.ASS_REQUEST_ANGANG;//暗杠 6
+		public const int EUI_UP_MJHU = (int)YbmjMessageID.RequestID.ASS_REQUEST_ZIMO;//自摸 7
+		public const int EUI_UP_MJLanePass = (int)YbmjMessageID.RequestID.ASS_REQUEST_QUIT;//放弃栏牌 8
+		public const int EUI_UP_LIGHTS = (int)YbmjMessageID.RequestID.ASS_REQUEST_TING;//扣听 9
+		public const int EUI_UP_LPAI = (int)YbmjMessageID.RequestID.ASS_REQUEST_PEIDANPAI;//配单牌 10
+		public const int EUI_UP_MJPAI = (int)YbmjMessageID.RequestID.ASS_REQUEST_PEISHOUPAI;//配手牌 11
+		public const int EUI_UP_MJHouShouAnGang = (int)YbmjMessageID.RequestID.ASS_REQUEST_KTANGANG;//扣听暗杠 12
+		public const int EUI_UP_GETZIXUNTYPE = (int)YbmjMessageID.RequestID.ASS_REQUEST_HUPAI;//胡牌 13
+		public const int EUI_UP_JUMPLIGHTS = (int)YbmjMessageID.RequestID.ASS_REQUEST_TINGPAI;//飘听 14
+		public const int EUI_UP_GAMESTART = (int)YbmjMessageID.RequestID.ASS_REQUEST_SENDLASTCARD;//请求发牌 19
+		public const int EUI_UP_SPECCARD = (int)YbmjMessageID.RequestID.ASS_GAME_PEIPAI;//配牌 20
+	}
+
 	public YbmjDataClass ()
 	{
 	}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A player at the table; a UserInfo with nothing added.
+/// </summary>
+public class Player : UserInfo
+{
+}

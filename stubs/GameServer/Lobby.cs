@@ -1,0 +1,129 @@
+// Stand-in game server: the lobby (hall) server. Answers login, user info, game list, room list
+// and heartbeat; anything else is left to the console's "send" command.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Lobby : IEndpoint
+    {
+        readonly Server server;
+
+        public Lobby(Server server)
+        {
+            this.server = server;
+        }
+
+        public string Name
+        {
+            get { return "lobby"; }
+        }
+
+        public void OnLogin(Session s, string zone, string name, string pwd)
+        {
+            Account a = server.CheckLogin(s, name, pwd);
+            if (a == null)
+            {
+                return;
+            }
+            // The result is the game's own extension message, as the client's handlers expect; no
+            // SmartFox onLogin is raised (Hall.OnLogin would hand it to a login window that may be gone).
+            s.Account = a;
+            s.Send(200, (int)MessageID.AssistantID.LobbyLoginSuccess);
+        }
+
+        public void OnLogout(Session s)
+        {
+            s.Account = null;
+        }
+
+        public void OnAutoJoin(Session s)
+        {
+            s.SendLine(SmartFoxClientAPI.LineProtocol.Build("JOIN", "0", "Lobby"));
+        }
+
+        public void OnClose(Session s)
+        {
+        }
+
+        public void OnXt(Session s, int mainId, int assistantId, byte[] body)
+        {
+            if (s.Account == null)
+            {
+                Server.Log("recv " + s.Who + " not logged in: ignored");
+                return;
+            }
+            switch (assistantId)
+            {
+                case (int)MessageID.AssistantID.GET_LOBBY_LOGIN_SUCCESS:
+                case (int)MessageID.AssistantID.Re_Request_Hall_Data:
+                    SendUserInfo(s);
+                    SendGameList(s);
+                    break;
+                case (int)MessageID.AssistantID.GetGameRoomList:
+                    {
+                        int gameId = Wire.GetInt(Wire.Read("GameList", body), "uGameID");
+                        SendRoomList(s, gameId);
+                    }
+                    break;
+                case (int)MessageID.AssistantID.GET_HEART_BEAT:
+                    s.Send(200, (int)MessageID.AssistantID.PutHeartBeat);
+                    break;
+                default:
+                    Server.Log("no stand-in answer for " + mainId + "/" + assistantId + " (use the console: send ...)");
+                    break;
+            }
+        }
+
+        public void SendUserInfo(Session s)
+        {
+            Account a = s.Account;
+            object info = Wire.Make("LobbyLoginResult",
+                "szName", a.Name,
+                "nickName", a.NickName,
+                "coin", a.Coins,
+                "bBoy", a.Boy ? 1 : 0,
+                "dwUserID", a.UserId,
+                "isVip", a.Vip,
+                "myFigureImg", "1",
+                "myHeadLogo", a.Boy ? "boyhead_1" : "girlhead_1",
+                "lobbyOnlinePlayers", server.LoggedIn(null).Count);
+            s.Send(200, (int)MessageID.AssistantID.UserInfo, info);
+        }
+
+        public void SendGameList(Session s)
+        {
+            object game = Wire.Make("GameListResult", "uGameID", RoomDef.MahjongGameId, "uGameName", RoomDef.MahjongGameName);
+            s.Send(200, (int)MessageID.AssistantID.GameList, Wire.Pack(game));
+        }
+
+        public void SendRoomList(Session s, int gameId)
+        {
+            List<object> rooms = new List<object>();
+            foreach (RoomServer r in server.Rooms)
+            {
+                RoomDef d = r.Def;
+                if (gameId != 0 && gameId != d.GameId)
+                {
+                    continue;
+                }
+                rooms.Add(Wire.Make("GameRoomInfo",
+                    "uRoomID", d.RoomId,
+                    "uGameID", d.GameId,
+                    "coin", d.Coin,
+                    "maxRoomPlayers", d.MaxPlayers,
+                    "isOneRound", 0,
+                    "szGameRoomName", d.Name,
+                    "szServiceIP", "127.0.0.1",
+                    "uServicePort", d.Port,
+                    "uPeopleCount", r.UserCount,
+                    "applyMoney", 0,
+                    "limitMoney", d.LimitMoney,
+                    "serversMoney", d.Tax,
+                    "bMatchRoom", 0,
+                    "beginTime", string.Empty,
+                    "endTime", string.Empty));
+            }
+            s.Send(200, (int)MessageID.AssistantID.GameRoomList, Wire.PackList(rooms));
+        }
+    }
+}

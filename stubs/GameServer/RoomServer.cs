@@ -1,0 +1,259 @@
+// Stand-in game server: one room server (a port of the room list). Answers room login, the user
+// and desk lists, joining a desk, entering the table, ready and leave; the hand itself is in Desk.
+using System.Collections.Generic;
+using SmartFoxClientAPI;
+
+namespace GameServer
+{
+    public class RoomServer : IEndpoint
+    {
+        public const int DeskCount = 60;
+        public readonly Server Server;
+        public readonly RoomDef Def;
+        public readonly Desk[] Desks = new Desk[DeskCount];
+
+        public RoomServer(Server server, RoomDef def)
+        {
+            Server = server;
+            Def = def;
+            for (int i = 0; i < DeskCount; i++)
+            {
+                Desks[i] = new Desk(this, i);
+            }
+        }
+
+        public string Name
+        {
+            get { return "room" + Def.RoomId; }
+        }
+
+        public List<Session> Users
+        {
+            get
+            {
+                List<Session> list = new List<Session>();
+                foreach (Session s in Server.LoggedIn(null))
+                {
+                    if (s.Endpoint == this) list.Add(s);
+                }
+                return list;
+            }
+        }
+
+        public int UserCount
+        {
+            get { return Users.Count; }
+        }
+
+        public void Broadcast(int mainId, int assistantId, byte[] body, Session except)
+        {
+            foreach (Session s in Users)
+            {
+                if (s != except) s.Send(mainId, assistantId, body);
+            }
+        }
+
+        public void OnLogin(Session s, string zone, string name, string pwd)
+        {
+            Account a = Server.CheckLogin(s, name, pwd);
+            if (a == null)
+            {
+                return;
+            }
+            if (a.Coins < Def.LimitMoney)
+            {
+                Server.Log("login " + s.Who + " " + a.Name + " has " + a.Coins + " coins, room needs " + Def.LimitMoney);
+                s.Send(200, (int)MessageID.AssistantID.RoomLoginResult,
+                    Wire.Make("RoomLoginInfo", "resultID", 2, "uNameID", Def.GameId, "deskId", -1));
+                return;
+            }
+            s.Account = a;
+            s.SendLine(LineProtocol.Build("JOIN", Def.RoomId.ToString(), Def.Name));
+            s.Send(200, (int)MessageID.AssistantID.RoomLoginResult,
+                Wire.Make("RoomLoginInfo", "resultID", 0, "uNameID", Def.GameId, "labaCount", 0, "deskId", -1));
+            Broadcast(300, (int)RoomDeskID.RoomID.UserEnterRoom, Wire.Pack(Player(a.UserId, a.Name, a.NickName, a.Boy, a.Coins, a.Vip)), s);
+        }
+
+        public void OnLogout(Session s)
+        {
+            Leave(s);
+        }
+
+        public void OnClose(Session s)
+        {
+            Leave(s);
+        }
+
+        void Leave(Session s)
+        {
+            if (s.Account == null)
+            {
+                return;
+            }
+            if (s.Desk != null)
+            {
+                s.Desk.Remove(s);
+            }
+            Account a = s.Account;
+            s.Account = null;
+            Broadcast(300, (int)RoomDeskID.RoomID.UserLeaveRoom, Wire.Pack(Wire.Make("RoomUserLeft", "userID", a.UserId)), s);
+        }
+
+        public void OnAutoJoin(Session s)
+        {
+            s.SendLine(LineProtocol.Build("JOIN", Def.RoomId.ToString(), Def.Name));
+        }
+
+        public void OnXt(Session s, int mainId, int assistantId, byte[] body)
+        {
+            if (s.Account == null)
+            {
+                Server.Log("recv " + s.Who + " not logged in: ignored");
+                return;
+            }
+            if (mainId == 200 && assistantId == (int)MessageID.AssistantID.GET_HEART_BEAT)
+            {
+                s.Send(200, (int)MessageID.AssistantID.PutHeartBeat);
+                return;
+            }
+            if (mainId == 300 && assistantId == (int)MessageID.AssistantID.ASS_ROOM_Version_DATA)
+            {
+                SendUserList(s);
+                return;
+            }
+            if (mainId == 300 && assistantId == (int)MessageID.AssistantID.ASS_ROOM_UPDATE_DATA)
+            {
+                SendDeskList(s);
+                return;
+            }
+            if (mainId == 300 && assistantId == (int)MessageID.AssistantID.ASS_ROOM_JOIN_DESK)
+            {
+                JoinDesk(s, Wire.Read("JoinDesk", body));
+                return;
+            }
+            if (mainId == 301 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_ENTER)
+            {
+                if (s.Desk != null) s.Desk.Enter(s);
+                return;
+            }
+            if (mainId == 301 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_RECOME)
+            {
+                // The stand-in keeps no hand across a dropped connection.
+                s.Send(301, (int)RoomDeskID.DeskID.RecomeFail);
+                return;
+            }
+            if ((mainId == Ids.ReadyMain && assistantId == Ids.ReadyAssistant) ||
+                (mainId == 301 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_READY))
+            {
+                if (s.Desk != null) s.Desk.Ready(s);
+                return;
+            }
+            if (mainId == 301 && (assistantId == Ids.UserLeft || assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_LEFT))
+            {
+                int status = body.Length >= 4 ? Wire.GetInt(Wire.Read("UserLeftAction", body), "status") : 0;
+                Desk d = s.Desk;
+                if (d != null) d.Remove(s);
+                s.Send(301, (int)RoomDeskID.DeskID.LeaveDeskResult, Wire.Make("UserLeftAction", "status", status));
+                return;
+            }
+            if (mainId == Ids.GameMain && s.Desk != null)
+            {
+                s.Desk.OnGameRequest(s, assistantId, body);
+                return;
+            }
+            Server.Log("no stand-in answer for " + mainId + "/" + assistantId + " (use the console: send ...)");
+        }
+
+        public static object Player(int userId, string account, string nick, bool boy, int coins, int vip)
+        {
+            return Wire.Make("PlayerList",
+                "userId", userId,
+                "username", account,
+                "userNick", nick,
+                "bBoy", boy ? 1 : 0,
+                "money", coins,
+                "vipPoint", vip,
+                "logoID", boy ? "boyhead_1" : "girlhead_1");
+        }
+
+        void SendUserList(Session s)
+        {
+            List<object> players = new List<object>();
+            foreach (Session u in Users)
+            {
+                Account a = u.Account;
+                players.Add(Player(a.UserId, a.Name, a.NickName, a.Boy, a.Coins, a.Vip));
+            }
+            foreach (Desk d in Desks)
+            {
+                foreach (Seat seat in d.Seats)
+                {
+                    if (seat != null && seat.IsBot) players.Add(seat.PlayerRecord());
+                }
+            }
+            s.Send(300, (int)RoomDeskID.RoomID.RoomUserList, Wire.PackList(players));
+        }
+
+        void SendDeskList(Session s)
+        {
+            List<object> desks = new List<object>();
+            foreach (Desk d in Desks)
+            {
+                desks.Add(d.Info());
+            }
+            s.Send(300, (int)RoomDeskID.RoomID.RoomDeskInfo, Wire.PackList(desks));
+        }
+
+        void JoinDesk(Session s, object req)
+        {
+            int deskId = Wire.GetInt(req, "deskId");
+            int station = Wire.GetInt(req, "station");
+            bool quick = Wire.GetInt(req, "quickJoin") == 1;
+            if (s.Desk != null)
+            {
+                s.Desk.Remove(s);
+            }
+            Desk desk = null;
+            if (quick)
+            {
+                // The first desk with a free seat that is not playing.
+                foreach (Desk d in Desks)
+                {
+                    if (!d.Playing && d.FreeSeat() >= 0 && d.HumanCount() > 0) { desk = d; break; }
+                }
+                if (desk == null)
+                {
+                    foreach (Desk d in Desks)
+                    {
+                        if (!d.Playing && d.FreeSeat() >= 0) { desk = d; break; }
+                    }
+                }
+                station = desk == null ? -1 : desk.FreeSeat();
+            }
+            else if (deskId >= 0 && deskId < DeskCount)
+            {
+                desk = Desks[deskId];
+                if (station < 0 || station > 3 || desk.Seats[station] != null)
+                {
+                    station = desk.FreeSeat();
+                }
+            }
+            int result = (int)RoomDeskID.JoinDeskError.成功坐下;
+            if (desk == null)
+            {
+                result = (int)RoomDeskID.JoinDeskError.没有查找到可用的桌子;
+            }
+            else if (desk.Playing || station < 0)
+            {
+                result = (int)RoomDeskID.JoinDeskError.该桌游戏玩家已满;
+            }
+            if (result != (int)RoomDeskID.JoinDeskError.成功坐下)
+            {
+                s.Send(300, (int)RoomDeskID.RoomID.JoinDeskResult, Wire.Make("JoinGameDeskResult", "result", result, "deskId", desk == null ? -1 : desk.Id));
+                return;
+            }
+            desk.Sit(s, station);
+            s.Send(300, (int)RoomDeskID.RoomID.JoinDeskResult, Wire.Make("JoinGameDeskResult", "result", result, "deskId", desk.Id));
+        }
+    }
+}

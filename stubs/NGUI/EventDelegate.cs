@@ -1,0 +1,50 @@
+// Stand-in for NGUI's EventDelegate (NGUI 3.x): a callback kept in the List<EventDelegate> fields of
+// widgets (onChange, onSubmit, onClick) and run when the widget fires.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	Callback mCallback;
+
+	public EventDelegate() { }
+	public EventDelegate(Callback call) { mCallback = call; }
+
+	public bool Execute()
+	{
+		if (mCallback == null) return false;
+		mCallback();
+		return true;
+	}
+
+	/// <summary>
+	/// Runs every delegate of the list (a copy, so a callback may change the list).
+	/// </summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		foreach (EventDelegate del in new List<EventDelegate>(list))
+			if (del != null) del.Execute();
+	}
+
+	/// <summary>
+	/// Adds the callback unless the list already holds it; returns its delegate.
+	/// </summary>
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		foreach (EventDelegate del in list)
+			if (del != null && del.mCallback == callback) return del;
+		EventDelegate added = new EventDelegate(callback);
+		list.Add(added);
+		return added;
+	}
+
+	public static void Set(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return;
+		list.Clear();
+		Add(list, callback);
+	}
+}
