@@ -10,6 +10,8 @@ public static class Scenes
         switch (name)
         {
             case "Hall":
+                // The agree box is ticked in the scene, as LoginClass.IsAgree starts true.
+                GameObject.Find("Checkbox").GetComponent<UIToggle>().startsActive = true;
                 GameObject hall = new GameObject("Hall");
                 hall.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
                 hall.AddComponent<Hall>();

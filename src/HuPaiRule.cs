@@ -1712,8 +1712,8 @@ public class HuPaiRule {
 	{
 		int pairmj=0;
 		
-		// Fewer than 5 tiles cannot hold five equal codes.
-		if (shouPai.Count < 5) 
+		// Fewer than 4 tiles cannot hold four equal codes.
+		if (shouPai.Count < 4) 
 		{
 			return;
 		}
@@ -1721,8 +1721,8 @@ public class HuPaiRule {
 		shouPai.Sort ();
 		for (int i=0; i<shouPai.Count; ++i) 
 		{
-			// Stops when fewer than five tiles remain from index i.
-			if(i + 4 >= shouPai.Count){
+			// Stops when fewer than four tiles remain from index i.
+			if(i + 3 >= shouPai.Count){
 				return;	
 			}
 			
@@ -1734,12 +1734,8 @@ public class HuPaiRule {
 						MaJiang mj3 = shouPai[i];
 						
 						if(mj3.ToInt() == shouPai[i+3].ToInt()){
-							MaJiang mj4 = shouPai[i];
-							
-							if(mj4.ToInt() == shouPai[i+4].ToInt()){
 								pairmj = shouPai[i].ToInt();
 								break;
-							}
 						}	
 					}
 			}
@@ -1749,7 +1745,6 @@ public class HuPaiRule {
 		{
 			MaJiang tmj = new MaJiang (pairmj);
 
-			shouPai.Remove (tmj);
 			shouPai.Remove (tmj);
 			shouPai.Remove (tmj);
 			shouPai.Remove (tmj);

@@ -281,7 +281,7 @@ internal class LoginClass : MonoBehaviour
 
 
 
-        UIEventListener.Get(loginButton).onPress += ReLogin;
+        UIEventListener.Get(loginButton).onClick += delegate(GameObject g) { ReLogin(g, false); };
 
         UIEventListener.Get(Checkbox).onPress += Checkboxde;
 
@@ -1076,6 +1076,16 @@ internal class LoginClass : MonoBehaviour
                 }
                                
             }
+            else if (Qipaotishi == qipao.havelogined)
+            {
+                if (!logTiShi.activeInHierarchy)
+                {
+                    NGUITools.SetActive(logTiShi, true);
+                    logTiShi.GetComponent<UILabel>().text = "该账号已经登录！";
+                    logTiShi.GetComponent<TweenScale>().Play();
+                    logTiShi.GetComponent<TweenAlpha>().Play();
+                }
+            }
             else if (Qipaotishi == qipao.Agree)
             {
                 if (!XTiShi.activeInHierarchy)
@@ -1194,11 +1204,14 @@ internal class LoginClass : MonoBehaviour
     public void LoginFail(object message)
     {
         this.Qipaotishi = qipao.Error;
+        this.IsStartLoadIng = false;
         this.ParentObject.StartCoroutine(ShowQipao(2.5f));
+        NGUITools.SetActive(Loading_Sprite1, false);
     }
     public void AccountNotExist(object message)
     {
-        this.Qipaotishi = qipao.InGame;       
+        this.Qipaotishi = qipao.Error;
+        NGUITools.SetActive(Loading_Sprite1, false);
         Common.Log("__________________________________________________");
         this.IsStartLoadIng = false;
         this.ParentObject.StartCoroutine(ShowQipao(2.5f));
@@ -1216,6 +1229,7 @@ internal class LoginClass : MonoBehaviour
     {
         this.Qipaotishi = qipao.havelogined;
         this.IsStartLoadIng = false;
+        NGUITools.SetActive(Loading_Sprite1, false);
         this.ParentObject.StartCoroutine(ShowQipao(2.5f));
     }
     public void LobbyLoginSuccess(object message)

@@ -15,21 +15,13 @@ namespace UnityEngine
         public Transform transform { get { return go == null ? null : go.transform; } }
         public override string name { get { return go == null ? base.name : go.name; } set { if (go != null) go.name = value; else base.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.tag == t; }
         public bool active { get { return go.active; } set { go.active = value; } }
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return go.GetComponents(type); }
         public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
-        public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() where T : class { return go.GetComponentInParent<T>(); }
 
         public Renderer renderer { get { return go.renderer; } }
         public Animation animation { get { return go.animation; } }
@@ -37,10 +29,6 @@ namespace UnityEngine
         public Camera camera { get { return go.camera; } }
         public Rigidbody rigidbody { get { return go.rigidbody; } }
         public Collider collider { get { return go.collider; } }
-        public Light light { get { return go.light; } }
-        public GUIText guiText { get { return go.guiText; } }
-        public GUITexture guiTexture { get { return go.guiTexture; } }
-        public ConstantForce constantForce { get { return go.constantForce; } }
 
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
@@ -86,8 +74,7 @@ namespace UnityEngine
             get { return parentTf; }
             set { SetParent(value, true); }
         }
-        public void SetParent(Transform p) { SetParent(p, true); }
-        public void SetParent(Transform p, bool worldPositionStays)
+        void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentTf) return;
             for (Transform t = p; t != null; t = t.parentTf) if (t == this) return;
@@ -111,11 +98,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTf) if (t == p) return true; return false; }
-        public int GetSiblingIndex() { return parentTf == null ? 0 : parentTf.children.IndexOf(this); }
-        public void SetAsLastSibling() { if (parentTf != null) { parentTf.children.Remove(this); parentTf.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentTf != null) { parentTf.children.Remove(this); parentTf.children.Insert(0, this); } }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
         // Find by name or "a/b" path among children (inactive ones too). On a stand-in object an unknown name makes a blank child.
         public Transform Find(string name)
@@ -147,7 +129,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
         public Vector3 lossyScale
         {
             get { return parentTf == null ? localScl : Vector3.Scale(parentTf.lossyScale, localScl); }
@@ -163,11 +144,6 @@ namespace UnityEngine
             set { localRot = parentTf == null ? value : Quaternion.Inverse(parentTf.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
@@ -177,34 +153,7 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 t) { Translate(t, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 euler, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) localRot = localRot * q; else rotation = q * rotation;
-        }
-        public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-        public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
-        }
 
         internal void CopyLocal(Transform from) { localPos = from.localPos; localRot = from.localRot; localScl = from.localScl; }
         internal void SetParentRaw(Transform p)
@@ -215,5 +164,4 @@ namespace UnityEngine
         internal void DetachRaw() { if (parentTf != null) parentTf.children.Remove(this); parentTf = null; }
     }
 
-    public enum Space { World = 0, Self = 1 }
 }

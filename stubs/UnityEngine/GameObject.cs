@@ -51,8 +51,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
-        public bool CompareTag(string t) { return tag == t; }
 
         public bool activeSelf { get { return activeSelfFlag; } }
         public bool activeInHierarchy
@@ -82,11 +80,6 @@ namespace UnityEngine
         // ---- components ----
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type componentType) { return EngineHost.AddComponent(this, componentType, standIn); }
-        public Component AddComponent(string className)
-        {
-            Type t = EngineHost.FindType(className);
-            return t == null ? null : AddComponent(t);
-        }
 
         public T GetComponent<T>() where T : class
         {
@@ -120,12 +113,10 @@ namespace UnityEngine
             if (standIn && !destroyed) return EngineHost.AddStandInComponent(this, type);
             return null;
         }
-        public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+        public T[] GetComponentsInChildren<T>() where T : class
         {
-            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => c as T);
+            return Array.ConvertAll(GetComponentsInChildren(typeof(T), false), c => c as T);
         }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> list = new List<Component>();
@@ -139,16 +130,6 @@ namespace UnityEngine
             foreach (Component c in go.components) if (type.IsInstanceOfType(c)) list.Add(c);
             foreach (Transform ch in go.transform.children) Collect(ch.gameObject, type, inactive, list, false);
         }
-        public T GetComponentInParent<T>() where T : class
-        {
-            for (Transform t = tf; t != null; t = t.parent)
-            {
-                Component c = t.gameObject.FindOwn(typeof(T));
-                if (c != null) return c as T;
-            }
-            return null;
-        }
-
         // Unity 4 shortcuts
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -156,10 +137,6 @@ namespace UnityEngine
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public GUIText guiText { get { return GetComponent<GUIText>(); } }
-        public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-        public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
 
         // ---- messages ----
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -201,23 +178,13 @@ namespace UnityEngine
             GameObject[] all = FindGameObjectsWithTag(tag);
             return all.Length > 0 ? all[0] : null;
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject go in EngineHost.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
             return list.ToArray();
         }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            go.AddComponent<BoxCollider>();
-            return go;
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

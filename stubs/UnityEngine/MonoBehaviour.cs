@@ -10,20 +10,17 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public bool useGUILayout { get; set; } = true;
 
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            object r = EngineHost.CallMethod(this, methodName, value, true);
+            object r = EngineHost.CallMethod(this, methodName, null, false);
             IEnumerator e = r as IEnumerator;
             if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return EngineHost.StartRoutine(this, e, methodName);
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public void StopCoroutine(string methodName) { EngineHost.StopRoutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopRoutines(this, c => c.root == routine); }
         public void StopCoroutine(Coroutine routine) { EngineHost.StopRoutines(this, c => c == routine); }
@@ -65,8 +62,6 @@ namespace UnityEngine
         internal bool done;
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0f; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public class ScriptableObject : Object

@@ -43,8 +43,6 @@ namespace UnityEngine
             EngineHost.ScheduleDestroy(obj, t);
         }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineHost.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
-        public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
@@ -64,14 +62,12 @@ namespace UnityEngine
             if (t != null) { t.position = position; t.rotation = rotation; }
             return o;
         }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         public static Object FindObjectOfType(Type type)
         {
             Object[] all = FindObjectsOfType(type);
             return all.Length > 0 ? all[0] : null;
         }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> list = new List<Object>();
@@ -84,7 +80,6 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 
         // A copy of a non-scene object (material, texture...): all fields copied, new id.
         internal virtual Object CloneAsset()
@@ -94,7 +89,6 @@ namespace UnityEngine
             copy.destroyed = false;
             return copy;
         }
-        internal void NewId() { instanceId = nextId++; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
@@ -108,13 +102,4 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ContextMenu : Attribute { public ContextMenu(string name) { } }
 }

@@ -79,6 +79,5 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
     }
 }

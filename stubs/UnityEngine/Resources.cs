@@ -43,10 +43,7 @@ namespace UnityEngine
             cache[key] = o;
             return o;
         }
-        public static Object[] LoadAll(string path) { return new Object[0]; }
-        public static Object[] LoadAll(string path, Type systemTypeInstance) { return (Object[])Array.CreateInstance(systemTypeInstance, 0); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
-        public static void UnloadAsset(Object assetToUnload) { }
 
         static Type FolderType(string path)
         {
