@@ -70,7 +70,7 @@ public class AnnouncementView
 
 
         BoreadCastBg = GameObject.Find("System_action");
-        if (BoreadCastBg != null)
+        if (BoreadCastBg != null && GlobalClass.CurrentRoomInfo != null)
         {
             NewBoreadCast = UnityEngine.Object.Instantiate(Resources.Load("Common/Spare1/System_action_new")) as GameObject;
             NewBoreadCast.active = false;
