@@ -2170,7 +2170,8 @@ public class CommonParent : MonoBehaviour
     {
         // Each call starts another endless background loop. Nothing here stops it.
         Thread heartThread = new Thread(SendHeartData);
-
+        // A background thread, so it ends with the program as the player's threads do on quit.
+        heartThread.IsBackground = true;
         heartThread.Start();
     }
 

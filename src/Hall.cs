@@ -1040,6 +1040,9 @@ public class Hall : CommonParent
 				ShowShopCenter();
 				ShowRoomsList();
 				announcementView.show(zouma);
+				toolBar.show();
+				hrnav.Show();
+				announcementFrame.show();
 				if(BMatchForecase)
 				{
 					quewangyugao();
@@ -2378,6 +2381,8 @@ public class Hall : CommonParent
 							Tip2.animation.Play("creatRoom");
 							Tip2_content.GetComponent<UILabel>().text ="您的金币不足" +ri.LimitMoney+",无法进入该房间！";
 							EnterR1=false;
+							EnterR2=false;
+							EnterR3=false;
 							return;
 						}
 					}
@@ -2397,6 +2402,8 @@ public class Hall : CommonParent
 							Tip2.animation.Play("creatRoom");
 							Tip2_content.GetComponent<UILabel>().text ="您的金币不足"+ri.LimitMoney+",无法进入该房间！";
 							EnterR1=false;
+							EnterR2=false;
+							EnterR3=false;
 							return;
 						}
 					}
@@ -2413,6 +2420,8 @@ public class Hall : CommonParent
 							Tip2.animation.Play("creatRoom");
 							Tip2_content.GetComponent<UILabel>().text ="您的金币不足"+ri.LimitMoney+",无法进入该房间！";
 							EnterR1=false;
+							EnterR2=false;
+							EnterR3=false;
 							return;
 						}
 					}

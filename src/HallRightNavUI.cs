@@ -111,7 +111,18 @@ public class HallRightNavUI
 				GlobalClass.RNavState = RightNavState.Showfriends;
 			}
 		}
+		switch (GlobalClass.RNavState)
+		{
+		case RightNavState.ShowPlayerlist: this.ShowPlayersList(); break;
+		case RightNavState.Showjiangjuan: this.ShowJiangQuan(); break;
+		case RightNavState.Showfriends: this.ShowFriendsList(); break;
+		}
+		this.ShowUserListRightMenu();
 		this.ShowFriendDetailWindow();
+		if (this.Form != null && this.Form.PrivateDialogBox != null)
+		{
+			this.Form.PrivateDialogBox.Show();
+		}
 	}
 
     private void ShowMoneyRank()

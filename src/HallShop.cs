@@ -1601,7 +1601,7 @@ public class HallShop
                 };
                 // When the balance is too low for a non-money prop, the store purchase is started
                 // for iosproid 7 and 3 only.
-                if (GlobalClass.EShopPropList.Find(item => item.propID == PropId).isMoneyProp == 1)
+                if (GlobalClass.EShopPropList.Find(item => item.propID == iosproid).isMoneyProp == 1)
                 {
 
                 }
@@ -1609,11 +1609,11 @@ public class HallShop
                 {
                     if (iosproid == 7)
                     {
-                        Hall.buyItem("com.example.majiangprop6");
+                        Hall.buyItem(Hall.sqBi30);
                     }
                     if (iosproid == 3)
                     {
-                        Hall.buyItem("com.example.majiangprop7");
+                        Hall.buyItem(Hall.sqBi50);
                     }
                     Debug.Log("======iosproid===="+iosproid);
 
@@ -1644,14 +1644,15 @@ public class HallShop
         // The panel is refreshed after changing the label and activation so NGUI redraws it this
         // frame.
         Tip2.GetComponent<UIPanel>().Refresh();
-        if (PropId == 14)
+        if (tempMsg.Msg != string.Empty) GlobalClass.MsgBox.AddToBuffer(tempMsg);
+        if (iosproid == 14)
         {
             if (Form != null)
-            { Form.GetPropCount(PropId); }
+            { Form.GetPropCount(iosproid); }
             else
             {
                 MessageStruct.GetPropNum tempSend = new MessageStruct.GetPropNum();
-                tempSend.propID = PropId;
+                tempSend.propID = iosproid;
                 SmartForm.SendData(tempSend, 200, (int)EVENT_NET.E_HALL_GET_ITEM_NUM_CLIENT_REQ);
             }
         }

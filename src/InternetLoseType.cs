@@ -4,6 +4,6 @@
 public enum InternetLoseType
 {
 	DefaultLose = 0,	//无/手动退出
-	InRoomLose = 1,		//房间或游戏中断线
-	InHallLose = 2,		//大厅中断线
+	InRoomLose = 2,		//从房间或游戏返回大厅
+	InHallLose = 3,		//房间登陆失败
 }

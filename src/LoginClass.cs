@@ -124,17 +124,17 @@ internal class LoginClass : MonoBehaviour
 
     bool isfeifa;
 
-    string httpURL = "http://i.portal.example/app/andreg.aspx";
+    string httpURL = UrlConfig.Instance.GetNode(ConfigConstant.HALL_REG_URL);
     #endregion 
 
     #region 分享
-    string httpURLfenxiang = "http://app.portal.example/AndIndex.aspx";
-    string httpImgURLfenxiang = "http://app.portal.example/AndImg.aspx ";
-    string httpAndroidBuy = "http://app.portal.example/AppImg.aspx";
+    string httpURLfenxiang = UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + "AndIndex.aspx";
+    string httpImgURLfenxiang = UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + "AndImg.aspx ";
+    string httpAndroidBuy = UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + "AppImg.aspx";
     #endregion 
 
     #region 版本
-    string httpVer = "http://app.portal.example/AndVer.aspx ";
+    string httpVer = UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + "AndVer.aspx ";
     bool isBanBenPost = true;
     GameObject about_btn;
     GameObject aboutus;
@@ -445,7 +445,7 @@ internal class LoginClass : MonoBehaviour
             };
             UIEventListener.Get(Common.FindChild(zhuchepanel, "zhucheBtn")).onClick = delegate(GameObject go)
             {
-                GlobalClass.GameFilter = ConfigConstant.GAMECHATFilter_CONFIG;
+                GlobalClass.GameFilter = Config.GetInstance().GetNodeValue(ConfigConstant.GAMECHATFilter_CONFIG);
 
                 try
                 {
@@ -614,7 +614,7 @@ internal class LoginClass : MonoBehaviour
                     UIEventListener.Get(Common.FindChild(banbenTip, "gengxin")).onClick = delegate(GameObject gp)
                     {
 
-                        Application.OpenURL("http://i.portal.example/games/gamedownload.aspx");
+                        Application.OpenURL(UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + "games/gamedownload.aspx");
 
                     };
                 }    
@@ -631,7 +631,7 @@ internal class LoginClass : MonoBehaviour
                     UIEventListener.Get(Common.FindChild(banbenTip, "gengxin")).onClick = delegate(GameObject gp)
                     {
 
-                        Application.OpenURL("http://i.portal.example/games/gamedownload.aspx");
+                        Application.OpenURL(UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + "games/gamedownload.aspx");
                         Debug.Log("=====OpenURL========OpenURL=======");
                         NGUITools.SetActive(banbenTip, false);
 

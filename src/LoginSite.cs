@@ -24,7 +24,7 @@ class LoginSite
         parameters.Add("safeparam", safeparam);
         parameters.Add("jumpurl", url);
 
-        string httpUrl = "http://login.example/App/ClientLogin.aspx";
+        string httpUrl = UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL) + Config.GetInstance().GetNodeValue(ConfigConstant.HALL_SITELOGIN_URL);
         RequestUrl(httpUrl, parameters, url);
         // The counter advances after the browser is asked to open the page, so the next jump signs
         // a different counter value even if this one failed.

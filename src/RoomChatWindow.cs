@@ -519,6 +519,7 @@ public class RoomChatWindow
                 // Queued messages are flushed to the NGUI text list first, on every call, before
                 // any loudspeaker handling can return early.
                 addChat();
+                ShowChatWindow(0);
                 if (GlobalClass.MsgBox.MessageCount > 0)
                 {
                         // An open message box hides the legacy loudspeaker window.

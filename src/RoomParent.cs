@@ -307,6 +307,7 @@ public class RoomParent : CommonParent
         poplable = GameObject.Find( "poplable" );
         xianzhilable = GameObject.Find( "xianzhilable" );
         ButtonCreat = GameObject.Find( "ButtonCreat" );
+        mima_input = GameObject.Find( "mima_input" );
         Bjiabei = false;
         zouma = GameObject.Find( "zoumadeng" );
         //公告
@@ -1499,7 +1500,7 @@ public class RoomParent : CommonParent
                 if ( enterNumber != -1 )
                 {
                     string BalckListPlayerName = string.Empty;
-                    byte backdeskID = ( byte )( DeskNum - 1 );
+                    byte backdeskID = ( byte )enterNumber;
                     for ( int i = 0; i < 4; i++ )
                     {
                         if ( desk.UserList[i] != null && GlobalClass.MyBlackList.Exists( item => item.userId == desk.UserList[i].UserID ) )
@@ -1797,7 +1798,7 @@ public class RoomParent : CommonParent
         if ( tempUsers.Count < 4 && !IsConnectIngAnotherServer && !IsJoinDeskIng && !GlobalClass.CurrentRoomInfo.bMatchRoom )
         {
             string BalckListPlayerName = string.Empty;
-            byte backdeskID = ( byte )( DeskNum - 1 );
+            byte backdeskID = ( byte )RoomClickNum;
             for ( int i = 0; i < 4; i++ )
             {
                 if ( desk.UserList[i] != null && GlobalClass.MyBlackList.Exists( item => item.userId == desk.UserList[i].UserID ) )
@@ -2221,7 +2222,6 @@ public class RoomParent : CommonParent
                             {
                                 tempUsers = GlobalClass.RoomUsersList.FindAll( item => item.DeskNumber == DeskNum - 1 );
                                 Debug.Log( "===desk.DeskID==desk.DeskID)=desk.DeskID)=" + desk.DeskID );
-                                Creatdesk();
                                 nroom[i].transform.GetChild( j ).gameObject.GetComponent<UILabel>().text = tempUsers.Count + "/4";
                             }
                         }
@@ -2287,7 +2287,6 @@ public class RoomParent : CommonParent
                             {
                                 tempUsers = GlobalClass.RoomUsersList.FindAll( item => item.DeskNumber == DeskNum - 1 );
                                 Debug.Log( "===desk.DeskID==desk.DeskID)=desk.DeskID)=" + desk.DeskID );
-                                Creatdesk();
                                 nroom[i].transform.GetChild( j ).gameObject.GetComponent<UILabel>().text = tempUsers.Count + "/4";
                             }
                         }
@@ -2424,7 +2423,7 @@ public class RoomParent : CommonParent
 
             if ( desk != null )
             {
-                foreach ( Transform child in allChildren )
+                foreach ( Transform child in nroom[i].GetComponentsInChildren<Transform>() )
                 {
                     if ( child.gameObject.tag == "huangguan" && !IsVip( tempUsers ) )
                     {
@@ -2514,6 +2513,7 @@ public class RoomParent : CommonParent
     private void ButtonCreat_btn( GameObject go )
     {
         Bcrear = true;
+        PassWorld = mima_input.GetComponent<UIInput>().value.Trim();
         VipRoom.animation.Play( "creatRoom1" );
     }
 
@@ -2923,7 +2923,7 @@ public class RoomParent : CommonParent
                 joindesk.lookMode = 0;
                 joindesk.station = deskposition;
                 joindesk.quickJoin = 0;
-                joindesk.password = "quaderio";
+                joindesk.password = "torsarix";
                 joindesk.moenylimi = 1;
                 if ( desk1.guiBin && desk1.deskPwd != 0 )
                 {
@@ -3325,7 +3325,7 @@ public class RoomParent : CommonParent
             }
             else
             {
-                Vipjoindesk.password = "quaderio";
+                Vipjoindesk.password = "torsarix";
             }
             Joindesk( Vipjoindesk );
             BVipRoomWindow = false;

@@ -125,9 +125,10 @@ public class YBMJRoom : RoomParent
         RoomDeskID.JoinDeskError result = (RoomDeskID.JoinDeskError)joindeskResult.result;
         if (result == RoomDeskID.JoinDeskError.成功坐下)
         {
-            // Find returns null when the desk id is absent from the list, and the log on the next
-            // line reads desk.moneylimi.
+            // Find returns null when the desk id is absent from the list: the join is then over
+            // without a desk to enter, so another desk can be tried.
             ClientDeskInfo desk = GlobalClass.RoomDeskList.Find(item => item.DeskID == joindeskResult.deskId);
+            if (desk == null) { IsJoinDeskIng = false; return; }
             Debug.Log("=================---成功坐下--------========" + desk.moneylimi + "clientdesk.DeskID:::" + desk.DeskID);
             GlobalClass.CurrenDeskInfo = desk;
             // A new loader is created on each successful join, and ShowLoading watches this

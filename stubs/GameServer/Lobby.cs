@@ -1,5 +1,5 @@
-// Stand-in game server: the lobby (hall) server. Answers login, user info, game list, room list
-// and heartbeat; anything else is left to the console's "send" command.
+// Stand-in game server: the lobby (hall) server. Answers login, user info, game list, room list,
+// heartbeat and the shop's lists (Shop.cs); anything else is left to the console's "send" command.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -69,6 +69,7 @@ namespace GameServer
                     s.Send(200, (int)MessageID.AssistantID.PutHeartBeat);
                     break;
                 default:
+                    if (Shop.Answer(s, assistantId, body)) break;
                     Server.Log("no stand-in answer for " + mainId + "/" + assistantId + " (use the console: send ...)");
                     break;
             }

@@ -1,5 +1,6 @@
 // Stand-in game server: one room server (a port of the room list). Answers room login, the user
-// and desk lists, joining a desk, entering the table, ready and leave; the hand itself is in Desk.
+// and desk lists, joining a desk (a guest desk keeps the password its creator set and refuses a
+// wrong one), entering the table, ready and leave; the hand itself is in Desk.
 using System.Collections.Generic;
 using SmartFoxClientAPI;
 
@@ -11,6 +12,8 @@ namespace GameServer
         public readonly Server Server;
         public readonly RoomDef Def;
         public readonly Desk[] Desks = new Desk[DeskCount];
+        // Passwords of guest (VIP) desks by desk id; "torsarix" or blank is the client's "no password".
+        public readonly Dictionary<int, string> Passwords = new Dictionary<int, string>();
 
         public RoomServer(Server server, RoomDef def)
         {
@@ -126,6 +129,13 @@ namespace GameServer
                 SendDeskList(s);
                 return;
             }
+            if (mainId == 300 && assistantId == (int)RoomDeskID.RoomID.RoomGeneralMsg)
+            {
+                // Room chat goes to everyone in the room under the sender's nickname.
+                Broadcast(300, assistantId, Wire.Pack(Wire.Make("ChatMessageResult", "loginname", s.Account.NickName,
+                    "msg", Wire.GetString(Wire.Read("ChatMessage", body), "msg"))), null);
+                return;
+            }
             if (mainId == 300 && assistantId == (int)MessageID.AssistantID.ASS_ROOM_JOIN_DESK)
             {
                 JoinDesk(s, Wire.Read("JoinDesk", body));
@@ -194,12 +204,24 @@ namespace GameServer
             s.Send(300, (int)RoomDeskID.RoomID.RoomUserList, Wire.PackList(players));
         }
 
+        /// <summary>The desk record, marked as a guest desk with a password where one was set.</summary>
+        public object Info(Desk d)
+        {
+            object info = d.Info();
+            if (Passwords.ContainsKey(d.Id) && d.HumanCount() > 0)
+            {
+                Wire.Set(info, "isGuiBin", 1);
+                Wire.Set(info, "deskPwd", 1);
+            }
+            return info;
+        }
+
         void SendDeskList(Session s)
         {
             List<object> desks = new List<object>();
             foreach (Desk d in Desks)
             {
-                desks.Add(d.Info());
+                desks.Add(Info(d));
             }
             s.Send(300, (int)RoomDeskID.RoomID.RoomDeskInfo, Wire.PackList(desks));
         }
@@ -230,6 +252,15 @@ namespace GameServer
                 }
                 station = desk == null ? -1 : desk.FreeSeat();
             }
+            else if (Wire.GetInt(req, "GuiBin") == 1)
+            {
+                // A guest desk is created at the first desk nobody sits at.
+                desk = System.Array.Find(Desks, d => d.HumanCount() == 0);
+                string pwd = Wire.GetString(req, "password").Trim();
+                if (desk != null) Passwords.Remove(desk.Id);
+                if (desk != null && pwd.Length > 0 && pwd != "torsarix") Passwords[desk.Id] = pwd;
+                station = desk == null ? -1 : desk.FreeSeat();
+            }
             else if (deskId >= 0 && deskId < DeskCount)
             {
                 desk = Desks[deskId];
@@ -247,12 +278,17 @@ namespace GameServer
             {
                 result = (int)RoomDeskID.JoinDeskError.该桌游戏玩家已满;
             }
+            else if (!quick && Passwords.ContainsKey(desk.Id) && Wire.GetString(req, "password").Trim() != Passwords[desk.Id])
+            {
+                result = (int)RoomDeskID.JoinDeskError.密码错误;
+            }
             if (result != (int)RoomDeskID.JoinDeskError.成功坐下)
             {
                 s.Send(300, (int)RoomDeskID.RoomID.JoinDeskResult, Wire.Make("JoinGameDeskResult", "result", result, "deskId", desk == null ? -1 : desk.Id));
                 return;
             }
             desk.Sit(s, station);
+            if (Passwords.ContainsKey(desk.Id)) Broadcast(300, (int)RoomDeskID.RoomID.UpdateDeskData, Wire.Pack(Info(desk)), null);
             s.Send(300, (int)RoomDeskID.RoomID.JoinDeskResult, Wire.Make("JoinGameDeskResult", "result", result, "deskId", desk.Id));
         }
     }

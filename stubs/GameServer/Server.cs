@@ -18,6 +18,8 @@ namespace GameServer
         public string AccountsPath;
         public int BotDelayMs = 800;
         public int Seed = -1;              // -1: a random deal each time
+        public int WebPort = 9380;         // the web pages (Web.cs)
+        public string AppVersion = "1.1";  // the version check's answer
     }
 
     /// <summary>What a listener does with its connections (the lobby or one room server).</summary>
@@ -42,6 +44,7 @@ namespace GameServer
         public Desk Desk;
         public int Station = -1;
         public DateTime LastActive = DateTime.UtcNow;
+        public int Heartbeats;             // 200/227 received (they are not logged)
         StreamWriter writer;
 
         public Session(TcpClient tcp, IEndpoint endpoint)
@@ -151,6 +154,7 @@ namespace GameServer
                 roomListeners.Add(l);
                 i++;
             }
+            new Web(this).Start(Opt.WebPort);
             Accept(lobbyListener, Lobby);
             Console.WriteLine("LISTEN lobby 127.0.0.1 " + LobbyPort);
             for (int k = 0; k < Rooms.Count; k++)
@@ -264,6 +268,10 @@ namespace GameServer
                         if (!(mainId == 200 && assistantId == 227))
                         {
                             Log("recv " + s.Who + " " + mainId + "/" + assistantId + " (" + body.Length + " bytes)");
+                        }
+                        else
+                        {
+                            s.Heartbeats++;
                         }
                         s.Endpoint.OnXt(s, mainId, assistantId, body);
                     }

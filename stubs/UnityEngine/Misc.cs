@@ -111,7 +111,8 @@ namespace UnityEngine
     {
         Material own, shared;
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
+        // A renderer always has a material in Unity (a blank prefab's too).
+        public Material sharedMaterial { get { return shared ?? material; } set { shared = value; own = null; } }
         // Like Unity, the first read of .material makes this renderer's own copy of the shared material.
         public Material material
         {
@@ -278,10 +279,17 @@ namespace UnityEngine
         public Collider collider { get; set; }
     }
 
-    // No physics world: rays hit nothing.
+    // No physics world: rays hit nothing, except that the first ray cast during a host click hits the
+    // clicked object when it has a collider.
     public class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            hitInfo = new RaycastHit();
+            GameObject go = EngineHost.TakePointerTarget();
+            if (go != null) hitInfo.collider = go.GetComponent<Collider>();
+            return hitInfo.collider != null;
+        }
     }
 
     // Immediate-mode drawing: nothing is drawn.

@@ -1,0 +1,101 @@
+// Parts joined to the program (issue 10): the web pages the login panel calls, served by the
+// stand-in server's Web.cs at the address src/Config/UrlConfig.xml gives.
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[Collection("GlobalState")]
+public class PartsTests
+{
+    // Frames take no time in the engine host while a web reply does: run frames until it came.
+    static bool FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 250 && !done(); i++)
+        {
+            EngineHost.RunFrames(1);
+            Thread.Sleep(20);
+        }
+        return done();
+    }
+
+    static bool Active(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go != null && go.activeInHierarchy;
+    }
+
+    [Fact]
+    public void VersionCheckAtLoginPromptsForcedUpdateWhenServerMajorIsNewer()
+    {
+        GameServer.Server server = Harness.Server();
+        server.Opt.AppVersion = "2.0";
+        try
+        {
+            Harness.OpenHall();
+            Assert.True(FramesUntil(() => Active("banbenTip")));
+            Assert.False(Active("hulue"));
+        }
+        finally
+        {
+            server.Opt.AppVersion = "1.1";
+        }
+    }
+
+    [Fact]
+    public void RegistrationChecksIdCardThenRegistersAccountThatCanLogIn()
+    {
+        GameServer.Server server = Harness.Server();
+        string name = "reg" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        Harness.OpenHall();
+        EngineHost.Click("zhuche");
+        EngineHost.RunFrames(1);
+        EngineHost.Type("zhuche_Username", name);
+        EngineHost.Type("zhuche_Nickname", "nick" + name);
+        EngineHost.Type("zhuche_PassWord", "654321");
+        EngineHost.Type("zhuche_PassWord_confirm", "110105194912310021");
+        EngineHost.RunFrames(1);
+        EngineHost.Click("zhucheBtn");
+        EngineHost.RunFrames(2);
+        Assert.True(Harness.Shows("身份证信息验证失败"));
+        Assert.False(server.Accounts.ContainsKey(name));
+
+        EngineHost.Type("zhuche_PassWord_confirm", "11010519491231002X");
+        EngineHost.RunFrames(1);
+        EngineHost.Click("zhucheBtn");
+        EngineHost.RunFrames(1);
+        Assert.True(FramesUntil(() => Active("zhucechenggong")));
+        Assert.True(server.Accounts.ContainsKey(name));
+
+        // The same account again: the page answers "taken" and the panel says so.
+        EngineHost.RunFrames(120);
+        EngineHost.Click("zhuche");
+        EngineHost.RunFrames(1);
+        EngineHost.Type("zhuche_Username", name);
+        EngineHost.Type("zhuche_Nickname", "other" + name);
+        EngineHost.Type("zhuche_PassWord", "654321");
+        EngineHost.Type("zhuche_PassWord_confirm", "11010519491231002X");
+        EngineHost.RunFrames(1);
+        EngineHost.Click("zhucheBtn");
+        EngineHost.RunFrames(1);
+        Assert.True(FramesUntil(() => Harness.Shows("该账号已被使用")));
+
+        Harness.Server();
+        Harness.Login(name, "654321");
+        Assert.True(FramesUntil(() => GlobalClass.IsRequestHallData));
+    }
+}
+
+[Collection("GlobalState")]
+public class PartsScratch
+{
+    [Fact]
+    public void Scratch()
+    {
+        Harness.OpenHall();
+        Harness.Server();
+        Harness.Login("test1", "123456");
+        EngineHost.RunFrames(5);
+        System.IO.File.WriteAllText("/tmp/parts-run/look.txt", EngineHost.Look());
+    }
+}
