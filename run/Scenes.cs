@@ -18,6 +18,10 @@ public static class Scenes
                 UIPopupList accounts = GameObject.Find("PopupList").GetComponent<UIPopupList>();
                 EventDelegate.Add(accounts.onChange, () => GameObject.Find("poplable").GetComponent<UILabel>().text = UIPopupList.current.value);
                 GameObject.Find("rempas").GetComponent<UIToggle>().startsActive = true;
+                // A shop slot (prefab "Shopitem0") holds its labels and its pay panel, as the hall looks them up.
+                Transform slot = ((GameObject)Resources.Load("Login/perfab/Shopitem0")).transform;
+                foreach (string part in new[] { "shopitem_icon", "goods_name", "goods_price", "goods_VIPprice", "goods_giftmoney", "PayPanel/confirm_btn", "PayPanel/cancel_btn" })
+                    slot.Find(part);
                 GameObject hall = new GameObject("Hall");
                 hall.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
                 hall.AddComponent<Hall>();
@@ -34,6 +38,8 @@ public static class Scenes
                     tile.Find("DeskIns_" + part).gameObject.tag = part;
                 // The guest desk's password field is an input.
                 GameObject.Find("mima_input").AddComponent<UIInput>();
+                // The dialog's confirm button is a child of the dialog (ReceiveInvate finds it there).
+                GameObject.Find("Tip2_confirm").transform.parent = GameObject.Find("Tip2").transform;
                 new GameObject("YbmjRoom").AddComponent<YBMJRoom>();
                 break;
             case "MJ_Loading":
@@ -55,7 +61,7 @@ public static class Scenes
                         "jiesuanxinxi", "jiesuan_yellowlight3", "jiesuan_light_up", "jiesuan_light_down", "hujia", "f_west",
                         "f_south", "f_north", "f_east", "count" },
                     new[] { "PlayerInfo", "money_infor_#", "player_#", "feng_#", "name_player_#", "level_#", "head_#", "informoney_#",
-                        "wp_#", "win_#", "renwu_#", "ping_#", "lp_#", "loss_#", "information_float#", "exp_#", "dengji_#" },
+                        "wp_#", "win_#", "renwu_#", "ping_#", "lp_#", "loss_#", "exp_#", "dengji_#" },
                     new[] { "Table", "door_#", "portal_strips" }, new[] { "PlayerLights", "lights_#" },
                     new[] { "XiPaiBox", "scalecube_collider", "scalecube_collider2", "scalecube_collider3" },
                     new[] { "duoxuan", "hupaitishi", "nopai", "tishipai", "chi3_01", "chi3_02", "chi3_03", "chi2_01", "chi2_02",

@@ -87,7 +87,7 @@ public partial class Main : GameParent
     private void SetZheZhao(int index)
     {
         // Only looks up the mask object. Nothing is changed whether it is found or not.
-        GameObject zheZhao = GameObject.Find("zhezhao_"+index) as GameObject;
+        GameObject zheZhao = GameObject.Find("zhezhao_" + MyShouPai[index].name) as GameObject;
         if (zheZhao != null)
         {
             return;
@@ -99,7 +99,7 @@ public partial class Main : GameParent
     /// <param name="index"></param>
     private void RemoveZheZhao(int index)
     {
-        GameObject zheZhao = GameObject.Find("zhezhao_" + index) as GameObject;
+        GameObject zheZhao = GameObject.Find("zhezhao_" + MyShouPai[index].name) as GameObject;
         // GameObject.Find returns null when no mask exists, and Unity's Destroy ignores null, so a
         // missing mask is a no-op.
         Destroy(zheZhao);
@@ -764,7 +764,7 @@ public partial class Main : GameParent
         PlayerLights["lights_" + index].SetActiveRecursively(false);
 
         ShowOrHideInfo(index, false);
-        PlayerInfo["information_float" + index].SetActiveRecursively(false);
+        PlayerInfoObject["information_float" + index].SetActiveRecursively(false);
         if (index == 0)
         {
             NGUITools.SetActive(player_0, false);

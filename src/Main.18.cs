@@ -414,7 +414,7 @@ public partial class Main : GameParent
                 else if (Direction == 3)
                 {
                     reducePaiqiang = DicPaiQaing[0];
-                    PaiQiangIndex = 0;
+                    Direction = 0;
                 }
                 else
                 {

@@ -47,7 +47,7 @@ public partial class Main : GameParent
                                 {
                                     int propId = int.Parse(str3[0]);
                                     int remainCount = int.Parse(str3[1]);
-                                    InitProp(deskStation, propId, remainCount);
+                                    InitProp(GlobalClass.CurrenDeskInfo.UserList[deskStation].UserID, propId, GlobalClass.EShopPropList.Find(item => item.propID == propId).propType);
                                 }
                             }
                         }

@@ -247,7 +247,7 @@ public partial class Main:GameParent {
 	private Dictionary<string, GameObject> FanxingPrefab;//用来存储番型动画	
 
 	private Dictionary<string, GameObject> dicYiQuanSai;
-	private GameObject YiquanParticleSystem;//一圈赛的特效
+	public GameObject YiquanParticleSystem;//一圈赛的特效
 		
 	#endregion
 

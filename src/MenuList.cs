@@ -6,6 +6,11 @@ public class MenuList
     {
         displayState = state;
         this.position = position;
+        string site = UrlConfig.Instance.GetNode(ConfigConstant.HALL_INDEX_URL);
+        urlToAlterPlayerInfo = site + Config.GetInstance().GetNodeValue(ConfigConstant.HALL_ALTER_PLAYERINFO_URL);
+        urlToHelp = site + Config.GetInstance().GetNodeValue(ConfigConstant.HALL_HELP_CENTER_URL);
+        urlToComplaint = site + Config.GetInstance().GetNodeValue(ConfigConstant.HALL_COMPLAINT_CENTER_URL);
+        urlToServiceCenter = site + Config.GetInstance().GetNodeValue(ConfigConstant.HALL_SERVICE_CENTER_URL);
 
         menuItemAlterPlayerInfo = new MenuItemAlterPlayerInfo(new Rect(32, 6, 65, 23), this, urlToAlterPlayerInfo);
         menuItemSetting = new MenuItemSetting(new Rect(32, 29, 65, 23), this, settingForm);

@@ -1,6 +1,6 @@
 // Stand-in game server: one room server (a port of the room list). Answers room login, the user
 // and desk lists, joining a desk (a guest desk keeps the password its creator set and refuses a
-// wrong one), entering the table, ready and leave; the hand itself is in Desk.
+// wrong one; an invited player gets it on asking), entering the table, ready and leave; the hand itself is in Desk.
 using System.Collections.Generic;
 using SmartFoxClientAPI;
 
@@ -134,6 +134,14 @@ namespace GameServer
                 // Room chat goes to everyone in the room under the sender's nickname.
                 Broadcast(300, assistantId, Wire.Pack(Wire.Make("ChatMessageResult", "loginname", s.Account.NickName,
                     "msg", Wire.GetString(Wire.Read("ChatMessage", body), "msg"))), null);
+                return;
+            }
+            if (mainId == 300 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_DESK_PWD)
+            {
+                // An invited player asks for the guest desk's password and joins with it.
+                string pwd;
+                Passwords.TryGetValue(Wire.GetInt(Wire.Read("RequestDeskPwd", body), "DeskID"), out pwd);
+                s.Send(300, (int)RoomDeskID.RoomID.ASS_RESPONSE_DESK_PWD, Wire.Make("DeskPwd", "deskPwd", pwd ?? string.Empty));
                 return;
             }
             if (mainId == 300 && assistantId == (int)MessageID.AssistantID.ASS_ROOM_JOIN_DESK)

@@ -16,13 +16,14 @@ namespace UnityEngine
         string err;
         Texture2D tex;
         readonly string url;
+        readonly Task fetch;
 
         public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
             this.url = url;
             byte[] body = form == null ? null : form.Body();
-            Task.Run(() => Fetch(url, body));
+            fetch = Task.Run(() => Fetch(url, body));
         }
 
         void Fetch(string url, byte[] body)
@@ -49,7 +50,8 @@ namespace UnityEngine
             done = true;
         }
 
-        public bool isDone { get { return done; } }
+        // Frames take no time here, so asking waits (at most 5 s) for the reply: runs repeat.
+        public bool isDone { get { fetch.Wait(5000); return done; } }
         public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? err : null; } }
         public string text

@@ -18,8 +18,10 @@ public static class Harness
         EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         GlobalClass.IsRequestHallData = false;
         EngineHost.BuildScene = Scenes.Build;
+        Server();
         EngineHost.LoadLevel("Hall");
         EngineHost.RunFrames(2);
+        GlobalClass.HallInfo.port = server.LobbyPort;
     }
 
     // The lobby port is fixed in LoginClass (9345); the test points it at its own server.

@@ -84,18 +84,31 @@ public class PartsTests
         Harness.Login(name, "654321");
         Assert.True(FramesUntil(() => GlobalClass.IsRequestHallData));
     }
-}
 
-[Collection("GlobalState")]
-public class PartsScratch
-{
+    // The lobby draws the friends panel, the toolbar and the notice box beside its other IMGUI parts.
     [Fact]
-    public void Scratch()
+    public void LobbyShowsFriendListFromServerAndToolbarOpensSettingsForm()
     {
         Harness.OpenHall();
-        Harness.Server();
+        GlobalClass.MyFriendList.Clear();
+        GlobalClass.MyBlackList.Clear();
+        GameServer.Server server = Harness.Server();
         Harness.Login("test1", "123456");
-        EngineHost.RunFrames(5);
-        System.IO.File.WriteAllText("/tmp/parts-run/look.txt", EngineHost.Look());
+        Assert.True(FramesUntil(() => GlobalClass.IsRequestHallData));
+        lock (GameServer.Server.Sync)
+            foreach (GameServer.Session s in server.LoggedIn("test1"))
+                s.Send(200, (int)MessageID.AssistantID.ReceiveFriendList,
+                    GameServer.Wire.Pack(GameServer.Wire.Make("FriendInfo", "userId", 10002, "loginName", "test2", "userNick", "玩家二", "groupid", 1, "status", 1)));
+        Assert.True(FramesUntil(() => Harness.Shows("好友[1/1]")), EngineHost.Look());
+
+        Assert.False(Harness.Shows("<bt_setting>"));
+        EngineHost.Click("<bt_menu>");
+        EngineHost.RunFrames(2);
+        EngineHost.Click("<bt_setting>");
+        EngineHost.RunFrames(2);
+        Assert.True(Harness.Shows("<bt_confirm>"));
+        EngineHost.Click("<bt_confirm>");
+        EngineHost.RunFrames(2);
+        Assert.False(Harness.Shows("<bt_confirm>"));
     }
 }

@@ -16,6 +16,7 @@ public class RoomTests
     {
         Harness.OpenHall();
         GlobalClass.MyBlackList.Clear();
+        GlobalClass.IsRequestDeskData = false; // as at a program start (a test may leave the room without the hall)
         server = Harness.Server();
         lock (Server.Sync) server.Rooms[0].Passwords.Clear();
         Harness.Login(account, "123456");
@@ -133,6 +134,66 @@ public class RoomTests
         Assert.Equal(4, Room("test1").Desk.Id);
     }
 
+    // The invitation (200/419) is pushed as the console's "send" does; a guest desk's password comes from 300/33.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Accepted_invitation_joins_the_inviters_password_desk_or_shows_it_full(bool full)
+    {
+        EnterRoom("test1");
+        server.Rooms[0].Passwords[4] = "1234";
+        Seat(4, 20001, "路人甲", 1);
+        lock (Server.Sync)
+        {
+            server.Rooms[0].Desks[4].Playing = full;
+            Room("test1").Send(200, (int)MessageID.AssistantID.ReceiveInvate,
+                Wire.Pack(Wire.Make("InvitePlayerGameWithMeResult", "loginName", "p20001", "deskIndex", 4)));
+        }
+        Assert.True(Until(() => Harness.Shows("路人甲邀请与您一起游戏")), EngineHost.Look());
+        EngineHost.Click("Tip2_confirm");
+        if (full)
+        {
+            Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 该桌游戏玩家已满")), EngineHost.Look());
+            lock (Server.Sync) server.Rooms[0].Desks[4].Playing = false;
+            return;
+        }
+        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.Equal(4, Room("test1").Desk.Id);
+    }
+
+    [Fact]
+    public void Lost_room_connection_tells_so_and_goes_back_to_the_login()
+    {
+        EnterRoom("test1");
+        lock (Server.Sync) Room("test1").Close();
+        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 网络不给力，请重新登陆...")), EngineHost.Look());
+        EngineHost.Click("Tip2_confirm");
+        Assert.True(Until(() => Application.loadedLevelName == "Hall" && Harness.Shows("LoginButton")), EngineHost.Look());
+    }
+
+    [Fact]
+    public void Player_kicked_off_the_table_is_told_why_back_in_the_room()
+    {
+        EnterRoom("test1");
+        EngineHost.Click("quickjoin");
+        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain" && GlobalClass.CurrentPlayer.DeskIndex >= 0), EngineHost.Look());
+        lock (Server.Sync) Room("test1").Send(301, (int)RoomDeskID.DeskID.KickUserResult,
+            Wire.Pack(Wire.Make("KickPlayerResult", "station", 0, "station2", GlobalClass.CurrentPlayer.DeskIndex, "bResult", 3)));
+        Assert.True(Until(() => Application.loadedLevelName == "YbmjRoom" && Harness.Shows("由于您长时间未准备，系统已经自动将您请出游戏！")), EngineHost.Look());
+    }
+
+    [Fact]
+    // The reconnect to the match room waits on onConnectionLost after Disconnect(), which the SmartFox stand-in does not raise.
+    public void Match_notice_asks_and_leaves_for_the_match_room()
+    {
+        EnterRoom("test1");
+        lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
+            Wire.Pack(Wire.Make("MatchBeginNotcie", "gameid", 20038400, "roomid", 2)));
+        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 比赛正在进行中，参加比赛赢好礼！")), EngineHost.Look());
+        EngineHost.Click("Tip2_confirm");
+        Assert.True(Until(() => GlobalClass.CurrentRoomInfo.RoomID == 2 && !SmartFox.Connection.IsConnected()), EngineHost.Look());
+    }
+
     [Fact]
     public void Room_chat_is_sent_and_shown()
     {
@@ -142,6 +203,18 @@ public class RoomTests
         EngineHost.Type("ChatInput", "大家好\n");
         Assert.True(Until(() => Harness.Shows("| 大家好 |")), EngineHost.Look());
         Assert.True(Harness.Shows("ChatInput  [UIInput] \n"), EngineHost.Look());
+    }
+
+    [Fact]
+    public void Loudspeaker_and_system_notice_from_the_server_are_shown()
+    {
+        EnterRoom("test1");
+        lock (Server.Sync)
+        {
+            Room("test1").Send(300, (int)RoomDeskID.RoomID.RoomSpeakerMsg, Wire.Pack(Wire.Make("ChatMessage", "loginname", "路人甲", "msg", "有人打牌吗")));
+            Room("test1").Send(200, (int)MessageID.AssistantID.ReceiveSystemAffiche, Wire.Pack(Wire.Make("Announcement", "id", 7, "message", "今晚维护")));
+        }
+        Assert.True(Until(() => Harness.Shows("有人打牌吗") && Harness.Shows("今晚维护")), EngineHost.Look());
     }
 
     [Fact]

@@ -1,0 +1,91 @@
+// The table scene ("YBMJMain") as a player reaches it: log in, enter the first room, quick-join a
+// desk, then ready, the deal, draws and discards against the stand-in server's stand-in players.
+using System;
+using System.Linq;
+using SmartFoxClientAPI;
+using UnityEngine;
+using Xunit;
+
+[Collection("GlobalState")]
+public class TableTests : IDisposable
+{
+    // The room link is closed after each test, so the server frees the seat.
+    public void Dispose()
+    {
+        SmartFoxClient room = SmartFox.Connection;
+        if (room.IsConnected()) room.Disconnect();
+    }
+
+    static void SitAtTable()
+    {
+        Harness.OpenHall();
+        Harness.Server();
+        Harness.Login("test1", "123456");
+        EngineHost.Click("Enter1");
+        EngineHost.RunFrames(60);
+        EngineHost.Click("quickjoin");
+        EngineHost.RunFrames(100);
+        Assert.Equal("YBMJMain", Application.loadedLevelName);
+    }
+
+    static int Count(string look, string child)
+    {
+        return look.Split('\n').Count(l => l.TrimStart().StartsWith(child));
+    }
+
+    [Fact]
+    public void Sitting_down_shows_the_desk_and_ready_deals_a_hand_with_walls_and_a_draw()
+    {
+        SitAtTable();
+        // UserJoin seats everybody on the desk: the stand-in players' names are drawn.
+        Assert.True(Harness.Shows("[Label] 陪玩1-2") && Harness.Shows("[Label] 陪玩1-4"), EngineHost.Look());
+        EngineHost.Click("zhunbei_button");
+        EngineHost.RunFrames(700);
+        string look = EngineHost.Look();
+        Assert.Equal(13, Count(look, "MySp_"));
+        Assert.Contains("single_mj", look);
+        Assert.True(Count(look, "MyMJ_") + Count(look, "RightMJ_") + Count(look, "DmMJ_") + Count(look, "LeftMJ_") < 136 - 52, look);
+        Assert.False(Harness.Shows("zhunbei_button"));
+    }
+
+    [Fact]
+    public void Clicking_a_tile_twice_discards_it_and_the_other_seats_discards_follow()
+    {
+        SitAtTable();
+        EngineHost.Click("zhunbei_button");
+        EngineHost.RunFrames(700);
+        EngineHost.Click("MySp_0");
+        EngineHost.RunFrames(1);
+        Assert.False(Harness.Shows("MyOutMJ_0"));
+        EngineHost.Click("MySp_0");
+        EngineHost.RunFrames(200);
+        string look = EngineHost.Look();
+        Assert.Contains("MyOutMJ_0", look);
+        Assert.Contains("RightOutMJ_0", look);
+        Assert.Contains("DmOutMJ_0", look);
+        Assert.Contains("LeftOutMJ_0", look);
+        // The next draw came back to this seat: 13 tiles in hand plus the drawn one.
+        Assert.Equal(13, Count(look, "MySp_"));
+        Assert.Contains("single_mj", look);
+    }
+
+    [Fact]
+    public void The_countdown_discards_by_itself_when_the_player_waits()
+    {
+        SitAtTable();
+        EngineHost.Click("zhunbei_button");
+        EngineHost.RunFrames(700);
+        Assert.False(Harness.Shows("MyOutMJ_0"));
+        EngineHost.RunFrames(600);
+        Assert.True(Harness.Shows("MyOutMJ_0"), EngineHost.Look());
+    }
+
+    [Fact]
+    public void Closing_the_table_leaves_the_desk_back_to_the_room()
+    {
+        SitAtTable();
+        EngineHost.Click("Main_close");
+        EngineHost.RunFrames(50);
+        Assert.Equal("YbmjRoom", Application.loadedLevelName);
+    }
+}
