@@ -63,7 +63,7 @@ public static class Scenes
                     new[] { "PlayerInfo", "money_infor_#", "player_#", "feng_#", "name_player_#", "level_#", "head_#", "informoney_#",
                         "wp_#", "win_#", "renwu_#", "ping_#", "lp_#", "loss_#", "exp_#", "dengji_#" },
                     new[] { "Table", "door_#", "portal_strips" }, new[] { "PlayerLights", "lights_#" },
-                    new[] { "XiPaiBox", "scalecube_collider", "scalecube_collider2", "scalecube_collider3" },
+                    new[] { "XiPaiBox", "scalecube_collider" },
                     new[] { "duoxuan", "hupaitishi", "nopai", "tishipai", "chi3_01", "chi3_02", "chi3_03", "chi2_01", "chi2_02",
                         "right_hu", "right", "left", "title_hu", "duogang", "ui_chi3", "ui_chi2", "gangduoxuan_0#", "teshugang_0#" } };
                 foreach (string[] t in tagged)

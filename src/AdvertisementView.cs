@@ -136,7 +136,7 @@ public class AdvertisementView
                 // fetched again.
                 if (!File.Exists(picname))
                 {
-                    picname = webClient.DownloadImage(advertisementUrl, ConfigConstant.HALL_AD_DIRECTORY);
+                    picname = webClient.DownloadImage(advertisementUrl, ConfigConstant.HALL_AD_DIRECTORY + "/");
                 }
                 byte[] bytes=FileOperation.read(picname);                
                 texture2d.LoadImage(bytes);

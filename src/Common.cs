@@ -385,8 +385,8 @@ public class Common
     }
 
     /// <summary>
-    /// Closes both server connections (room and hall) directly; unlike the heartbeat timeout it
-    /// does not call OnConnectionLost, so no reconnect is started here.
+    /// Closes both server connections (room and hall) directly; each client then raises its
+    /// onConnectionLost, as a disconnect does.
     /// </summary>
     public static void DisConnectServer()
     {

@@ -864,7 +864,7 @@ public class GameParent : CommonParent
                     Debug.Log("======断线重连失败======");
                     bool showExitDialog = false;
                     GlobalClass.IsStartHeartSend = false;
-                    ProcessQuit(ref showExitDialog, "ybmjRoom", false);
+                    ProcessQuit(ref showExitDialog, "YbmjRoom", false);
                     NGUITools.SetActive(chonglianTip4, false);//隐藏重连3次失败ui 复位
                     
                 }
@@ -1055,7 +1055,7 @@ public class GameParent : CommonParent
                             }
                         case GameID.YBMJ:
                             {
-                                sceneName = "ybmjRoom";
+                                sceneName = "YbmjRoom";
                                 break;
                             }
                         case GameID.DZMJ:

@@ -1043,6 +1043,7 @@ public class Hall : CommonParent
 				toolBar.show();
 				hrnav.Show();
 				announcementFrame.show();
+				adView.show();
 				if(BMatchForecase)
 				{
 					quewangyugao();
@@ -1054,6 +1055,8 @@ public class Hall : CommonParent
 			ShowLoadingAndLoad();
 			ShowLoading();
 			ConnectSeverLoading();
+			if(IsShowExitDia)
+				ExitDialogRect = ModalDialog.ShowModalDialog(ExitDialogRect, string.Empty, ShowExitWindow);
 		if(isshopbtnclick && !BReceiveShopList){
 			Shangcheng.animation.Play("ShopShowAni");
 			isshopbtnclick=false;
@@ -1421,6 +1424,7 @@ public class Hall : CommonParent
 		}
 
 		}
+		GlobalClass.MsgBox.Show();
 	}
 	//购买道具
 	public static void buyItem(string productId)
@@ -3719,6 +3723,7 @@ public class Hall : CommonParent
 		announcementView = new AnnouncementView(myskin);
 		announcementFrame = new AnnouncementFrameView();
 		StartCoroutine(announcementView.Chang());
+		StartCoroutine(DownLoadAdvertisment());
 		if(Commres == null)
 			Commres = new CoomonRes();
 		hrnav = new HallRightNavUI(false,this,HallClient);

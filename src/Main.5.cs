@@ -205,7 +205,7 @@ public partial class Main : GameParent
     {
             MessageStruct.RequestReady struct1 = new MessageStruct.RequestReady();
             struct1.ready = 1;
-            SendData<MessageStruct.RequestReady>(struct1, GameMainType.Client_GameMainType_Room, ZJHGameMessageType.Message_ZJH_Ready);
+            SendData<MessageStruct.RequestReady>(struct1, (int)RoomDeskID.DeskID.DeskID_ID, (int)YbmjMessageID.RequestID.ASS_REQUEST_READY);
     }
 
     protected override void SendUserLeave()

@@ -1225,6 +1225,7 @@ public class RoomParent : CommonParent
                 yaoqingtype = 2;
             }
         }
+        GlobalClass.MsgBox.Show();
     }
 
     void shezhi_Event( GameObject go )

@@ -19,6 +19,8 @@ namespace GameServer
         public bool Boy;
         public int Coins;
         public bool Ready;
+        // The player's connection dropped mid-hand: the seat is kept for a reconnect.
+        public bool Away;
 
         public bool IsBot
         {
@@ -37,9 +39,14 @@ namespace GameServer
         public readonly int Id;
         public readonly Seat[] Seats = new Seat[4];
         public bool Playing;
+        /// <summary>The next hand's tiles for the first player, hex as the game writes them ("11,11,12,..."); used once.</summary>
+        public static string NextDeal;
 
         List<byte> wall = new List<byte>();
         List<byte>[] hands = new List<byte>[4];
+        List<byte>[] discards = new List<byte>[4];
+        byte lastDiscard;
+        int dice;
         int dealer;
         int turn = -1;
         byte drawn;
@@ -220,6 +227,63 @@ namespace GameServer
             }
         }
 
+        /// <summary>The player's connection dropped: mid-hand the seat is kept (the hand waits at its turn).</summary>
+        public bool Keep(Session s)
+        {
+            if (!Playing || s.Station < 0 || Seats[s.Station] == null || Seats[s.Station].Human != s)
+            {
+                return false;
+            }
+            Seats[s.Station].Away = true;
+            Server.Log("desk " + Room.Name + "/" + Id + ": " + s.Account.Name + " dropped, seat " + s.Station + " kept");
+            return true;
+        }
+
+        /// <summary>The seat kept for the account after a drop, or -1.</summary>
+        public int KeptSeat(string account)
+        {
+            return Array.FindIndex(Seats, x => x != null && x.Away && x.Account == account);
+        }
+
+        /// <summary>The player logged in again: the kept seat is the new connection's.</summary>
+        public void Return(Session s)
+        {
+            int station = KeptSeat(s.Account.Name);
+            Session old = Seats[station].Human;
+            old.Desk = null;
+            old.Station = -1;
+            Seats[station].Human = s;
+            Seats[station].Away = false;
+            s.Desk = this;
+            s.Station = station;
+            Server.Log("desk " + Room.Name + "/" + Id + ": " + s.Account.Name + " is back at seat " + station);
+        }
+
+        /// <summary>The hand as the seat's player sees it (301/21 RecomeInfo), or null if none is in play.</summary>
+        public object RecomeInfo(int station)
+        {
+            if (!Playing)
+            {
+                return null;
+            }
+            return Wire.Make("ReconnectInfo",
+                "currenPlayIndex", turn < 0 ? station : turn,
+                "lastmj", lastDiscard,
+                "gamestatus", (int)GameStatus.Gameing,
+                "shaizi", dice,
+                "leftnum", wall.Count,
+                "zhuangIndex", dealer,
+                "myDeskIndex", station,
+                "eastIndex", dealer,
+                "spcounts", string.Join(",", hands.Select(h => h.Count.ToString())),
+                "istings", "0,0,0,0",
+                "ispiaoting", "-1,-1,-1,-1",
+                "mymjs", Tiles(hands[station]),
+                // "seat:tile,tile|..." for discards; every seat listed in the melds, none laid here.
+                "outmjs", string.Join("|", Enumerable.Range(0, 4).Select(i => i + ":" + Tiles(discards[i]))),
+                "lanpais", "0:%1:%2:%3:");
+        }
+
         static string Tiles(IEnumerable<byte> tiles)
         {
             return string.Join(",", tiles.Select(t => ((int)t).ToString()));
@@ -242,16 +306,28 @@ namespace GameServer
                 int j = rng.Next(i + 1);
                 byte t = wall[i]; wall[i] = wall[j]; wall[j] = t;
             }
+            int first = Array.FindIndex(Seats, x => x != null && !x.IsBot);
+            if (NextDeal != null)
+            {
+                // A chosen hand for the first player (tests): 13 tiles dealt to that seat, any more are the
+                // next draws (that seat first, then the others in turn).
+                List<byte> chosen = NextDeal.Split(',').Select(x => (byte)Convert.ToInt32(x.Trim(), 16)).ToList();
+                NextDeal = null;
+                foreach (byte t in chosen) wall.Remove(t);
+                wall.InsertRange(first * 13, chosen.Take(13));
+                wall.InsertRange(52, chosen.Skip(13));
+            }
             for (int i = 0; i < 4; i++)
             {
                 hands[i] = wall.GetRange(0, 13);
+                discards[i] = new List<byte>();
                 hands[i].Sort();
                 wall.RemoveRange(0, 13);
             }
             // The dealer is the first player's seat, so the hand opens with the player's draw.
-            dealer = Array.FindIndex(Seats, x => x != null && !x.IsBot);
-            int dice = rng.Next(1, 7) + rng.Next(1, 7);
-            Server.Log("desk " + Room.Name + "/" + Id + ": hand " + handNo + " starts, dealer seat " + dealer + ", dice " + dice);
+            dealer = first;
+            dice = rng.Next(1, 7) + rng.Next(1, 7);
+            Server.Log("desk " + Room.Name + "/" + Id + ": hand " + handNo + " starts, dealer seat " + dealer + ", dice " + dice + ", hand " + Tiles(hands[dealer]) + ", first draw " + wall[0]);
             BroadcastInfo();
             ToHumans(Ids.GameMain, (int)YbmjMessageID.ReceiveID.GameStart, Wire.Make("GameStart", "eastIndex", dealer));
             for (int i = 0; i < 4; i++)
@@ -285,6 +361,10 @@ namespace GameServer
             foreach (Seat s in Seats)
             {
                 if (s != null && !s.IsBot) s.Ready = false;
+            }
+            foreach (Seat s in Seats.Where(x => x != null && x.Away).ToList())
+            {
+                Remove(s.Human);
             }
         }
 
@@ -341,6 +421,12 @@ namespace GameServer
                 }
             }
             hands[seat].Add(drawn);
+            if (wall.Count <= 3)
+            {
+                // The last tiles are dealt out (the client discards none of them): the next seat draws.
+                Later(() => Draw((seat + 1) % 4));
+                return;
+            }
             if (Seats[seat].IsBot)
             {
                 Later(() => Discard(seat, drawn));
@@ -350,6 +436,8 @@ namespace GameServer
         void Discard(int seat, byte tile)
         {
             hands[seat].Remove(tile);
+            discards[seat].Add(tile);
+            lastDiscard = tile;
             hands[seat].Sort();
             ToHumans(Ids.GameMain, (int)YbmjMessageID.ReceiveID.ChuPai, Wire.Make("ChuPai", "mjNum", tile, "deskStation", seat));
             int next = (seat + 1) % 4;
@@ -373,7 +461,8 @@ namespace GameServer
                 "changePoint", "0,0,0,0",
                 "changeWallet", string.Join(",", Seats.Select(x => x.Coins.ToString())),
                 "anGangListStr", string.Empty,
-                "shouPaiList", string.Join(";", hands.Select(h => Tiles(h))));
+                // 14 places a seat, each tile followed by a comma (HuPaiShow reads them so).
+                "shouPaiList", string.Concat(hands.SelectMany(h => h.Concat(new byte[14 - h.Count])).Select(t => (int)t + ",")));
             ToHumans(Ids.GameMain, (int)YbmjMessageID.ReceiveID.LiuJu, end);
             EndHand();
             BroadcastInfo();

@@ -1,5 +1,5 @@
 // Stand-in game server: request IDs the table code names through constants of other files
-// (YbmjDataClass.MainCode/GameMsg, GameMainType, ZJHGameMessageType, MessageID.AssistantID.ASS_USER_LEFT).
+// (YbmjDataClass.MainCode/GameMsg, MessageID.AssistantID.ASS_USER_LEFT).
 // They are looked up by name so the server follows whatever values the game defines.
 using System;
 using System.Collections.Generic;
@@ -12,8 +12,8 @@ namespace GameServer
         public static int GameMain = Find("YbmjDataClass+MainCode", "MAINCODE", 302);
         public static int GameStartRequest = Find("YbmjDataClass+GameMsg", "EUI_UP_GAMESTART", -1);
         public static int PassRequest = Find("YbmjDataClass+GameMsg", "EUI_UP_MJLanePass", -1);
-        public static int ReadyMain = Find("GameMainType", "Client_GameMainType_Room", 301);
-        public static int ReadyAssistant = Find("ZJHGameMessageType", "Message_ZJH_Ready", (int)RoomDeskID.RequestID.ASS_REQUEST_READY);
+        public static int ReadyMain = (int)RoomDeskID.DeskID.DeskID_ID;
+        public static int ReadyAssistant = (int)YbmjMessageID.RequestID.ASS_REQUEST_READY;
         public static int UserLeft = Find("MessageID+AssistantID", "ASS_USER_LEFT", (int)RoomDeskID.RequestID.ASS_REQUEST_LEFT);
 
         static int Find(string typeName, string member, int fallback)

@@ -1,5 +1,5 @@
 // Stand-in game server: the maker's web pages that the client's jobs call (registration, version
-// check, share text and image, signed web login, download page), served on 127.0.0.1 so that the
+// check, share text and image, signed web login, download page, banner ads), served on 127.0.0.1 so that the
 // client's settings (src/Config/UrlConfig.xml, Config.xml) can point the portal addresses at it.
 // Replies are plain text shaped as the client reads them.
 using System;
@@ -88,6 +88,11 @@ namespace GameServer
                 case "/andimg.aspx":        // share image address
                     Reply(ctx, 200, "http://127.0.0.1:" + Port + "/images/share.png");
                     break;
+                case "/advertisement.aspx": // banner ad N: its id and image address, as attributes of <item>
+                    Reply(ctx, 200, "<item id=\"" + Get(form, "id") + "\" itemUrl=\"http://127.0.0.1:" + Port + "/images/ad" + Get(form, "id") + ".png\" linkUrl=\"\" />");
+                    break;
+                case "/images/ad1.png":
+                case "/images/ad2.png":
                 case "/images/share.png":
                     ctx.Response.ContentType = "image/png";
                     Reply(ctx, 200, SharePng);

@@ -2,8 +2,8 @@
 // connection to the address and port the game gives and speaks the stubs' line protocol
 // (LineProtocol.cs) with the stand-in game server (stubs/GameServer). A reader thread queues the
 // incoming events; they are raised through the static SFSEvent handlers only when the game calls
-// ProcessEventQueue(), on the game's thread. Losing the socket queues onConnectionLost; a
-// Disconnect() by the game raises nothing.
+// ProcessEventQueue(), on the game's thread. Losing the socket queues onConnectionLost, and so
+// does a Disconnect() by the game while connected (the connection is closed by the client).
 // So that runs repeat, ProcessEventQueue() first waits (a few seconds at most) until a pending
 // connect has finished and the server has answered (DONE) every line sent so far.
 using System;
@@ -55,8 +55,13 @@ namespace SmartFoxClientAPI
         {
             lock (sync)
             {
+                bool wasConnected = connected;
                 CloseLocked();
                 generation++;
+                if (wasConnected)
+                {
+                    events.Enqueue(() => Raise(() => SFSEvent.onConnectionLost, h => h()));
+                }
                 Monitor.PulseAll(sync);
             }
         }

@@ -111,4 +111,59 @@ public class PartsTests
         EngineHost.RunFrames(2);
         Assert.False(Harness.Shows("<bt_confirm>"));
     }
+
+    // Logs test1 in and returns its lobby session on the stand-in server.
+    static GameServer.Session LobbyOf(GameServer.Server server)
+    {
+        Harness.Login("test1", "123456");
+        Assert.True(FramesUntil(() => GlobalClass.IsRequestHallData));
+        lock (GameServer.Server.Sync) return server.LoggedIn("test1").FindLast(s => s.Endpoint is GameServer.Lobby);
+    }
+
+    // The lobby fetches the banner ads from the stand-in's page; quitting (the engine's
+    // OnApplicationQuit) is cancelled and opens the exit dialog, whose buttons cancel or quit.
+    [Fact]
+    public void LobbyLoadsBannerAdsAndExitDialogCancelsOrQuits()
+    {
+        Harness.OpenHall();
+        int ads = GlobalClass.AdvertisList.GetCount();
+        LobbyOf(Harness.Server());
+        Assert.True(FramesUntil(() => GlobalClass.AdvertisList.GetCount() == ads + 2));
+
+        GameObject hall = GameObject.Find("Hall");
+        hall.SendMessage("OnApplicationQuit");
+        EngineHost.RunFrames(1);
+        Assert.True(Harness.Shows("<bt_qx>"));
+        EngineHost.Click("<bt_qx>");
+        EngineHost.RunFrames(2);
+        Assert.False(Harness.Shows("<bt_qx>"));
+        Assert.False(EngineHost.QuitRequested);
+
+        hall.SendMessage("OnApplicationQuit");
+        EngineHost.RunFrames(1);
+        EngineHost.Click("<bt_exit>");
+        EngineHost.RunFrames(2);
+        Assert.True(EngineHost.QuitRequested);
+        Assert.False(Harness.Shows("<bt_qx>"));
+    }
+
+    // Replies queued in GlobalClass.MsgBox (here the friend search's "no such player") are drawn
+    // in the lobby and closed by their button; while one is up, quitting opens no exit dialog.
+    [Fact]
+    public void LobbyDrawsQueuedMessageUntilClosed()
+    {
+        Harness.OpenHall();
+        GameServer.Session lobby = LobbyOf(Harness.Server());
+        lock (GameServer.Server.Sync)
+            lobby.Send(200, (int)MessageID.AssistantID.ReceiveAddFriendOK,
+                GameServer.Wire.Pack(GameServer.Wire.Make("AddFriendRequestSuccess", "result", 3, "nickName", "nobody")));
+        Assert.True(FramesUntil(() => Harness.Shows("您要添加的玩家不存在！！")));
+        GameObject.Find("Hall").SendMessage("OnApplicationQuit");
+        EngineHost.RunFrames(1);
+        Assert.False(Harness.Shows("<bt_qx>"));
+        EngineHost.Click("<bt_close>");
+        EngineHost.RunFrames(2);
+        Assert.False(Harness.Shows("您要添加的玩家不存在！！"));
+        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
+    }
 }

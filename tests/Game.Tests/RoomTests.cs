@@ -29,6 +29,11 @@ public class RoomTests
         lock (Server.Sync) return server.LoggedIn(account).Last(s => s.Endpoint is RoomServer);
     }
 
+    int RoomId(string account)
+    {
+        lock (Server.Sync) return server.LoggedIn(account).Select(s => s.Endpoint).OfType<RoomServer>().Select(r => r.Def.RoomId).LastOrDefault();
+    }
+
     // The room server tells of another player sitting at a desk (the console's "send").
     void Seat(int desk, int userId, string nick, int guestPwd = 0)
     {
@@ -87,7 +92,7 @@ public class RoomTests
         Seat(4, 20001, "路人甲");
         lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.ReceiveFriendList,
             Wire.Pack(Wire.Make("FriendInfo", "userId", 20001, "userNick", "路人甲", "groupid", 2)));
-        EngineHost.RunFrames(5);
+        Assert.True(Until(() => GlobalClass.MyBlackList.Count > 0), EngineHost.Look());
         EngineHost.Click("4");
         Assert.True(Until(() => Harness.Shows("路人甲是您的黑名单用户")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
@@ -183,8 +188,8 @@ public class RoomTests
     }
 
     [Fact]
-    // The reconnect to the match room waits on onConnectionLost after Disconnect(), which the SmartFox stand-in does not raise.
-    public void Match_notice_asks_and_leaves_for_the_match_room()
+    // The switch disconnects, and onConnectionLost (raised for the client's own Disconnect too) connects and logs in to the match room.
+    public void Match_notice_asks_and_switches_to_the_match_room()
     {
         EnterRoom("test1");
         lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
@@ -192,6 +197,8 @@ public class RoomTests
         Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 比赛正在进行中，参加比赛赢好礼！")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
         Assert.True(Until(() => GlobalClass.CurrentRoomInfo.RoomID == 2 && !SmartFox.Connection.IsConnected()), EngineHost.Look());
+        Assert.True(Until(() => RoomId("test1") == 2 && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
+        Assert.Equal("YbmjRoom", Application.loadedLevelName);
     }
 
     [Fact]

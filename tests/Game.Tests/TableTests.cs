@@ -9,11 +9,18 @@ using Xunit;
 [Collection("GlobalState")]
 public class TableTests : IDisposable
 {
-    // The room link is closed after each test, so the server frees the seat.
+    // The room link is closed after each test, and the server is given the time to free the seat.
     public void Dispose()
     {
         SmartFoxClient room = SmartFox.Connection;
         if (room.IsConnected()) room.Disconnect();
+        GameServer.Server server = Harness.Server();
+        for (int i = 0; i < 200; i++)
+        {
+            lock (GameServer.Server.Sync)
+                if (!server.LoggedIn("test1").Any(s => s.Endpoint is GameServer.RoomServer)) return;
+            System.Threading.Thread.Sleep(10);
+        }
     }
 
     static void SitAtTable()
@@ -78,6 +85,19 @@ public class TableTests : IDisposable
         Assert.False(Harness.Shows("MyOutMJ_0"));
         EngineHost.RunFrames(600);
         Assert.True(Harness.Shows("MyOutMJ_0"), EngineHost.Look());
+    }
+
+    [Fact]
+    public void Left_alone_the_hand_plays_out_to_the_drawn_end_and_idling_after_it_returns_to_the_room()
+    {
+        SitAtTable();
+        EngineHost.Click("zhunbei_button");
+        for (int i = 0; i < 60 && !Harness.Shows("jixu_button"); i++) EngineHost.RunFrames(500);
+        // The wall ran out (drawn hand): continue and leave are offered, with a 20 s idle limit.
+        Assert.True(Harness.Shows("jixu_button") && Harness.Shows("tuichu_button"), EngineHost.Look());
+        EngineHost.RunFrames(1100);
+        Assert.Equal("YbmjRoom", Application.loadedLevelName);
+        Assert.True(Harness.Shows("由于您长时间未准备，系统已经自动将您请出游戏！"), EngineHost.Look());
     }
 
     [Fact]
