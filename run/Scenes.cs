@@ -50,7 +50,7 @@ public static class Scenes
                 string[][] tagged = {
                     new[] { "MoneyNum", "moneynum_#" }, new[] { "NickName", "player_nickname_#" },
                     new[] { "LanPai_Button", "quxiao_button", "zhunbei_button", "gang_button", "chi_button", "peng_button", "hu_button",
-                        "yiquantuichu_button", "koutingangang_button", "tuichu_button", "piaoting_button", "kouting_button", "jixu_button",
+                        "yiquantuichu_button", "koutingangang_button", "tuichu_button", "kouting_button", "jixu_button",
                         "angang_button", "angang_flash", "chi_flash", "gang_flash", "hu_anima", "hu_flash", "kouting_ting_flash",
                         "peng_flash", "piaoting_flash", "ting_flash" },
                     new[] { "JieSuan", "pingmuzhezhao", "wanjia_West", "wanjia_South", "wanjia_North", "wanjia_East", "mingganghu",
@@ -59,7 +59,7 @@ public static class Scenes
                         "gold_South", "gold_North", "gold_East", "zhuang", "jy_West", "jy_South", "jy_North", "jy_East",
                         "wanjia_fengwei", "jiesuanjinbi", "biaoji", "js_light_dh", "jiesuanpaidian", "hu_level", "zongdianshu",
                         "jiesuanxinxi", "jiesuan_yellowlight3", "jiesuan_light_up", "jiesuan_light_down", "hujia", "f_west",
-                        "f_south", "f_north", "f_east", "count" },
+                        "f_south", "f_north", "f_east", "count", "liuju" },
                     new[] { "PlayerInfo", "money_infor_#", "player_#", "feng_#", "name_player_#", "level_#", "head_#", "informoney_#",
                         "wp_#", "win_#", "renwu_#", "ping_#", "lp_#", "loss_#", "exp_#", "dengji_#" },
                     new[] { "Table", "door_#", "portal_strips" }, new[] { "PlayerLights", "lights_#" },
@@ -74,7 +74,11 @@ public static class Scenes
                             go.tag = t[0];
                             // The table cloth objects carry a texture (Init compares its name).
                             if (t[0] == "Table") go.renderer.material.mainTexture = new Texture2D(1, 1);
+                            // The chow and kong choice tiles carry their click script and the tiles they stand for.
+                            if (t[0] == "duoxuan" && go.name.Contains("_0")) { go.AddComponent<MoreSelectAction>(); go.AddComponent<MjValueAttribute>(); }
                         }
+                // The piao-ting button is a prefab (Main.Init instantiates and names it), tagged as the table's buttons.
+                ((GameObject)Resources.Load("MaJiang/prefab/piaotingbutton")).tag = "LanPai_Button";
                 // The hand prefabs' bones that Main.InitHand collects from the hand's children.
                 foreach (string sex in new[] { "boy", "girl" })
                 {
@@ -90,6 +94,10 @@ public static class Scenes
                 // The other cameras (the table's 3D buttons take their rays from Second Camera1/2).
                 foreach (string c in new[] { "Second Camera", "Second Camera1", "Second Camera2", "UICamera" })
                     new GameObject(c).AddComponent<Camera>();
+                // The chat-history icon carries its two scale tweens (PublicGameChat plays them).
+                GameObject icon = new GameObject("liaotianjiluicon");
+                icon.AddComponent<TweenScale>();
+                icon.AddComponent<TweenScale>();
                 // Main sits on the main camera (Countdowntimer finds it there).
                 GameObject camera = new GameObject("Main Camera");
                 camera.tag = "MainCamera";

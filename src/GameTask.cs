@@ -197,7 +197,7 @@ public class GameTask
 
             
             var content = string.Empty;
-            if (playCount == MissionDoneCount.taskOneCount || playCount == MissionDoneCount.taskTwoCount || playCount == MissionDoneCount.taskThreeCount)
+            if (!(playCount == MissionDoneCount.taskOneCount || playCount == MissionDoneCount.taskTwoCount || playCount == MissionDoneCount.taskThreeCount))
             {
                 return;
             }

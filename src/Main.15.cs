@@ -225,10 +225,10 @@ public partial class Main : GameParent
 
         //-------------------------------------
         // mingganghu
-        JieSuanKuang["mg_East"].GetComponent<SpriteText>().Text = minggang[0].ToString();
-        JieSuanKuang["mg_South"].GetComponent<SpriteText>().Text = minggang[0].ToString();
-        JieSuanKuang["mg_West"].GetComponent<SpriteText>().Text = minggang[0].ToString();
-        JieSuanKuang["mg_North"].GetComponent<SpriteText>().Text = minggang[0].ToString();
+        JieSuanKuang["mg_East"].GetComponent<SpriteText>().Text = minggang[gold_East].ToString();
+        JieSuanKuang["mg_South"].GetComponent<SpriteText>().Text = minggang[gold_South].ToString();
+        JieSuanKuang["mg_West"].GetComponent<SpriteText>().Text = minggang[gold_West].ToString();
+        JieSuanKuang["mg_North"].GetComponent<SpriteText>().Text = minggang[gold_North].ToString();
         Common.Log("庄家Deskindex：111     " + ZhuangJiaIndex);
         // anganghu
         JieSuanKuang["ag_East"].GetComponent<SpriteText>().Text = angang[gold_East].ToString();

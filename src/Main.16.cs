@@ -126,7 +126,7 @@ public partial class Main :GameParent   //游戏类
             switch (direction)
             {
                 case DeskDircetion.当前:
-                    sex = (GlobalClass.CurrentPlayer as Player).Sex;
+                    sex = GlobalClass.CurrentPlayer.Sex;
                     MyRotation.eulerAngles = new Vector3(0f, 90f, 0f);
                     cameraEffect.WinDir = CameraEffect.WinDirection.Self;
                     // ZimoInt maps the seat to 0 self, 1 right, 2 opposite and 3 left. The same
@@ -135,19 +135,19 @@ public partial class Main :GameParent   //游戏类
                     ZimoInt = 0;
                     break;
                 case DeskDircetion.右边:
-                    sex = (RightPlayer as Player).Sex;
+                    sex = RightPlayer.Sex;
                     MyRotation.eulerAngles = new Vector3(0f, 0f, 0f);
                     cameraEffect.WinDir = CameraEffect.WinDirection.Right;
                     ZimoInt = 1;
                     break;
                 case DeskDircetion.对面:
-                    sex = (DmPlayer as Player).Sex;
+                    sex = DmPlayer.Sex;
                     MyRotation.eulerAngles = new Vector3(0f, 270f, 0f);
                     cameraEffect.WinDir = CameraEffect.WinDirection.Top;
                     ZimoInt = 2;
                     break;
                 case DeskDircetion.左边:
-                    sex = (LeftPlayer as Player).Sex;
+                    sex = LeftPlayer.Sex;
                     MyRotation.eulerAngles = new Vector3(0f, 180f, 0f);
                     cameraEffect.WinDir = CameraEffect.WinDirection.Left;
                     ZimoInt = 3;

@@ -275,7 +275,10 @@ public partial class Main : GameParent {
 
         //桌面边缘设置
         Desk_Bians = new Dictionary<string, Texture>();
+        Desk_Bians.Add("table_bian1", Resources.Load("MaJiang/spare1/table_bian1") as Texture);
         Desk_Bians.Add("table_bian2", Resources.Load("MaJiang/spare1/table_bian2") as Texture);
+        Desk_Bians.Add("table_bian3", Resources.Load("MaJiang/spare1/table_bian3") as Texture);
+        Desk_Bians.Add("table_bian4", Resources.Load("MaJiang/spare1/table_bian4") as Texture);
        
 
         //大胡不同类型贴图加载
@@ -417,6 +420,9 @@ public partial class Main : GameParent {
         Texture_Feng.Add("south_ui", Resources.Load("MaJiang/images/ui/feng_south") as Texture);
         Texture_Feng.Add("west_ui", Resources.Load("MaJiang/images/ui/feng_west") as Texture);
         Texture_Feng.Add("north_ui", Resources.Load("MaJiang/images/ui/feng_North") as Texture);
+        // The tournament panel's dealer wind (ShowFengJu) reads "<wind>_yqs": the same wind faces.
+        foreach (string feng in new string[] { "east", "south", "west", "north" })
+            Texture_Feng.Add(feng + "_yqs", Texture_Feng[feng + "_ui"]);
 
         //获取方位按钮
         Btn_Feng_0141 = GameObject.Find("DrawCall_0141");

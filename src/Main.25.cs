@@ -629,8 +629,8 @@ public partial class Main : GameParent
         Vector3 roomTaskContent = Vector3.zero;
         Vector3 liujujiabei = Vector3.zero;
 
-        GameObject obhongdian = GameObject.Find("hongdianjiabei(Clone)");
-        GameObject obliuju = GameObject.Find("liujujiabei(Clone)");
+        GameObject obhongdian = hongdianjiabei1;
+        GameObject obliuju = liujujiabei1;
 
         // Each branch sets all the offsets used below; any vector a branch leaves out keeps
         // Vector3.zero.

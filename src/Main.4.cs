@@ -487,12 +487,14 @@ public partial class Main : GameParent {
 				MyRotation.eulerAngles = new Vector3(0, 180, 0);
 				DmShouPai.ForEach((item) =>{
 					item.transform.parent = DmSPParent.transform;
+					item.transform.localRotation = MyRotation;
 				});
 			break;
 			case DeskDircetion.左边:
 				MyRotation.eulerAngles = new Vector3(0, 90, 0);
 				LeftShouPai.ForEach((item) =>{
 					item.transform.parent = LeftSPParent.transform;
+					item.transform.localRotation = MyRotation;
 				});
 			break;
 		}

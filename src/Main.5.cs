@@ -945,8 +945,8 @@ public partial class Main : GameParent
         int changkong = struct1.liuju;
         hongdian = struct1.hongdian;
         Debug.Log("=======================================================LiujJu:" + changkong + "=================hongdian" + hongdian);
-        GameObject obj1 = GameObject.Find("hongdianjiabei(Clone)");
-        GameObject obj2 = GameObject.Find("liujujiabei(Clone)");
+        GameObject obj1 = hongdianjiabei1;
+        GameObject obj2 = liujujiabei1;
         // This runs only once per round, while liujujiabei1 is null. On reconnect, when the
         // red-point banner already exists, no banner is shown.
         if (changkong == 1 && liujujiabei1 == null)
@@ -987,8 +987,8 @@ public partial class Main : GameParent
 
     public IEnumerator DelayLiuJuPos()
     {
-        GameObject obj1 = GameObject.Find("hongdianjiabei(Clone)");
-        GameObject obj2 = GameObject.Find("liujujiabei(Clone)");
+        GameObject obj1 = hongdianjiabei1;
+        GameObject obj2 = liujujiabei1;
         // Banners are moved only on wide screens, after 3.5 s. Ratios of 1.7 or more use x=-25.83
         // and 1.6 to 1.7 use x=-23.83. Exactly 1.7 and 1024-wide screens are left as they are.
         if (Screen.width != 1024)

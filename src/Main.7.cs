@@ -397,7 +397,7 @@ public partial class Main : GameParent
 		{
 			base.gameStatus = GameStatus.Gameing;
 			OutCardIndex = recomnInfo.currenPlayIndex;
-			if (OutCardIndex == (int)GlobalClass.CurrentPlayer.DeskIndex)
+			if (OutCardIndex == role3dIndex)
 			{
 				CanOutCard = true;
 			}

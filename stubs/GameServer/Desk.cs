@@ -2,7 +2,8 @@
 // are always ready; when all four are ready a hand starts, dealt from a shuffled set of the 136
 // tiles the game uses (suit 0x10/0x20/0x30 ranks 1-9, winds 0x41-0x44, dragons 0x51-0x53). The
 // player's discard is echoed and the stand-ins draw and discard (their drawn tile) in turn. Claims,
-// wins and settlement are not decided here: the console's "send" command pushes those.
+// wins and settlement are not decided here: the console's "send" command pushes those. A player who
+// drops mid-hand keeps the seat (the hand waits at that seat's turn) and gets the hand back on reconnect.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +47,7 @@ namespace GameServer
         List<byte>[] hands = new List<byte>[4];
         List<byte>[] discards = new List<byte>[4];
         byte lastDiscard;
+        int lastDiscarder;
         int dice;
         int dealer;
         int turn = -1;
@@ -227,6 +229,18 @@ namespace GameServer
             }
         }
 
+        /// <summary>Table chat (301/43) goes to the desk's players as RoomGeneralMsg under the sender's nickname.</summary>
+        public void Chat(Session s, string msg)
+        {
+            ToHumans(301, (int)RoomDeskID.DeskID.RoomGeneralMsg, Wire.Make("ChatMessageResult", "loginname", s.Account.NickName, "msg", msg));
+        }
+
+        /// <summary>Auto-play on (1) or off (0) for the seat (301/55) is told to the desk; the client then plays its own turns.</summary>
+        public void Trustee(Session s, int trustee)
+        {
+            ToHumans(301, (int)RoomDeskID.DeskID.TuoGuanAction, Wire.Make("TrusteeAction", "station", s.Station, "trustee", trustee));
+        }
+
         /// <summary>The player's connection dropped: mid-hand the seat is kept (the hand waits at its turn).</summary>
         public bool Keep(Session s)
         {
@@ -259,15 +273,17 @@ namespace GameServer
             Server.Log("desk " + Room.Name + "/" + Id + ": " + s.Account.Name + " is back at seat " + station);
         }
 
-        /// <summary>The hand as the seat's player sees it (301/21 RecomeInfo), or null if none is in play.</summary>
-        public object RecomeInfo(int station)
+        /// <summary>The reconnect request (301/52): the hand as the seat's player sees it (RecomeInfo), else RecomeFail.</summary>
+        public void Recome(Session s)
         {
             if (!Playing)
             {
-                return null;
+                s.Send(301, (int)RoomDeskID.DeskID.RecomeFail);
+                return;
             }
-            return Wire.Make("ReconnectInfo",
-                "currenPlayIndex", turn < 0 ? station : turn,
+            int station = s.Station;
+            s.Send(301, (int)RoomDeskID.DeskID.RecomeInfo, Wire.Make("ReconnectInfo",
+                "currenPlayIndex", turn < 0 ? (lastDiscarder + 1) % 4 : turn,
                 "lastmj", lastDiscard,
                 "gamestatus", (int)GameStatus.Gameing,
                 "shaizi", dice,
@@ -281,7 +297,13 @@ namespace GameServer
                 "mymjs", Tiles(hands[station]),
                 // "seat:tile,tile|..." for discards; every seat listed in the melds, none laid here.
                 "outmjs", string.Join("|", Enumerable.Range(0, 4).Select(i => i + ":" + Tiles(discards[i]))),
-                "lanpais", "0:%1:%2:%3:");
+                "lanpais", "0:%1:%2:%3:"));
+            if (waitingStartRequest && station == dealer)
+            {
+                // The dealing was not seen through: the first draw comes now.
+                waitingStartRequest = false;
+                Draw(dealer);
+            }
         }
 
         static string Tiles(IEnumerable<byte> tiles)
@@ -438,6 +460,7 @@ namespace GameServer
             hands[seat].Remove(tile);
             discards[seat].Add(tile);
             lastDiscard = tile;
+            lastDiscarder = seat;
             hands[seat].Sort();
             ToHumans(Ids.GameMain, (int)YbmjMessageID.ReceiveID.ChuPai, Wire.Make("ChuPai", "mjNum", tile, "deskStation", seat));
             int next = (seat + 1) % 4;

@@ -88,6 +88,16 @@ namespace GameServer
                 "myFigureImg", "1",
                 "myHeadLogo", a.Boy ? "boyhead_1" : "girlhead_1",
                 "lobbyOnlinePlayers", server.LoggedIn(null).Count);
+            foreach (RoomServer r in server.Rooms)
+            {
+                // An unfinished game (a seat kept after a drop) is named so the client reconnects to it.
+                Desk d = r.KeptDesk(a.Name);
+                if (d == null) continue;
+                Wire.Set(info, "gameID", r.Def.GameId);
+                Wire.Set(info, "roomID", r.Def.RoomId);
+                Wire.Set(info, "deskId", d.Id);
+                Wire.Set(info, "deskStation", d.KeptSeat(a.Name));
+            }
             s.Send(200, (int)MessageID.AssistantID.UserInfo, info);
         }
 

@@ -1,6 +1,6 @@
 // Stand-in game server: one room server (a port of the room list). Answers room login, the user
 // and desk lists, joining a desk (a guest desk keeps the password its creator set and refuses a
-// wrong one; an invited player gets it on asking), entering the table, ready and leave; the hand itself is in Desk.
+// wrong one; an invited player gets it on asking), entering the table, ready and leave, and the reconnect to a seat kept after a drop; the hand itself is in Desk.
 using System.Collections.Generic;
 using SmartFoxClientAPI;
 
@@ -71,9 +71,12 @@ namespace GameServer
                 return;
             }
             s.Account = a;
+            // A seat kept after a drop mid-hand is the player's again; the login names its desk.
+            Desk kept = KeptDesk(a.Name);
+            if (kept != null) kept.Return(s);
             s.SendLine(LineProtocol.Build("JOIN", Def.RoomId.ToString(), Def.Name));
             s.Send(200, (int)MessageID.AssistantID.RoomLoginResult,
-                Wire.Make("RoomLoginInfo", "resultID", 0, "uNameID", Def.GameId, "labaCount", 0, "deskId", -1));
+                Wire.Make("RoomLoginInfo", "resultID", 0, "uNameID", Def.GameId, "labaCount", 0, "deskId", kept == null ? -1 : kept.Id));
             Broadcast(300, (int)RoomDeskID.RoomID.UserEnterRoom, Wire.Pack(Player(a.UserId, a.Name, a.NickName, a.Boy, a.Coins, a.Vip)), s);
         }
 
@@ -84,7 +87,26 @@ namespace GameServer
 
         public void OnClose(Session s)
         {
+            if (s.Desk != null && s.Desk.Keep(s)) return;
             Leave(s);
+        }
+
+        /// <summary>Lets go every seat kept after a drop (the hand ends); tests start from a room with none.</summary>
+        public void LetGoKeptSeats()
+        {
+            foreach (Desk d in Desks)
+            {
+                foreach (Seat seat in d.Seats)
+                {
+                    if (seat != null && seat.Away) d.Remove(seat.Human);
+                }
+            }
+        }
+
+        /// <summary>The desk keeping a seat for the account after a drop mid-hand, or null.</summary>
+        public Desk KeptDesk(string account)
+        {
+            return System.Array.Find(Desks, d => d.KeptSeat(account) >= 0);
         }
 
         void Leave(Session s)
@@ -151,13 +173,25 @@ namespace GameServer
             }
             if (mainId == 301 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_ENTER)
             {
-                if (s.Desk != null) s.Desk.Enter(s);
+                // At a hand in play only a player back from a drop enters (GameParent.RoomLoginResult): the hand is restored.
+                if (s.Desk != null && s.Desk.Playing) s.Desk.Recome(s);
+                else if (s.Desk != null) s.Desk.Enter(s);
+                return;
+            }
+            if (mainId == 301 && assistantId == (int)RoomDeskID.DeskID.桌子群聊请求)
+            {
+                if (s.Desk != null) s.Desk.Chat(s, Wire.GetString(Wire.Read("ChatMessage", body), "msg"));
+                return;
+            }
+            if (mainId == 301 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_TRUSTEE)
+            {
+                if (s.Desk != null) s.Desk.Trustee(s, Wire.GetInt(Wire.Read("TrusteeAction", body), "trustee"));
                 return;
             }
             if (mainId == 301 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_RECOME)
             {
-                // The stand-in keeps no hand across a dropped connection.
-                s.Send(301, (int)RoomDeskID.DeskID.RecomeFail);
+                if (s.Desk != null) s.Desk.Recome(s);
+                else s.Send(301, (int)RoomDeskID.DeskID.RecomeFail);
                 return;
             }
             if ((mainId == Ids.ReadyMain && assistantId == Ids.ReadyAssistant) ||

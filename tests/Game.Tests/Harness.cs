@@ -18,7 +18,8 @@ public static class Harness
         EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         GlobalClass.IsRequestHallData = false;
         EngineHost.BuildScene = Scenes.Build;
-        Server();
+        // A hand left unfinished by the last test keeps its seat: let it go, so a login starts afresh.
+        lock (GameServer.Server.Sync) foreach (GameServer.RoomServer r in Server().Rooms) r.LetGoKeptSeats();
         EngineHost.LoadLevel("Hall");
         EngineHost.RunFrames(2);
         GlobalClass.HallInfo.port = server.LobbyPort;
