@@ -89,6 +89,16 @@ public partial class Main : GameParent
             NGUITools.SetActive(btn_window, false);
             bBtnWindow = false;
         };
+        //喇叭按钮 (as the horn of DoMyWindow1)
+        UIEventListener.Get(LaBa_btn).onClick = (GameObject ob) =>
+        {
+            if (GlobalClass.CurrentRoomInfo.bMatchRoom) return;
+            flg = false;
+            GameInvateShow.ShowAskWindow = false;
+            LaBaInvateShow.LaBaAction();
+            NGUITools.SetActive(btn_window, false);
+            bBtnWindow = false;
+        };
         //快咨按钮
         if (flag)
         {
@@ -135,6 +145,10 @@ public partial class Main : GameParent
 			bShowRank=true;
         };
         //系统设置按钮
+        UIEventListener.Get(Main_setting).onClick = (GameObject ob) =>
+        {
+            Setup = true;
+        };
 
         if (btn_window.activeInHierarchy == true)
         {

@@ -15,6 +15,7 @@ namespace GameServer
         public bool Boy;
         public int Vip;
         public int UserId;
+        public int Laba;
 
         public bool PasswordMatches(string sent)
         {
@@ -47,6 +48,7 @@ namespace GameServer
                 a.Vip = c.Length > 5 ? int.Parse(c[5]) : 0;
                 a.UserId = c.Length > 6 ? int.Parse(c[6]) : nextId;
                 nextId = Math.Max(nextId, a.UserId) + 1;
+                a.Laba = c.Length > 7 ? int.Parse(c[7]) : 0;
                 all[a.Name] = a;
             }
             return all;

@@ -17,6 +17,7 @@
 //     STRUCT is a MessageStruct or YbmjDataClass struct name, or "-" for a header-only message;
 //     "+" starts the next record of a list body; values with spaces go in double quotes.
 //   fields STRUCT    list a struct's fields
+//   deal TILES       the next hand: the player's 13 tiles then the next draws, hex, comma-separated
 //   list             logged-in sessions
 //   quit
 using System;
@@ -95,6 +96,9 @@ namespace GameServer
                     break;
                 case "sendto":
                     Send(server, t[1], t.GetRange(2, t.Count - 2));
+                    break;
+                case "deal":
+                    Desk.NextDeal = t[1];
                     break;
                 case "fields":
                     Console.WriteLine(Wire.Describe(t[1]));

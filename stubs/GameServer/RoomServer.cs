@@ -1,6 +1,7 @@
 // Stand-in game server: one room server (a port of the room list). Answers room login, the user
 // and desk lists, joining a desk (a guest desk keeps the password its creator set and refuses a
 // wrong one; an invited player gets it on asking), entering the table, ready and leave, and the reconnect to a seat kept after a drop; the hand itself is in Desk.
+// It also passes a table invitation to the invited player and a loudspeaker message to the room (using one of the sender's loudspeakers).
 using System.Collections.Generic;
 using SmartFoxClientAPI;
 
@@ -76,7 +77,7 @@ namespace GameServer
             if (kept != null) kept.Return(s);
             s.SendLine(LineProtocol.Build("JOIN", Def.RoomId.ToString(), Def.Name));
             s.Send(200, (int)MessageID.AssistantID.RoomLoginResult,
-                Wire.Make("RoomLoginInfo", "resultID", 0, "uNameID", Def.GameId, "labaCount", 0, "deskId", kept == null ? -1 : kept.Id));
+                Wire.Make("RoomLoginInfo", "resultID", 0, "uNameID", Def.GameId, "labaCount", a.Laba, "deskId", kept == null ? -1 : kept.Id));
             Broadcast(300, (int)RoomDeskID.RoomID.UserEnterRoom, Wire.Pack(Player(a.UserId, a.Name, a.NickName, a.Boy, a.Coins, a.Vip)), s);
         }
 
@@ -156,6 +157,24 @@ namespace GameServer
                 // Room chat goes to everyone in the room under the sender's nickname.
                 Broadcast(300, assistantId, Wire.Pack(Wire.Make("ChatMessageResult", "loginname", s.Account.NickName,
                     "msg", Wire.GetString(Wire.Read("ChatMessage", body), "msg"))), null);
+                return;
+            }
+            if (mainId == 300 && assistantId == (int)RoomDeskID.RoomID.RoomSpeakerMsg)
+            {
+                // A loudspeaker message uses one of the sender's loudspeakers and goes to everyone in the room.
+                if (s.Account.Laba <= 0) return;
+                s.Account.Laba--;
+                Broadcast(300, assistantId, Wire.Pack(Wire.Make("ChatMessage", "loginname", s.Account.NickName,
+                    "msg", Wire.GetString(Wire.Read("ChatMessage", body), "msg"))), null);
+                return;
+            }
+            if (mainId == 200 && assistantId == (int)MessageID.AssistantID.GET_INVITE_GAME)
+            {
+                // An invitation from the table goes to the invited player in this room, naming the inviter and the desk.
+                object inv = Wire.Read("InvitePlayerGameWithMeResult", body);
+                Session to = Users.Find(u => u.Account.Name == Wire.GetString(inv, "loginName"));
+                if (to != null) to.Send(200, (int)MessageID.AssistantID.ReceiveInvate, Wire.Make("InvitePlayerGameWithMeResult",
+                    "loginName", s.Account.Name, "deskIndex", Wire.GetInt(inv, "deskIndex")));
                 return;
             }
             if (mainId == 300 && assistantId == (int)RoomDeskID.RequestID.ASS_REQUEST_DESK_PWD)

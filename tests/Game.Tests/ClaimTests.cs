@@ -80,7 +80,7 @@ public class ClaimTests : IDisposable
 
     static bool Shows(string name)
     {
-        return EngineHost.Look().Split('\n').Any(l => l.Trim() == name);
+        return EngineHost.Look().Split('\n').Any(l => l.Trim().Split("  ")[0] == name);
     }
 
     static void Click(string name, int frames = 10)
@@ -183,7 +183,6 @@ public class ClaimTests : IDisposable
         Discard("MySp_0");
         Assert.Equal(0, Sent(9));
         Discard("single_mj");
-        if (Sent(9) != 1) { Console.SetOut(console); Console.WriteLine(log.ToString()); Console.WriteLine(EngineHost.Look()); }
         Assert.Equal(1, Sent(9));
         Push(YbmjMessageID.ReceiveID.KouTing, "TingPai", "deskStation", 0, "majiang", 0x51, "type", 1, "piaoTingType", 255);
         EngineHost.RunFrames(100);

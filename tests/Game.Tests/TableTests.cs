@@ -61,13 +61,15 @@ public class TableTests : IDisposable
         SitAtTable();
         EngineHost.Click("zhunbei_button");
         EngineHost.RunFrames(700);
+        // Tiles show their face in look: the discard shows the face the clicked tile had.
+        string face = EngineHost.Look().Split('\n').First(l => l.Trim().StartsWith("MySp_0  ")).Trim().Substring("MySp_0".Length);
         EngineHost.Click("MySp_0");
         EngineHost.RunFrames(1);
         Assert.False(Harness.Shows("MyOutMJ_0"));
         EngineHost.Click("MySp_0");
         EngineHost.RunFrames(200);
         string look = EngineHost.Look();
-        Assert.Contains("MyOutMJ_0", look);
+        Assert.Contains("MyOutMJ_0" + face, look);
         Assert.Contains("RightOutMJ_0", look);
         Assert.Contains("DmOutMJ_0", look);
         Assert.Contains("LeftOutMJ_0", look);
