@@ -79,6 +79,11 @@ public static class Scenes
                         }
                 // The piao-ting button is a prefab (Main.Init instantiates and names it), tagged as the table's buttons.
                 ((GameObject)Resources.Load("MaJiang/prefab/piaotingbutton")).tag = "LanPai_Button";
+                // The one-round ranking board (prefab yiquansaiend1) holds its rows, tagged as Main.Init collects them.
+                Transform board = ((GameObject)Resources.Load("MaJiang/prefab/yiquansaiend1")).transform;
+                foreach (string place in new[] { "first", "second", "third", "fourth" })
+                    foreach (string part in new[] { "head", "level", "name", "chouma", "gold", "exp", "jiangquan" })
+                        board.Find(place + "_" + part).gameObject.tag = "yiquansaiend";
                 // The hand prefabs' bones that Main.InitHand collects from the hand's children.
                 foreach (string sex in new[] { "boy", "girl" })
                 {

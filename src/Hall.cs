@@ -2765,6 +2765,7 @@ public class Hall : CommonParent
 					GlobalClass.CurrentRoomInfo=GlobalClass.RoomList.Find((RoomInfo item)=>{return item.RoomID==GlobalClass.Src_RoomID;});
 					if (GlobalClass.CurrentRoomInfo != null)
 					{
+						GlobalClass.IsYiQuanSai = GlobalClass.CurrentRoomInfo.Yiquan;
 						LostConnectType = 1;
 						ConnectServer(GlobalClass.CurrentRoomInfo.ServiceIP,GlobalClass.CurrentRoomInfo.ServicePort);
 					}

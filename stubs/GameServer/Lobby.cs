@@ -1,5 +1,5 @@
 // Stand-in game server: the lobby (hall) server. Answers login, user info, game list, room list,
-// heartbeat and the shop's lists (Shop.cs); anything else is left to the console's "send" command.
+// heartbeat and the shop's lists (Shop.cs), and hands a loudspeaker message to the player's room; anything else is left to the console's "send" command.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -50,6 +50,13 @@ namespace GameServer
             if (s.Account == null)
             {
                 Server.Log("recv " + s.Who + " not logged in: ignored");
+                return;
+            }
+            if (mainId == 300 && assistantId == (int)RoomDeskID.RoomID.RoomSpeakerMsg)
+            {
+                // A loudspeaker message comes on the lobby link (LaBaInvate, RoomChatWindow): the player's room passes it on.
+                Session inRoom = server.LoggedIn(s.Account.Name).FindLast(x => x.Endpoint is RoomServer);
+                if (inRoom != null) inRoom.Endpoint.OnXt(inRoom, mainId, assistantId, body);
                 return;
             }
             switch (assistantId)
@@ -113,16 +120,18 @@ namespace GameServer
             foreach (RoomServer r in server.Rooms)
             {
                 RoomDef d = r.Def;
-                if (gameId != 0 && gameId != d.GameId)
+                if ((gameId != 0 && gameId != d.GameId) || (d.OneRound && !server.Opt.MatchRoom))
                 {
                     continue;
                 }
+                // A one-round match room: its starting chips (CircleInfo) go first; its times end in ".0" as the client cuts them.
+                if (d.OneRound) s.Send(200, (int)MessageID.AssistantID.CircleInfo, Wire.Make("MaJiangGameRoomInfo", "uRoomID", d.RoomId, "chip", d.Chip));
                 rooms.Add(Wire.Make("GameRoomInfo",
                     "uRoomID", d.RoomId,
                     "uGameID", d.GameId,
                     "coin", d.Coin,
                     "maxRoomPlayers", d.MaxPlayers,
-                    "isOneRound", 0,
+                    "isOneRound", d.OneRound ? 1 : 0,
                     "szGameRoomName", d.Name,
                     "szServiceIP", "127.0.0.1",
                     "uServicePort", d.Port,
@@ -130,9 +139,9 @@ namespace GameServer
                     "applyMoney", 0,
                     "limitMoney", d.LimitMoney,
                     "serversMoney", d.Tax,
-                    "bMatchRoom", 0,
-                    "beginTime", string.Empty,
-                    "endTime", string.Empty));
+                    "bMatchRoom", d.OneRound ? 1 : 0,
+                    "beginTime", d.OneRound ? "2026-08-01 19:30:00.0" : string.Empty,
+                    "endTime", d.OneRound ? "2026-08-01 21:30:00.0" : string.Empty));
             }
             s.Send(200, (int)MessageID.AssistantID.GameRoomList, Wire.PackList(rooms));
         }

@@ -2,7 +2,7 @@
 // the game's client (lobby, rooms, desk, a dealt hand) over the stubs' line protocol so the client's
 // own code runs, and pushes any other message when its console is told to.
 //
-// Start: GameServer [PORT] [--port PORT] [--room-port-base PORT] [--accounts FILE] [--bot-delay MS] [--seed N] [--web-port PORT] [--app-version V] [--quiet]
+// Start: GameServer [PORT] [--port PORT] [--room-port-base PORT] [--accounts FILE] [--bot-delay MS] [--seed N] [--web-port PORT] [--app-version V] [--match-room] [--quiet]
 //   PORT            lobby port on 127.0.0.1 (default 9345; 0 picks a free one)
 //   --room-port-base rooms listen on PORT, PORT+1, ... (default: lobby port + 1; 0 picks free ones)
 //   --accounts      accounts file (default accounts.txt beside the program)
@@ -10,6 +10,7 @@
 //   --seed          fixed shuffle seed, so deals repeat
 //   --web-port      port of the web pages the client calls (default 9380, as src/Config/UrlConfig.xml says)
 //   --app-version   "major.minor" the version check answers (default 1.1, the client's own)
+//   --match-room    the room list also names room 3, a one-round match room (isOneRound, bMatchRoom)
 // It prints "LISTEN lobby 127.0.0.1 PORT" and "LISTEN room ID 127.0.0.1 PORT NAME" lines, then "READY".
 // Console (stdin), one command a line:
 //   send MAIN ASSISTANT STRUCT field=value ... [+ field=value ...]   to every logged-in player
@@ -48,6 +49,7 @@ namespace GameServer
                     case "--seed": opt.Seed = int.Parse(next); i++; break;
                     case "--web-port": opt.WebPort = int.Parse(next); i++; break;
                     case "--app-version": opt.AppVersion = next; i++; break;
+                    case "--match-room": opt.MatchRoom = true; break;
                     case "--quiet": Server.Quiet = true; break;
                     default:
                         int port;

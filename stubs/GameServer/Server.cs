@@ -20,6 +20,7 @@ namespace GameServer
         public int Seed = -1;              // -1: a random deal each time
         public int WebPort = 9380;         // the web pages (Web.cs)
         public string AppVersion = "1.1";  // the version check's answer
+        public bool MatchRoom;             // the room list also names the one-round match room
     }
 
     /// <summary>What a listener does with its connections (the lobby or one room server).</summary>

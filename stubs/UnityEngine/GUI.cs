@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, Event,
 // GUIUtility): nothing is drawn; controls record what they show each frame (for EngineHost.Look), and a
 // control whose text the host clicked returns "clicked" on the next frame. Controls without text are named
-// by their image as "<texture name>", else by their style as "<style name>".
+// by their image as "<texture name>", else by their style as "<style name>"; so are text fields with no
+// control name (GUI.SetNextControlName), which take typed text under that name.
 using System;
 using System.Collections.Generic;
 
@@ -57,9 +58,10 @@ namespace UnityEngine
             if (clickNow.Remove(text)) { changed = true; return true; }
             return false;
         }
-        internal static string Field(string kind, string text)
+        internal static string Field(string kind, string text, GUIStyle style = null)
         {
-            string name = nextControlName ?? "";
+            // An unnamed field goes by its style, as "<style name>" (like a button without text).
+            string name = nextControlName ?? (style != null && !string.IsNullOrEmpty(style.name) ? "<" + style.name + ">" : "");
             nextControlName = null;
             string typed;
             if (name.Length > 0 && typedNow.TryGetValue(name, out typed)) { text = typed; changed = true; }
@@ -101,8 +103,8 @@ namespace UnityEngine
         }
         public static string TextField(Rect r, string text) { return Field("TextField", text); }
         public static string TextField(Rect r, string text, int maxLength) { return Field("TextField", text); }
-        public static string TextField(Rect r, string text, GUIStyle style) { return Field("TextField", text); }
-        public static string TextField(Rect r, string text, int maxLength, GUIStyle style) { return Field("TextField", text); }
+        public static string TextField(Rect r, string text, GUIStyle style) { return Field("TextField", text, style); }
+        public static string TextField(Rect r, string text, int maxLength, GUIStyle style) { return Field("TextField", text, style); }
         public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style)
         {
             return Grid("SelectionGrid", selected, Array.ConvertAll(texts ?? new string[0], t => new GUIContent(t)), style);

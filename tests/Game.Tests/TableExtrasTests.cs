@@ -71,7 +71,7 @@ public class TableExtrasTests : IDisposable
     {
         Sit(account);
         Menu("LaBa_btn");
-        Assert.True(Harness.Shows("[Window] <LabaBG>\n[Button] <LabaBtn>\n[TextField] \n[Label] " + count + "\n"), EngineHost.Look());
+        Assert.True(Harness.Shows("[Window] <LabaBG>\n[Button] <LabaBtn>\n[TextField] <labamessage>: \n[Label] " + count + "\n"), EngineHost.Look());
         EngineHost.Click("<LabaBtn>");
         EngineHost.RunFrames(2);
         Assert.Equal(refused, Harness.Shows("[Label] 您的喇叭数量不足，请到游戏商城购买"));
