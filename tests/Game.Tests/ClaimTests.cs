@@ -6,7 +6,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using SmartFoxClientAPI;
 using UnityEngine;
 using Xunit;
 
@@ -25,15 +24,8 @@ public class ClaimTests : IDisposable
 
     public void Dispose()
     {
-        SmartFoxClient room = SmartFox.Connection;
-        if (room.IsConnected()) room.Disconnect();
+        Harness.CloseRoomLink();
         GameServer.Server server = Harness.Server();
-        for (int i = 0; i < 200; i++)
-        {
-            lock (GameServer.Server.Sync)
-                if (!server.LoggedIn("test1").Any(s => s.Endpoint is GameServer.RoomServer)) break;
-            System.Threading.Thread.Sleep(10);
-        }
         if (delay >= 0) server.Opt.BotDelayMs = delay;
         GameServer.Server.Quiet = true;
         Console.SetOut(console);
@@ -42,17 +34,12 @@ public class ClaimTests : IDisposable
     // Sits at the table with the chosen hand (13 tiles, then the first draw) and waits for the draw.
     void Deal(string tiles)
     {
-        Harness.OpenHall();
         GameServer.Server server = Harness.Server();
         GameServer.Server.Quiet = false;
         delay = server.Opt.BotDelayMs;
         server.Opt.BotDelayMs = 600000;
         GameServer.Desk.NextDeal = tiles;
-        Harness.Login("test1", "123456");
-        EngineHost.Click("Enter1");
-        EngineHost.RunFrames(60);
-        EngineHost.Click("quickjoin");
-        EngineHost.RunFrames(100);
+        Harness.SitAtTable("test1");
         EngineHost.Click("zhunbei_button");
         EngineHost.RunFrames(800);
     }

@@ -2,6 +2,8 @@
 // click/type/look; the stand-in server runs in-process on free loopback ports.
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +51,41 @@ public static class Harness
         EngineHost.RunFrames(1);
         EngineHost.Click("LoginButton");
         EngineHost.RunFrames(30);
+    }
+
+    // Runs frames until done holds (the server answers from its own threads), at most `frames`.
+    public static bool Until(Func<bool> done, int frames = 200)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            EngineHost.RunFrames(1);
+            Thread.Sleep(2);
+        }
+        return done();
+    }
+
+    // Login, the lobby's first coin room, quick join: the table scene.
+    public static void SitAtTable(string account)
+    {
+        OpenHall();
+        Login(account, "123456");
+        EngineHost.Click("Enter1");
+        EngineHost.RunFrames(60);
+        EngineHost.Click("quickjoin");
+        EngineHost.RunFrames(100);
+        Assert.Equal("YBMJMain", Application.loadedLevelName);
+    }
+
+    // Closes the room link if it is open and waits until the server has let test1's room session go.
+    public static void CloseRoomLink()
+    {
+        if (SmartFox.Connection.IsConnected()) SmartFox.Connection.Disconnect();
+        for (int i = 0; i < 200; i++)
+        {
+            lock (GameServer.Server.Sync)
+                if (!Server().LoggedIn("test1").Any(s => s.Endpoint is GameServer.RoomServer)) return;
+            Thread.Sleep(10);
+        }
     }
 
     public static bool Shows(string line)

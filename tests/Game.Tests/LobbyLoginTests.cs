@@ -1,7 +1,6 @@
 // Issue 5: log in through the SmartFox client stand-in and the stand-in server, and reach the lobby.
 using System;
 using System.Linq;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -9,15 +8,6 @@ using Xunit;
 [Collection("GlobalState")]
 public class LobbyLoginTests
 {
-    static bool Until(Func<bool> done, int frames = 200)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            EngineHost.RunFrames(1);
-            Thread.Sleep(2);
-        }
-        return done();
-    }
 
     // The start again on the same PlayerPrefs file, as the next launch of the program.
     static void Restart()
@@ -100,13 +90,13 @@ public class LobbyLoginTests
         Server server = Harness.Server();
         Harness.Login("test1", "123456");
         EngineHost.Click("Enter1");
-        Assert.True(Until(() => Application.loadedLevelName == "YbmjRoom"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YbmjRoom"), EngineHost.Look());
         Session room;
         lock (Server.Sync) room = server.LoggedIn("test1").Last(s => s.Endpoint is RoomServer);
         int before = room.Heartbeats;
         // The heartbeat thread sends every 10 s of real time.
-        Assert.True(Until(() => room.Heartbeats >= before + 2, 12000), "heartbeats: " + room.Heartbeats);
-        Assert.True(Until(() => GlobalClass.HeartReceiveCount == 0));
+        Assert.True(Harness.Until(() => room.Heartbeats >= before + 2, 12000), "heartbeats: " + room.Heartbeats);
+        Assert.True(Harness.Until(() => GlobalClass.HeartReceiveCount == 0));
         Assert.True(room.PeerAlive());
     }
 
@@ -117,7 +107,7 @@ public class LobbyLoginTests
         Server server = Harness.Server();
         Harness.Login("test1", "123456");
         lock (Server.Sync) foreach (Session s in server.LoggedIn("test1")) s.Close();
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 网络不给力，请重新登陆...")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 网络不给力，请重新登陆...")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
         EngineHost.RunFrames(3);
         Assert.False(GlobalClass.IsRequestHallData);

@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -29,7 +28,7 @@ public class LobbyTests : IDisposable
         Harness.OpenHall();
         server = Harness.Server();
         Harness.Login(account, "123456");
-        Assert.True(Until(() => Harness.Shows("money  [UILabel] ") && Harness.Shows("btn_name2  [UILabel] 100金币场")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("money  [UILabel] ") && Harness.Shows("btn_name2  [UILabel] 100金币场")), EngineHost.Look());
         EngineHost.RunFrames(10);
     }
 
@@ -50,7 +49,7 @@ public class LobbyTests : IDisposable
         try
         {
             act();
-            Until(() => until(serverLog.ToString()));
+            Harness.Until(() => until(serverLog.ToString()));
             return serverLog.ToString();
         }
         finally
@@ -58,16 +57,6 @@ public class LobbyTests : IDisposable
             Server.Quiet = true;
             Console.SetOut(old);
         }
-    }
-
-    static bool Until(Func<bool> done, int frames = 200)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            EngineHost.RunFrames(1);
-            Thread.Sleep(2);
-        }
-        return done();
     }
 
     static object Room(int id, int port)
@@ -86,10 +75,10 @@ public class LobbyTests : IDisposable
         EngineHost.Click("fangjian_btn3");
         EngineHost.RunFrames(2);
         EngineHost.Click("Enter2");
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 您的金币不足10000,无法进入该房间！")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 您的金币不足10000,无法进入该房间！")), EngineHost.Look());
         // Coins arrive later: the room is not entered without a new click.
         Send("poor", 231, Wire.Make("LobbyLoginResult", "szName", "poor", "coin", 20000));
-        Assert.True(Until(() => GlobalClass.CurrentPlayer.WalletMoney == 20000));
+        Assert.True(Harness.Until(() => GlobalClass.CurrentPlayer.WalletMoney == 20000));
         EngineHost.RunFrames(30);
         Assert.Null(GlobalClass.CurrentRoomInfo);
         Assert.Equal("Hall", Application.loadedLevelName);
@@ -99,7 +88,7 @@ public class LobbyTests : IDisposable
     string Buy(int slot)
     {
         EngineHost.Click("ShopBtn");
-        Assert.True(Until(() => Harness.Shows("goods_name  [UILabel] 【五十万金币】")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("goods_name  [UILabel] 【五十万金币】")), EngineHost.Look());
         EngineHost.Click("ShopGrid/" + slot);
         EngineHost.RunFrames(3);
         return ServerLog(() => EngineHost.Click("PayPanel/" + slot), log => log.Contains("answer: send"));
@@ -115,7 +104,7 @@ public class LobbyTests : IDisposable
         Assert.Contains("buy lobby", Buy(7));
         Assert.Contains("propID=14 num=1 moneyType=0", serverLog.ToString());
         string log = ServerLog(() => Send("test1", 510, Wire.Make("BuyItemResult", "result", result)), l => l.Contains("200/515"));
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] " + tip)), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] " + tip)), EngineHost.Look());
         // Success asks for the wallet again; a loudspeaker also asks for its count.
         Assert.Equal(result == 1, log.Contains("recv lobby#") && log.Contains("200/232"));
         Assert.Contains("200/515", log);
@@ -128,9 +117,9 @@ public class LobbyTests : IDisposable
         // The server shows the gift boxes to this player (giftstatus) and a wallet that affords them.
         Send("test1", 205, Wire.Make("LobbyLoginResult", "szName", "test1", "nickName", "玩家一", "coin", 2000000, "bBoy", 1,
             "dwUserID", 10001, "myHeadLogo", "boyhead_1", "giftstatus", 1));
-        Assert.True(Until(() => GlobalClass.IsShowLiHe == 1));
+        Assert.True(Harness.Until(() => GlobalClass.IsShowLiHe == 1));
         EngineHost.Click("ShopBtn");
-        Assert.True(Until(() => Harness.Shows("goods_name  [UILabel] 【金币礼盒】")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("goods_name  [UILabel] 【金币礼盒】")), EngineHost.Look());
         EngineHost.Click("ShopGrid/5");
         EngineHost.RunFrames(3);
         EngineHost.Type("selectother_input", "test2");
@@ -139,10 +128,10 @@ public class LobbyTests : IDisposable
         Assert.Contains("gift lobby", log);
         Assert.Contains("propID=8 num=1 moneyType=0 friendID=0 sendAccount=test2", log);
         Send("test1", 512, Wire.Make("BuyItemResult", "result", 1));
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 恭喜您，赠送成功！")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 恭喜您，赠送成功！")), EngineHost.Look());
         Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
         Send("test1", 512, Wire.Make("BuyItemResult", "result", 5));
-        Assert.True(Until(() => GlobalClass.MsgBox.MessageCount == 1));
+        Assert.True(Harness.Until(() => GlobalClass.MsgBox.MessageCount == 1));
     }
 
     [Fact]
@@ -156,7 +145,7 @@ public class LobbyTests : IDisposable
         {
             Buy(1);
             Send("test1", 510, Wire.Make("BuyItemResult", "result", 2));
-            Assert.True(Until(() => asked != null), EngineHost.Look());
+            Assert.True(Harness.Until(() => asked != null), EngineHost.Look());
         }
         finally
         {
@@ -166,6 +155,6 @@ public class LobbyTests : IDisposable
         string log = ServerLog(() => IOSInAppPurchaseManager.instance.TestReportPurchase(asked, "receipt-1"), l => l.Contains("app store receipt"));
         Assert.Contains("propID=3 num=1 receipt=receipt-1", log);
         Send("test1", 519, null);
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 恭喜您充值成功！")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 恭喜您充值成功！")), EngineHost.Look());
     }
 }

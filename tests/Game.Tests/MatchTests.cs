@@ -4,7 +4,6 @@
 // takes the player back to the match table, now in match mode. What a real server decides is pushed.
 using System;
 using System.Linq;
-using SmartFoxClientAPI;
 using UnityEngine;
 using Xunit;
 
@@ -13,26 +12,10 @@ public class MatchTests : IDisposable
 {
     public void Dispose()
     {
-        if (SmartFox.Connection.IsConnected()) SmartFox.Connection.Disconnect();
+        Harness.CloseRoomLink();
         GameServer.Server server = Harness.Server();
-        for (int i = 0; i < 200; i++)
-        {
-            lock (GameServer.Server.Sync)
-                if (!server.LoggedIn("test1").Any(s => s.Endpoint is GameServer.RoomServer)) break;
-            System.Threading.Thread.Sleep(10);
-        }
         server.Opt.MatchRoom = false;
         lock (GameServer.Server.Sync) foreach (GameServer.RoomServer r in server.Rooms) r.LetGoKeptSeats();
-    }
-
-    static bool Until(Func<bool> done, int frames = 200)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            EngineHost.RunFrames(1);
-            System.Threading.Thread.Sleep(2);
-        }
-        return done();
     }
 
     static void Send(int main, int assistant, byte[] body)
@@ -46,7 +29,7 @@ public class MatchTests : IDisposable
     static void Open()
     {
         Harness.OpenHall();
-        Until(() => false, 30);
+        Harness.Until(() => false, 30);
     }
 
     static void Push(YbmjMessageID.ReceiveID id, string name, params object[] fields)
@@ -64,13 +47,13 @@ public class MatchTests : IDisposable
         lock (GameServer.Server.Sync)
             foreach (GameServer.Session s in Harness.Server().LoggedIn("test1").Where(s => s.Endpoint is GameServer.Lobby))
                 ((GameServer.Lobby)s.Endpoint).SendRoomList(s, 0);
-        Assert.True(Until(() => GlobalClass.RoomList.Any(r => r.RoomID == 3 && r.Yiquan && r.bMatchRoom)));
+        Assert.True(Harness.Until(() => GlobalClass.RoomList.Any(r => r.RoomID == 3 && r.Yiquan && r.bMatchRoom)));
         EngineHost.Click("Enter1");
-        Assert.True(Until(() => Application.loadedLevelName == "YbmjRoom" && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YbmjRoom" && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
         Send(200, (int)MessageID.AssistantID.MatchBeginNotice, GameServer.Wire.Pack(GameServer.Wire.Make("MatchBeginNotcie", "gameid", 20038400, "roomid", 3)));
-        Assert.True(Until(() => Harness.Shows("比赛正在进行中")));
+        Assert.True(Harness.Until(() => Harness.Shows("比赛正在进行中")));
         EngineHost.Click("Tip2_confirm");
-        Assert.True(Until(() => GlobalClass.CurrentRoomInfo.RoomID == 3 && GlobalClass.RoomDeskList.Count == 60, 400));
+        Assert.True(Harness.Until(() => GlobalClass.CurrentRoomInfo.RoomID == 3 && GlobalClass.RoomDeskList.Count == 60, 400));
         EngineHost.Click("quickjoin");
         EngineHost.RunFrames(100);
         Assert.Equal("YBMJMain", Application.loadedLevelName);
@@ -124,7 +107,7 @@ public class MatchTests : IDisposable
         Assert.Contains("YiquanParticleSystem(Clone)", look);
         // Leaving the match goes back to the lobby.
         EngineHost.Click("yiquantuichu_button");
-        Assert.True(Until(() => Application.loadedLevelName == "Hall", 300), Application.loadedLevelName);
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "Hall", 300), Application.loadedLevelName);
         Assert.False(GlobalClass.IsYiQuanSai);
     }
 
@@ -146,7 +129,7 @@ public class MatchTests : IDisposable
         Assert.True(Harness.Shows("[TextField] <labamessage>: 三缺一速来"), EngineHost.Look());
         EngineHost.Click("<LabaBtn>");
         // Sent on the lobby link; the room uses one of the two loudspeakers and broadcasts the message (300/42).
-        Assert.True(Until(() => Harness.Shows("[ffff00]三缺一速来[-]")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("[ffff00]三缺一速来[-]")), EngineHost.Look());
         Assert.True(Harness.Shows("[ffff00]玩家一"));
         Assert.Equal(1, GlobalClass.LabaCount);
     }

@@ -1,7 +1,6 @@
 // The room screen ("YbmjRoom"): entered from the lobby's room button, as a player would.
 using System;
 using System.Linq;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -21,7 +20,7 @@ public class RoomTests
         lock (Server.Sync) server.Rooms[0].Passwords.Clear();
         Harness.Login(account, "123456");
         EngineHost.Click("Enter1");
-        Assert.True(Until(() => Application.loadedLevelName == "YbmjRoom" && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YbmjRoom" && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
     }
 
     Session Room(string account)
@@ -43,18 +42,7 @@ public class RoomTests
             me.Send(300, 14, Wire.Pack(RoomServer.Player(userId, "p" + userId, nick, true, 5000, 0)));
             me.Send(300, 16, Wire.Pack(Wire.Make("DeskInfo", "deskId", desk, "moenylimi", 1, "userCount", 1, "isGuiBin", guestPwd, "deskPwd", guestPwd, "deskPlayersInfo", "0," + userId + ",2;")));
         }
-        Assert.True(Until(() => Harness.Shows(nick)), EngineHost.Look());
-    }
-
-    static bool Until(Func<bool> done, int frames = 200)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            if (done()) return true;
-            EngineHost.RunFrames(1);
-            Thread.Sleep(2);
-        }
-        return done();
+        Assert.True(Harness.Until(() => Harness.Shows(nick)), EngineHost.Look());
     }
 
     [Fact]
@@ -67,7 +55,7 @@ public class RoomTests
         Assert.Contains("DeskIns_playernumber  [UILabel] 1/4", look);
         Assert.Contains("DeskIns_zhuonumber  [UILabel] 5", look);
         EngineHost.Click("quickjoin");
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
         Assert.NotNull(Room("test1").Desk);
     }
 
@@ -80,7 +68,7 @@ public class RoomTests
         EngineHost.RunFrames(1);
         Assert.True(Harness.Shows("Player0_nickname  [UILabel] 路人甲"), EngineHost.Look());
         EngineHost.Click("RoomInfo_EnterBtn");
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
         Assert.Equal(4, Room("test1").Desk.Id);
         Assert.Equal(1, Room("test1").Station);
     }
@@ -92,11 +80,11 @@ public class RoomTests
         Seat(4, 20001, "路人甲");
         lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.ReceiveFriendList,
             Wire.Pack(Wire.Make("FriendInfo", "userId", 20001, "userNick", "路人甲", "groupid", 2)));
-        Assert.True(Until(() => GlobalClass.MyBlackList.Count > 0), EngineHost.Look());
+        Assert.True(Harness.Until(() => GlobalClass.MyBlackList.Count > 0), EngineHost.Look());
         EngineHost.Click("4");
-        Assert.True(Until(() => Harness.Shows("路人甲是您的黑名单用户")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("路人甲是您的黑名单用户")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
         Assert.Equal(4, Room("test1").Desk.Id);
     }
 
@@ -111,10 +99,10 @@ public class RoomTests
         EngineHost.Click("ButtonCreat");
         if (refusal != null)
         {
-            Assert.True(Until(() => Harness.Shows(refusal)), EngineHost.Look());
+            Assert.True(Harness.Until(() => Harness.Shows(refusal)), EngineHost.Look());
             return;
         }
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
         Assert.Equal("1234", server.Rooms[0].Passwords[Room(account).Desk.Id]);
     }
 
@@ -130,12 +118,12 @@ public class RoomTests
         EngineHost.Type("PassWordTip_input", "9999");
         EngineHost.RunFrames(1);
         EngineHost.Click("PassWordTip_confirm");
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 密码错误")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 密码错误")), EngineHost.Look());
         EngineHost.Click("4");
         EngineHost.Type("PassWordTip_input", "1234");
         EngineHost.RunFrames(1);
         EngineHost.Click("PassWordTip_confirm");
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
         Assert.Equal(4, Room("test1").Desk.Id);
     }
 
@@ -154,15 +142,15 @@ public class RoomTests
             Room("test1").Send(200, (int)MessageID.AssistantID.ReceiveInvate,
                 Wire.Pack(Wire.Make("InvitePlayerGameWithMeResult", "loginName", "p20001", "deskIndex", 4)));
         }
-        Assert.True(Until(() => Harness.Shows("路人甲邀请与您一起游戏")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("路人甲邀请与您一起游戏")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
         if (full)
         {
-            Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 该桌游戏玩家已满")), EngineHost.Look());
+            Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 该桌游戏玩家已满")), EngineHost.Look());
             lock (Server.Sync) server.Rooms[0].Desks[4].Playing = false;
             return;
         }
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain"), EngineHost.Look());
         Assert.Equal(4, Room("test1").Desk.Id);
     }
 
@@ -171,9 +159,9 @@ public class RoomTests
     {
         EnterRoom("test1");
         lock (Server.Sync) Room("test1").Close();
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 网络不给力，请重新登陆...")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 网络不给力，请重新登陆...")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
-        Assert.True(Until(() => Application.loadedLevelName == "Hall" && Harness.Shows("LoginButton")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "Hall" && Harness.Shows("LoginButton")), EngineHost.Look());
     }
 
     [Fact]
@@ -181,10 +169,10 @@ public class RoomTests
     {
         EnterRoom("test1");
         EngineHost.Click("quickjoin");
-        Assert.True(Until(() => Application.loadedLevelName == "YBMJMain" && GlobalClass.CurrentPlayer.DeskIndex >= 0), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YBMJMain" && GlobalClass.CurrentPlayer.DeskIndex >= 0), EngineHost.Look());
         lock (Server.Sync) Room("test1").Send(301, (int)RoomDeskID.DeskID.KickUserResult,
             Wire.Pack(Wire.Make("KickPlayerResult", "station", 0, "station2", GlobalClass.CurrentPlayer.DeskIndex, "bResult", 3)));
-        Assert.True(Until(() => Application.loadedLevelName == "YbmjRoom" && Harness.Shows("由于您长时间未准备，系统已经自动将您请出游戏！")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "YbmjRoom" && Harness.Shows("由于您长时间未准备，系统已经自动将您请出游戏！")), EngineHost.Look());
     }
 
     [Fact]
@@ -194,10 +182,10 @@ public class RoomTests
         EnterRoom("test1");
         lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
             Wire.Pack(Wire.Make("MatchBeginNotcie", "gameid", 20038400, "roomid", 2)));
-        Assert.True(Until(() => Harness.Shows("Tip2_content  [UILabel] 比赛正在进行中，参加比赛赢好礼！")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 比赛正在进行中，参加比赛赢好礼！")), EngineHost.Look());
         EngineHost.Click("Tip2_confirm");
-        Assert.True(Until(() => GlobalClass.CurrentRoomInfo.RoomID == 2 && !SmartFox.Connection.IsConnected()), EngineHost.Look());
-        Assert.True(Until(() => RoomId("test1") == 2 && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
+        Assert.True(Harness.Until(() => GlobalClass.CurrentRoomInfo.RoomID == 2 && !SmartFox.Connection.IsConnected()), EngineHost.Look());
+        Assert.True(Harness.Until(() => RoomId("test1") == 2 && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
         Assert.Equal("YbmjRoom", Application.loadedLevelName);
     }
 
@@ -208,7 +196,7 @@ public class RoomTests
         EngineHost.Type("ChatInput", "大家好");
         EngineHost.RunFrames(1);
         EngineHost.Type("ChatInput", "大家好\n");
-        Assert.True(Until(() => Harness.Shows("| 大家好 |")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("| 大家好 |")), EngineHost.Look());
         Assert.True(Harness.Shows("ChatInput  [UIInput] \n"), EngineHost.Look());
     }
 
@@ -221,7 +209,7 @@ public class RoomTests
             Room("test1").Send(300, (int)RoomDeskID.RoomID.RoomSpeakerMsg, Wire.Pack(Wire.Make("ChatMessage", "loginname", "路人甲", "msg", "有人打牌吗")));
             Room("test1").Send(200, (int)MessageID.AssistantID.ReceiveSystemAffiche, Wire.Pack(Wire.Make("Announcement", "id", 7, "message", "今晚维护")));
         }
-        Assert.True(Until(() => Harness.Shows("有人打牌吗") && Harness.Shows("今晚维护")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("有人打牌吗") && Harness.Shows("今晚维护")), EngineHost.Look());
     }
 
     [Fact]
@@ -229,6 +217,6 @@ public class RoomTests
     {
         EnterRoom("test1");
         EngineHost.Click("fanhui");
-        Assert.True(Until(() => Application.loadedLevelName == "Hall"), EngineHost.Look());
+        Assert.True(Harness.Until(() => Application.loadedLevelName == "Hall"), EngineHost.Look());
     }
 }

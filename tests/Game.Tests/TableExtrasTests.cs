@@ -2,7 +2,6 @@
 // skin settings, inviting an idle player. What only a real server decides is sent as its console would.
 using System;
 using System.Linq;
-using SmartFoxClientAPI;
 using UnityEngine;
 using Xunit;
 
@@ -11,19 +10,9 @@ public class TableExtrasTests : IDisposable
 {
     public void Dispose()
     {
-        if (SmartFox.Connection.IsConnected()) SmartFox.Connection.Disconnect();
+        Harness.CloseRoomLink();
     }
 
-    static void Sit(string account)
-    {
-        Harness.OpenHall();
-        Harness.Login(account, "123456");
-        EngineHost.Click("Enter1");
-        EngineHost.RunFrames(60);
-        EngineHost.Click("quickjoin");
-        EngineHost.RunFrames(100);
-        Assert.Equal("YBMJMain", Application.loadedLevelName);
-    }
 
     static void Menu(string button)
     {
@@ -37,16 +26,6 @@ public class TableExtrasTests : IDisposable
     {
         lock (GameServer.Server.Sync)
             Harness.Server().LoggedIn(account).Last(x => endpoint.IsInstanceOfType(x.Endpoint)).Send(main, assistant, body);
-    }
-
-    static bool Until(Func<bool> done)
-    {
-        for (int i = 0; i < 200 && !done(); i++)
-        {
-            EngineHost.RunFrames(1);
-            System.Threading.Thread.Sleep(2);
-        }
-        return done();
     }
 
     static string ServerLog(Action act)
@@ -69,7 +48,7 @@ public class TableExtrasTests : IDisposable
     [InlineData("test2", "0", true)]
     public void The_loudspeaker_window_shows_the_room_logins_count_and_refuses_a_player_with_none(string account, string count, bool refused)
     {
-        Sit(account);
+        Harness.SitAtTable(account);
         Menu("LaBa_btn");
         Assert.True(Harness.Shows("[Window] <LabaBG>\n[Button] <LabaBtn>\n[TextField] <labamessage>: \n[Label] " + count + "\n"), EngineHost.Look());
         EngineHost.Click("<LabaBtn>");
@@ -78,7 +57,7 @@ public class TableExtrasTests : IDisposable
         // A loudspeaker message broadcast in the room (300/42) goes to the table's chat history.
         Send(account, typeof(GameServer.RoomServer), 300, 42,
             GameServer.Wire.Pack(GameServer.Wire.Make("ChatMessage", "loginname", "会员玩家", "msg", "今晚八点开黑")));
-        Assert.True(Until(() => Harness.Shows("【喇叭】[-] |      [ffff00]今晚八点开黑[-]")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("【喇叭】[-] |      [ffff00]今晚八点开黑[-]")), EngineHost.Look());
         Assert.True(Harness.Shows("[ffff00]会员玩家"));
     }
 
@@ -90,7 +69,7 @@ public class TableExtrasTests : IDisposable
         // The lobby's shop list (200/502) knows tattoo 20 (type 71), not tattoo 21.
         Send("test1", typeof(GameServer.Lobby), 200, 502, GameServer.Wire.PackList(new object[] {
             GameServer.Wire.Make("EShopPropList", "propID", 20, "categoryID", 7, "propType", 71, "propName", "纹身") }));
-        Assert.True(Until(() => GlobalClass.EShopPropList.Count == 1));
+        Assert.True(Harness.Until(() => GlobalClass.EShopPropList.Count == 1));
         EngineHost.Click("Enter1");
         EngineHost.RunFrames(60);
         EngineHost.Click("quickjoin");
@@ -99,11 +78,11 @@ public class TableExtrasTests : IDisposable
         Material hand = GameObject.Find("SelfHand").transform.Find("mid").GetComponent<SkinnedMeshRenderer>().material;
         Send("test1", typeof(GameServer.RoomServer), 301, 9,
             GameServer.Wire.Pack(GameServer.Wire.Make("UserPropInfo", "propInfo", seat + ":21|1")));
-        Until(() => false);
+        Harness.Until(() => false);
         Assert.Null(hand.GetTexture("_DecalTex"));
         Send("test1", typeof(GameServer.RoomServer), 301, 9,
             GameServer.Wire.Pack(GameServer.Wire.Make("UserPropInfo", "propInfo", seat + ":20|1")));
-        Assert.True(Until(() => hand.GetTexture("_DecalTex") != null));
+        Assert.True(Harness.Until(() => hand.GetTexture("_DecalTex") != null));
         Assert.Equal("Tatto_Man", hand.GetTexture("_DecalTex").name);
     }
 
@@ -112,7 +91,7 @@ public class TableExtrasTests : IDisposable
     {
         Harness.OpenHall();
         PlayerPrefs.SetString("playerybmjgamesetting", "0|0");
-        Sit("test1");
+        Harness.SitAtTable("test1");
         Assert.Equal(1f, ConstString.Bgvolume);
         // The sound switch mutes music and effects and stores the six fields.
         Menu("SoundControl");
@@ -138,18 +117,18 @@ public class TableExtrasTests : IDisposable
     [Fact]
     public void An_idle_player_in_the_room_is_invited_from_the_table()
     {
-        Sit("test1");
+        Harness.SitAtTable("test1");
         Menu("Yaoqing_btn");
         Assert.True(Harness.Shows("[Label] 房间里没有空闲的玩家"), EngineHost.Look());
         // Someone enters the room and sits nowhere: the window lists him; the invitation goes as 200/418.
         Send("test1", typeof(GameServer.RoomServer), 300, 14,
             GameServer.Wire.Pack(GameServer.RoomServer.Player(10002, "test2", "玩家二", false, 50000, 0)));
-        Assert.True(Until(() => Harness.Shows("[Button] 邀请 玩家二")), EngineHost.Look());
+        Assert.True(Harness.Until(() => Harness.Shows("[Button] 邀请 玩家二")), EngineHost.Look());
         string log = ServerLog(() =>
         {
             EngineHost.Click("邀请 玩家二");
             EngineHost.RunFrames(1);
-            Until(() => false);
+            Harness.Until(() => false);
         });
         Assert.Contains("(test1) 200/418", log);
     }

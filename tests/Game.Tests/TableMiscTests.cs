@@ -3,7 +3,6 @@
 // cooldown, and the daily missions.
 using System;
 using System.Linq;
-using SmartFoxClientAPI;
 using UnityEngine;
 using Xunit;
 
@@ -13,38 +12,16 @@ public class TableMiscTests : IDisposable
     // The room link is closed and any seat the server still keeps for the player is let go.
     public void Dispose()
     {
-        SmartFoxClient room = SmartFox.Connection;
-        if (room.IsConnected()) room.Disconnect();
-        WaitRoomGone();
+        Harness.CloseRoomLink();
         lock (GameServer.Server.Sync)
             foreach (GameServer.RoomServer r in Harness.Server().Rooms) r.LetGoKeptSeats();
     }
 
-    static void WaitRoomGone()
-    {
-        GameServer.Server server = Harness.Server();
-        for (int i = 0; i < 200; i++)
-        {
-            lock (GameServer.Server.Sync)
-                if (!server.LoggedIn("test1").Any(s => s.Endpoint is GameServer.RoomServer)) return;
-            System.Threading.Thread.Sleep(10);
-        }
-    }
 
-    static void Sit()
-    {
-        Harness.OpenHall();
-        Harness.Login("test1", "123456");
-        EngineHost.Click("Enter1");
-        EngineHost.RunFrames(60);
-        EngineHost.Click("quickjoin");
-        EngineHost.RunFrames(100);
-        Assert.Equal("YBMJMain", Application.loadedLevelName);
-    }
 
     static void Deal()
     {
-        Sit();
+        Harness.SitAtTable("test1");
         EngineHost.Click("zhunbei_button");
         EngineHost.RunFrames(700);
     }
@@ -71,7 +48,7 @@ public class TableMiscTests : IDisposable
         GlobalClass.IsRequestHallData = false;
         EngineHost.LoadLevel("Hall");
         EngineHost.RunFrames(2);
-        WaitRoomGone();
+        Harness.CloseRoomLink();
         Harness.Login("test1", "123456");
         EngineHost.RunFrames(300);
         // The lobby went by the room list and the room to the loading scene, and the hand is back:
@@ -96,7 +73,7 @@ public class TableMiscTests : IDisposable
     {
         Deal();
         SmartFox.Connection.Disconnect();
-        WaitRoomGone();
+        Harness.CloseRoomLink();
         EngineHost.RunFrames(300);
         // The room login names the desk kept for the player; the table is cleared and rebuilt once.
         Assert.Equal("YBMJMain", Application.loadedLevelName);
@@ -127,7 +104,7 @@ public class TableMiscTests : IDisposable
     [Fact]
     public void A_quick_phrase_shows_in_the_bubble_and_history_and_the_next_waits_out_the_cooldown()
     {
-        Sit();
+        Harness.SitAtTable("test1");
         EngineHost.Click("Quickchat_btn");
         EngineHost.RunFrames(2);
         Assert.Equal(1, Count(EngineHost.Look(), "QucikSp"));
@@ -158,7 +135,7 @@ public class TableMiscTests : IDisposable
     [Fact]
     public void A_finished_daily_mission_is_announced_to_the_server()
     {
-        Sit();
+        Harness.SitAtTable("test1");
         // The server's mission targets (35), the room's rewards and rounds played (32), then the
         // finished first mission (33, type 2): the client sends the notice as 200/600.
         ToTable(35, GameServer.Wire.Pack(GameServer.Wire.Make("TaskCount", "taskOneCount", 2, "taskTwoCount", 4, "taskThreeCount", 8)));
@@ -171,7 +148,8 @@ public class TableMiscTests : IDisposable
         try
         {
             ToTable(33, new byte[] { 2 });
-            EngineHost.RunFrames(5);
+            // The server logs the notice from its own thread.
+            Harness.Until(() => log.ToString().Contains("(test1) 200/600"));
         }
         finally
         {

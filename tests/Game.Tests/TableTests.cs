@@ -2,7 +2,6 @@
 // desk, then ready, the deal, draws and discards against the stand-in server's stand-in players.
 using System;
 using System.Linq;
-using SmartFoxClientAPI;
 using UnityEngine;
 using Xunit;
 
@@ -12,28 +11,9 @@ public class TableTests : IDisposable
     // The room link is closed after each test, and the server is given the time to free the seat.
     public void Dispose()
     {
-        SmartFoxClient room = SmartFox.Connection;
-        if (room.IsConnected()) room.Disconnect();
-        GameServer.Server server = Harness.Server();
-        for (int i = 0; i < 200; i++)
-        {
-            lock (GameServer.Server.Sync)
-                if (!server.LoggedIn("test1").Any(s => s.Endpoint is GameServer.RoomServer)) return;
-            System.Threading.Thread.Sleep(10);
-        }
+        Harness.CloseRoomLink();
     }
 
-    static void SitAtTable()
-    {
-        Harness.OpenHall();
-        Harness.Server();
-        Harness.Login("test1", "123456");
-        EngineHost.Click("Enter1");
-        EngineHost.RunFrames(60);
-        EngineHost.Click("quickjoin");
-        EngineHost.RunFrames(100);
-        Assert.Equal("YBMJMain", Application.loadedLevelName);
-    }
 
     static int Count(string look, string child)
     {
@@ -43,7 +23,7 @@ public class TableTests : IDisposable
     [Fact]
     public void Sitting_down_shows_the_desk_and_ready_deals_a_hand_with_walls_and_a_draw()
     {
-        SitAtTable();
+        Harness.SitAtTable("test1");
         // UserJoin seats everybody on the desk: the stand-in players' names are drawn.
         Assert.True(Harness.Shows("[Label] 陪玩1-2") && Harness.Shows("[Label] 陪玩1-4"), EngineHost.Look());
         EngineHost.Click("zhunbei_button");
@@ -58,7 +38,7 @@ public class TableTests : IDisposable
     [Fact]
     public void Clicking_a_tile_twice_discards_it_and_the_other_seats_discards_follow()
     {
-        SitAtTable();
+        Harness.SitAtTable("test1");
         EngineHost.Click("zhunbei_button");
         EngineHost.RunFrames(700);
         // Tiles show their face in look: the discard shows the face the clicked tile had.
@@ -81,7 +61,7 @@ public class TableTests : IDisposable
     [Fact]
     public void The_countdown_discards_by_itself_when_the_player_waits()
     {
-        SitAtTable();
+        Harness.SitAtTable("test1");
         EngineHost.Click("zhunbei_button");
         EngineHost.RunFrames(700);
         Assert.False(Harness.Shows("MyOutMJ_0"));
@@ -92,7 +72,7 @@ public class TableTests : IDisposable
     [Fact]
     public void Left_alone_the_hand_plays_out_to_the_drawn_end_and_idling_after_it_returns_to_the_room()
     {
-        SitAtTable();
+        Harness.SitAtTable("test1");
         EngineHost.Click("zhunbei_button");
         for (int i = 0; i < 60 && !Harness.Shows("jixu_button"); i++) EngineHost.RunFrames(500);
         // The wall ran out (drawn hand): continue and leave are offered, with a 20 s idle limit.
@@ -105,7 +85,7 @@ public class TableTests : IDisposable
     [Fact]
     public void Closing_the_table_leaves_the_desk_back_to_the_room()
     {
-        SitAtTable();
+        Harness.SitAtTable("test1");
         EngineHost.Click("Main_close");
         EngineHost.RunFrames(50);
         Assert.Equal("YbmjRoom", Application.loadedLevelName);
