@@ -53,6 +53,22 @@ public static class Harness
         EngineHost.RunFrames(30);
     }
 
+    // The program closed (both links drop) and started again: statics of a fresh start, the same
+    // PlayerPrefs file, the Hall scene.
+    public static void Restart()
+    {
+        string prefs = EngineHost.PrefsPath;
+        if (SmartFox.Connection.IsConnected()) SmartFox.Connection.Disconnect();
+        new SmartFox().DisConnectServer();
+        EngineHost.Reset();
+        EngineHost.PrefsPath = prefs;
+        GlobalClass.CurrentPlayer.DeskIndex = DeskPosition.Init;
+        GlobalClass.IsRequestHallData = false;
+        EngineHost.BuildScene = Scenes.Build;
+        EngineHost.LoadLevel("Hall");
+        EngineHost.RunFrames(2);
+    }
+
     // Runs frames until done holds (the server answers from its own threads), at most `frames`.
     public static bool Until(Func<bool> done, int frames = 200)
     {

@@ -10,18 +10,6 @@ public class LobbyLoginTests
 {
 
     // The start again on the same PlayerPrefs file, as the next launch of the program.
-    static void Restart()
-    {
-        string prefs = EngineHost.PrefsPath;
-        new SmartFox().DisConnectServer();
-        EngineHost.Reset();
-        EngineHost.PrefsPath = prefs;
-        GlobalClass.IsRequestHallData = false;
-        EngineHost.BuildScene = Scenes.Build;
-        EngineHost.LoadLevel("Hall");
-        EngineHost.RunFrames(2);
-    }
-
     [Fact]
     public void Login_reaches_the_lobby_with_the_servers_data()
     {
@@ -59,7 +47,7 @@ public class LobbyLoginTests
         Harness.Server();
         Harness.Login("test2", "123456");
         Assert.True(GlobalClass.IsRequestHallData, EngineHost.Look());
-        Restart();
+        Harness.Restart();
         string look = EngineHost.Look();
         Assert.Contains("username  [UIInput] test2", look);
         Assert.Contains("password  [UIInput] 123456", look);
@@ -77,7 +65,7 @@ public class LobbyLoginTests
         EngineHost.Click("rempas");
         Harness.Login("test1", "123456");
         Assert.True(GlobalClass.IsRequestHallData, EngineHost.Look());
-        Restart();
+        Harness.Restart();
         string look = EngineHost.Look();
         Assert.Contains("username  [UIInput] test1", look);
         Assert.Contains("password  [UIInput] \n", look.Replace("\r", ""));

@@ -78,13 +78,7 @@ public class MatchTests : IDisposable
         Assert.False(Harness.Shows("比赛排行"));
         // The links drop mid-hand and the player logs in again in the same run (common resources stay
         // loaded): the lobby names the kept seat in the one-round room.
-        SmartFox.Connection.Disconnect();
-        new SmartFox().DisConnectServer();
-        EngineHost.Reset();
-        GlobalClass.CurrentPlayer.DeskIndex = DeskPosition.Init;
-        GlobalClass.IsRequestHallData = false;
-        EngineHost.LoadLevel("Hall");
-        EngineHost.RunFrames(2);
+        Harness.Restart();
         Harness.Server();
         System.Threading.Thread.Sleep(300);
         Harness.Login("test1", "123456");

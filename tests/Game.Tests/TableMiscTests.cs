@@ -41,13 +41,7 @@ public class TableMiscTests : IDisposable
         EngineHost.RunFrames(200);
         Assert.True(Harness.Shows("MyOutMJ_0"), EngineHost.Look());
         // The program is closed mid-hand and started again.
-        SmartFox.Connection.Disconnect();
-        new SmartFox().DisConnectServer();
-        EngineHost.Reset();
-        GlobalClass.CurrentPlayer.DeskIndex = DeskPosition.Init;
-        GlobalClass.IsRequestHallData = false;
-        EngineHost.LoadLevel("Hall");
-        EngineHost.RunFrames(2);
+        Harness.Restart();
         Harness.CloseRoomLink();
         Harness.Login("test1", "123456");
         EngineHost.RunFrames(300);
