@@ -22,6 +22,9 @@ public static class Scenes
                 Transform slot = ((GameObject)Resources.Load("Login/perfab/Shopitem0")).transform;
                 foreach (string part in new[] { "shopitem_icon", "goods_name", "goods_price", "goods_VIPprice", "goods_giftmoney", "PayPanel/confirm_btn", "PayPanel/cancel_btn" })
                     slot.Find(part);
+                // The real-name form's name and ID number fields are inputs.
+                GameObject.Find("shimingusername").AddComponent<UIInput>();
+                GameObject.Find("shimingusershenfen").AddComponent<UIInput>();
                 GameObject hall = new GameObject("Hall");
                 hall.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
                 hall.AddComponent<Hall>();

@@ -1,5 +1,6 @@
 // Stand-in game server: the lobby (hall) server. Answers login, user info, game list, room list,
-// heartbeat and the shop's lists (Shop.cs), and hands a loudspeaker message to the player's room; anything else is left to the console's "send" command.
+// heartbeat, player details and the shop's lists (Shop.cs), hands a loudspeaker message to the player's room
+// and a private message to the friend; anything else is left to the console's "send" command.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -74,6 +75,29 @@ namespace GameServer
                     break;
                 case (int)MessageID.AssistantID.GET_HEART_BEAT:
                     s.Send(200, (int)MessageID.AssistantID.PutHeartBeat);
+                    break;
+                case (int)MessageID.AssistantID.SendRequestFriendDetailInfo:
+                    {
+                        // A player's details, as the friend's "about" and private chat box show them.
+                        int id = Wire.GetInt(Wire.Read("GetUserInfo", body), "userid");
+                        foreach (Account a in server.Accounts.Values)
+                        {
+                            if (a.UserId == id) s.Send(200, (int)MessageID.AssistantID.ReceiveFriendDetailInfo, Wire.Make("GetUserInfoResult",
+                                "dwUserID", a.UserId, "szName", a.Name, "nickName", a.NickName, "bBoy", a.Boy ? 1 : 0, "dwMoney", a.Coins));
+                        }
+                    }
+                    break;
+                case (int)MessageID.AssistantID.ASS_SEND_CHAT:
+                    {
+                        // A private message goes on to the friend's lobby link, named by the sender's account.
+                        object chat = Wire.Read("ChatMessage", body);
+                        Session to = server.LoggedIn(Wire.GetString(chat, "loginname")).FindLast(x => x.Endpoint is Lobby);
+                        Server.Log("private message " + s.Who + " to " + Wire.GetString(chat, "loginname") + (to == null ? ": not logged in" : string.Empty));
+                        if (to != null) to.Send(200, (int)MessageID.AssistantID.ReceiveChatMessage, Wire.Make("ChatMessageResult", "loginname", s.Account.Name, "msg", Wire.GetString(chat, "msg")));
+                    }
+                    break;
+                case (int)MessageID.AssistantID.REAL_AUTH:
+                    Server.Log("real-name " + s.Who + " " + Shop.Fields("Send_SHIMING", body) + " (answer: send 200 530 Recive_SHIMING Result=0, or another result for a refusal)");
                     break;
                 default:
                     if (Shop.Answer(s, assistantId, body)) break;

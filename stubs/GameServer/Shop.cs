@@ -61,7 +61,7 @@ namespace GameServer
             return false;
         }
 
-        static string Fields(string structName, byte[] body)
+        public static string Fields(string structName, byte[] body)
         {
             object o = Wire.Read(structName, body);
             List<string> parts = new List<string>();

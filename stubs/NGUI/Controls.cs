@@ -1,5 +1,5 @@
 // Stand-in for NGUI's input controls (NGUI 3.x): UIInput, UIButton, UIToggle, UIPopupList, UIProgressBar,
-// UISlider, UIScrollBar. They react to the messages the engine host sends (OnClick, HostType).
+// UISlider, UIScrollBar. They react to the messages the engine host sends (OnClick, HostType, Submit).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,10 +10,15 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
+	/// <summary>
+	/// The label that shows the value (the input's own or a child's UILabel).
+	/// </summary>
+	public UILabel label;
+
 	protected string mValue = "";
 
 	/// <summary>
-	/// The typed text; a change runs onChange.
+	/// The typed text, shown in the label; a change runs onChange.
 	/// </summary>
 	public string value
 	{
@@ -23,6 +28,8 @@ public class UIInput : MonoBehaviour
 			if (value == null) value = "";
 			if (mValue == value) return;
 			mValue = value;
+			if (label == null) label = GetComponentInChildren<UILabel>();
+			if (label != null) label.text = mValue;
 			Fire(onChange);
 		}
 	}
@@ -38,15 +45,9 @@ public class UIInput : MonoBehaviour
 	public void Submit() { Fire(onSubmit); }
 
 	/// <summary>
-	/// Sent by the engine host's Type: the text replaces the value; a text ending in a line break is
-	/// then submitted.
+	/// Sent by the engine host's Type: the text replaces the value.
 	/// </summary>
-	public void HostType(string typed)
-	{
-		bool submit = typed != null && typed.EndsWith("\n");
-		value = submit ? typed.TrimEnd('\r', '\n') : typed;
-		if (submit) Submit();
-	}
+	public void HostType(string typed) { value = typed; }
 
 	void Fire(List<EventDelegate> list)
 	{

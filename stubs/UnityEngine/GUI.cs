@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, Event,
 // GUIUtility): nothing is drawn; controls record what they show each frame (for EngineHost.Look), and a
-// control whose text the host clicked returns "clicked" on the next frame. Controls without text are named
-// by their image as "<texture name>", else by their style as "<style name>"; so are text fields with no
-// control name (GUI.SetNextControlName), which take typed text under that name.
+// control whose text the host clicked returns "clicked" on the next frame, with the host's mouse button in
+// Event.current. Controls without text are named by their image as "<texture name>", else by their style
+// as "<style name>"; so are text fields with no control name (GUI.SetNextControlName), which take typed
+// text under that name.
 using System;
 using System.Collections.Generic;
 
@@ -15,8 +16,9 @@ namespace UnityEngine
         internal static List<string> drawn = new List<string>(), lastDrawn = new List<string>();
         static List<string> clickables = new List<string>(), lastClickables = new List<string>();
         static List<string> fields = new List<string>(), lastFields = new List<string>();
-        internal static List<string> pendingClicks = new List<string>();
-        static List<string> clickNow = new List<string>();
+        internal class HostClick { public string text; public int button, nth; }
+        internal static List<HostClick> pendingClicks = new List<HostClick>();
+        static List<HostClick> clickNow = new List<HostClick>();
         internal static Dictionary<string, string> pendingTyped = new Dictionary<string, string>();
         static Dictionary<string, string> typedNow = new Dictionary<string, string>();
         static string nextControlName, focused;
@@ -24,7 +26,7 @@ namespace UnityEngine
 
         internal static void BeginFrame()
         {
-            clickNow = pendingClicks; pendingClicks = new List<string>();
+            clickNow = pendingClicks; pendingClicks = new List<HostClick>();
             typedNow = pendingTyped; pendingTyped = new Dictionary<string, string>();
             drawn = new List<string>(); clickables = new List<string>(); fields = new List<string>();
         }
@@ -55,8 +57,18 @@ namespace UnityEngine
             Record(kind, text);
             clickables.Add(text);
             nextControlName = null;
-            if (clickNow.Remove(text)) { changed = true; return true; }
-            return false;
+            return TakeClick(text);
+        }
+        // The host's click on this control (the nth of its name drawn this frame, if it named one).
+        static bool TakeClick(string text)
+        {
+            int n = clickables.FindAll(t => t == text).Count;
+            HostClick c = clickNow.Find(k => k.text == text && (k.nth == 0 || k.nth == n));
+            if (c == null) return false;
+            clickNow.Remove(c);
+            changed = true;
+            if (Event.current != null) Event.current.button = c.button;
+            return true;
         }
         internal static string Field(string kind, string text, GUIStyle style = null)
         {
@@ -77,7 +89,7 @@ namespace UnityEngine
             for (int i = 0; i < shown.Length; i++)
             {
                 clickables.Add(shown[i]);
-                if (clickNow.Remove(shown[i])) { result = i; changed = true; }
+                if (TakeClick(shown[i])) result = i;
             }
             return result;
         }

@@ -104,6 +104,12 @@ public static class Harness
         }
     }
 
+    // Typed commands of the start (run/Program.cs), one a line.
+    public static void Typed(params string[] lines)
+    {
+        foreach (string line in lines) global::Program.Command(line);
+    }
+
     public static bool Shows(string line)
     {
         return EngineHost.Look().Contains(line);

@@ -157,4 +157,50 @@ public class LobbyTests : IDisposable
         Send("test1", 519, null);
         Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 恭喜您充值成功！")), EngineHost.Look());
     }
+
+    [Fact]
+    public void Friend_row_right_click_opens_the_menu_and_talk_sends_a_private_message_to_the_logged_in_friend()
+    {
+        GlobalClass.MyFriendList.Clear();
+        LogIn("test1");
+        // The friend "vip" is logged in on a link of its own.
+        SmartFoxClientAPI.SmartFoxClient friend = new SmartFoxClientAPI.SmartFoxClient();
+        friend.Connect("127.0.0.1", server.LobbyPort);
+        Assert.True(Harness.Until(() => friend.IsConnected()));
+        friend.Login("zone", "vip", DataParse.Encrypt("123456"));
+        try
+        {
+            Assert.True(Harness.Until(() => { lock (Server.Sync) return server.LoggedIn("vip").Count > 0; }));
+            Send("test1", 408, new[] { Wire.Make("FriendInfo", "userId", 10002, "loginName", "test2", "userNick", "玩家二", "groupid", 1, "status", 1),
+                Wire.Make("FriendInfo", "userId", 10004, "loginName", "vip", "userNick", "会员玩家", "groupid", 1, "status", 1) });
+            Assert.True(Harness.Until(() => Harness.Shows("好友[2/2]")), EngineHost.Look());
+            // A left click only selects the row; the right click on the second row opens its menu.
+            Harness.Typed("click <friend_buttongrid> #2", "frames 2");
+            Assert.False(Harness.Shows("<friend_FM_Talk_btn>"));
+            Harness.Typed("rclick <friend_buttongrid> #2", "frames 2", "click <friend_FM_Talk_btn>");
+            Assert.True(Harness.Until(() => Harness.Shows("[TextField] <private_chat_none>")), EngineHost.Look());
+            Assert.Equal("vip", GlobalClass.LastViewFriendDetail.Value.szName);
+            string log = ServerLog(() => Harness.Typed("type <private_chat_none> 你好", "frames 1", "click <chat_enter>"), l => l.Contains("200/411"));
+            Assert.Contains("private message lobby", log);
+            Assert.Contains("(vip) 200/411", log);
+            Assert.True(Harness.Shows("[Label] 你好"), EngineHost.Look());
+        }
+        finally
+        {
+            friend.Disconnect();
+        }
+    }
+
+    [Fact]
+    public void Real_name_form_sends_the_typed_name_and_id_and_an_empty_name_shows_the_tip()
+    {
+        LogIn("test1");
+        Send("test1", 528, null);
+        Assert.True(Harness.Until(() => Harness.Shows("\nShiMTip\n")), EngineHost.Look());
+        Harness.Typed("click SM_confirm", "frames 1");
+        Assert.True(Harness.Shows("SM_Tip  [UILabel] 请输入正确的姓名信息！"), EngineHost.Look());
+        string log = ServerLog(() => Harness.Typed("type shimingusername 张三", "type shimingusershenfen 222401199001010019", "frames 1", "click SM_confirm"),
+            l => l.Contains("real-name"));
+        Assert.Contains("truename=张三 idNum=222401199001010019", log);
+    }
 }

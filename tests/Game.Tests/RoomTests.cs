@@ -193,11 +193,9 @@ public class RoomTests
     public void Room_chat_is_sent_and_shown()
     {
         EnterRoom("test1");
-        EngineHost.Type("ChatInput", "大家好");
-        EngineHost.RunFrames(1);
-        EngineHost.Type("ChatInput", "大家好\n");
+        Harness.Typed("type ChatInput 大家好", "frames 1", "enter ChatInput");
         Assert.True(Harness.Until(() => Harness.Shows("| 大家好 |")), EngineHost.Look());
-        Assert.True(Harness.Shows("ChatInput  [UIInput] \n"), EngineHost.Look());
+        Assert.True(Harness.Shows("ChatInput  [UIInput]   [UILabel] \n"), EngineHost.Look());
     }
 
     [Fact]
