@@ -22,6 +22,11 @@ public static class Scenes
                 Transform slot = ((GameObject)Resources.Load("Login/perfab/Shopitem0")).transform;
                 foreach (string part in new[] { "shopitem_icon", "goods_name", "goods_price", "goods_VIPprice", "goods_giftmoney", "PayPanel/confirm_btn", "PayPanel/cancel_btn" })
                     slot.Find(part);
+                // A coin ranking row (prefab "JinBIPaiMing") and a gift friend row ("firenditem") hold the labels the hall walks.
+                Transform rank = ((GameObject)Resources.Load("Login/perfab/JinBIPaiMing")).transform;
+                foreach (string part in new[] { "JinBiPlayer_rank", "jinbipaihang_tuhao", "JinBiPlayer_name", "JinBI_money" })
+                    rank.Find(part);
+                ((GameObject)Resources.Load("Login/perfab/firenditem")).transform.Find("firendname");
                 // The real-name form's name and ID number fields are inputs.
                 GameObject.Find("shimingusername").AddComponent<UIInput>();
                 GameObject.Find("shimingusershenfen").AddComponent<UIInput>();
@@ -39,6 +44,13 @@ public static class Scenes
                 Transform tile = ((GameObject)Resources.Load("Login/perfab/DeskIns")).transform;
                 foreach (string part in new[] { "zhuonumber", "Enter", "huangguan", "jiabei", "jiami", "playernumber", "zhuoname" })
                     tile.Find("DeskIns_" + part).gameObject.tag = part;
+                // The match room's head (prefab "MatchHead") and rank rows ("MatchItem") hold the parts the room walks.
+                Transform head = ((GameObject)Resources.Load("Login/perfab/MatchHead")).transform;
+                foreach (string part in new[] { "cansaiNumber", "Rank", "Mymoney" })
+                    head.Find("MatchHead_" + part);
+                Transform item = ((GameObject)Resources.Load("Login/perfab/MatchItem")).transform;
+                foreach (string part in new[] { "MatchItem_rank", "Match_icon", "MatchItem_Rankicon", "MatchItem_playername", "MatchItem_money", "MatchItem_VIPicon" })
+                    item.Find(part);
                 // The guest desk's password field is an input.
                 GameObject.Find("mima_input").AddComponent<UIInput>();
                 // The dialog's confirm button is a child of the dialog (ReceiveInvate finds it there).

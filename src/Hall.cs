@@ -1141,7 +1141,7 @@ public class Hall : CommonParent
 				GlobalClass.BackToHallShop = 0;
 				isShopShow=false;
 			//金币排名赋初始值
-			for(int i=0;i<20;i++){
+			for(int i=0;i<GlobalClass.HallMoneyRank.Count;i++){
 				if(i==0){
 					JinBitemlist[i].GetComponent<UISprite>().spriteName="jinbi_fir";
 				}else if(i==1 ||i==2){

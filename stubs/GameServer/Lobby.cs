@@ -1,7 +1,8 @@
-// Stand-in game server: the lobby (hall) server. Answers login, user info, game list, room list,
+// Stand-in game server: the lobby (hall) server. Answers login, user info, game list, coin ranking, room list,
 // heartbeat, player details and the shop's lists (Shop.cs), hands a loudspeaker message to the player's room
 // and a private message to the friend; anything else is left to the console's "send" command.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -66,6 +67,7 @@ namespace GameServer
                 case (int)MessageID.AssistantID.Re_Request_Hall_Data:
                     SendUserInfo(s);
                     SendGameList(s);
+                    SendMoneyRank(s);
                     break;
                 case (int)MessageID.AssistantID.GetGameRoomList:
                     {
@@ -136,6 +138,17 @@ namespace GameServer
         {
             object game = Wire.Make("GameListResult", "uGameID", RoomDef.MahjongGameId, "uGameName", RoomDef.MahjongGameName);
             s.Send(200, (int)MessageID.AssistantID.GameList, Wire.Pack(game));
+        }
+
+        // The coin ranking (nothing in the client asks for it): the accounts, richest first, at most 20.
+        public void SendMoneyRank(Session s)
+        {
+            List<object> rank = new List<object>();
+            foreach (Account a in server.Accounts.Values.OrderByDescending(x => x.Coins).Take(20))
+            {
+                rank.Add(Wire.Make("TopListResult", "userNick", a.NickName, "money", a.Coins, "isVip", a.Vip));
+            }
+            s.Send(200, (int)MessageID.AssistantID.MoneyRank, Wire.PackList(rank));
         }
 
         public void SendRoomList(Session s, int gameId)

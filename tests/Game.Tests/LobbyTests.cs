@@ -203,4 +203,14 @@ public class LobbyTests : IDisposable
             l => l.Contains("real-name"));
         Assert.Contains("truename=张三 idNum=222401199001010019", log);
     }
+
+    [Fact]
+    public void Coin_ranking_lists_the_accounts_richest_first_with_the_vip_name_in_red()
+    {
+        LogIn("test1");
+        Harness.Typed("click jinbipaiBtn", "frames 2");
+        string look = EngineHost.Look();
+        Assert.Contains("JinBiPlayer_rank  [UILabel] 1\n    jinbipaihang_tuhao\n    JinBiPlayer_name  [UILabel] 会员玩家  (colour RGBA(1.000, 0.000, 0.000, 1.000))\n    JinBI_money  [UILabel] 1,000,000\n", look);
+        Assert.Contains("JinBiPlayer_rank  [UILabel] 4\n    JinBiPlayer_name  [UILabel] 穷玩家\n    JinBI_money  [UILabel] 100\n", look);
+    }
 }
