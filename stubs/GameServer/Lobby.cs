@@ -82,19 +82,18 @@ namespace GameServer
                     {
                         // A player's details, as the friend's "about" and private chat box show them.
                         int id = Wire.GetInt(Wire.Read("GetUserInfo", body), "userid");
-                        foreach (Account a in server.Accounts.Values)
-                        {
-                            if (a.UserId == id) s.Send(200, (int)MessageID.AssistantID.ReceiveFriendDetailInfo, Wire.Make("GetUserInfoResult",
-                                "dwUserID", a.UserId, "szName", a.Name, "nickName", a.NickName, "bBoy", a.Boy ? 1 : 0, "dwMoney", a.Coins));
-                        }
+                        Account a = server.Accounts.Values.FirstOrDefault(x => x.UserId == id);
+                        if (a != null) s.Send(200, (int)MessageID.AssistantID.ReceiveFriendDetailInfo, Wire.Make("GetUserInfoResult",
+                            "dwUserID", a.UserId, "szName", a.Name, "nickName", a.NickName, "bBoy", a.Boy ? 1 : 0, "dwMoney", a.Coins));
                     }
                     break;
                 case (int)MessageID.AssistantID.ASS_SEND_CHAT:
                     {
                         // A private message goes on to the friend's lobby link, named by the sender's account.
                         object chat = Wire.Read("ChatMessage", body);
-                        Session to = server.LoggedIn(Wire.GetString(chat, "loginname")).FindLast(x => x.Endpoint is Lobby);
-                        Server.Log("private message " + s.Who + " to " + Wire.GetString(chat, "loginname") + (to == null ? ": not logged in" : string.Empty));
+                        string friend = Wire.GetString(chat, "loginname");
+                        Session to = server.LoggedIn(friend).FindLast(x => x.Endpoint is Lobby);
+                        Server.Log("private message " + s.Who + " to " + friend + (to == null ? ": not logged in" : string.Empty));
                         if (to != null) to.Send(200, (int)MessageID.AssistantID.ReceiveChatMessage, Wire.Make("ChatMessageResult", "loginname", s.Account.Name, "msg", Wire.GetString(chat, "msg")));
                     }
                     break;
