@@ -571,12 +571,13 @@ public class RoomChatWindow
         {
                 this.addChat();
 
-                // Return key or the NGUI submit flag both send; the input is cleared and the flag
-                // reset only after a non-empty send.
+                // Return key or the NGUI submit flag both send; the input is cleared only after a
+                // non-empty send, and the flag is reset either way.
                 if ((Event.current.isKey && Event.current.keyCode == KeyCode.Return) || Form.isOnSubmit)
                 {
                         if (string.IsNullOrEmpty(newMessage.Trim()))
                         {
+                                Form.isOnSubmit=false;
                                 return;
                         }
                         MessageStruct.ChatMessage msgChat = new MessageStruct.ChatMessage();

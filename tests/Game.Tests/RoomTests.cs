@@ -193,7 +193,7 @@ public class RoomTests
     public void Room_chat_is_sent_and_shown()
     {
         EnterRoom("test1");
-        Harness.Typed("type ChatInput 大家好", "frames 1", "enter ChatInput");
+        Harness.Typed("enter ChatInput", "frames 5", "type ChatInput 大家好", "frames 1", "enter ChatInput");
         Assert.True(Harness.Until(() => Harness.Shows("| 大家好 |")), EngineHost.Look());
         Assert.True(Harness.Shows("ChatInput  [UIInput]   [UILabel] \n"), EngineHost.Look());
     }
