@@ -109,12 +109,16 @@ public class Activitys
 				string url = root.Attributes["url"].Value.ToString();     //超链接
 
 				
-				// Add throws on a repeated id; only XmlException is caught, so a duplicate, a
+				// Add throws on a repeated id; only XML and IO errors are caught, so a duplicate, a
 				// missing attribute or a non-numeric id escapes this method.
 				dic.Add(id, url);
 			}
 		}
 		catch(XmlException e)
+		{
+			Debug.Log("读取GameActivity.xml 报错：" + e.Message);
+		}
+		catch(System.IO.IOException e)
 		{
 			Debug.Log("读取GameActivity.xml 报错：" + e.Message);
 		}
