@@ -41,9 +41,8 @@ public class ButtonRender : MonoBehaviour
 
         offsetY = (float)currentRowIndex / imageBlockRows;
 
-        // This uses currentButton/3, while the mouse states step by 1/4. Button 3, for example,
-        // gives an x offset of 1.0, not 0.75.
-        RenderBtn(new Vector2((float)currentButton / 3, offsetY));
+        // The x offset steps by 1/4 per button. Button 3, for example, gives an x offset of 0.75.
+        RenderBtn(new Vector2((float)currentButton / 4, offsetY));
     }
     /// <summary>
     /// 提供外部访问，始终是当前按钮
@@ -51,7 +50,7 @@ public class ButtonRender : MonoBehaviour
     public void RenderBtn()
     {
 
-        RenderBtn(new Vector2((float)currentButton / 3, offsetY));
+        RenderBtn(new Vector2((float)currentButton / 4, offsetY));
     }
 
     /// <summary>
@@ -67,7 +66,7 @@ public class ButtonRender : MonoBehaviour
             // imageBlockRows must be non-zero; zero makes the offset infinite or NaN.
             offsetY = (float)currentRowIndex / imageBlockRows;
 
-            RenderBtn(new Vector2((float)this.currentButton / 3, offsetY));
+            RenderBtn(new Vector2((float)this.currentButton / 4, offsetY));
         }
     }
     /// <summary>
@@ -79,7 +78,7 @@ public class ButtonRender : MonoBehaviour
         set
         {
             this.currentButton = value;
-            RenderBtn(new Vector2((float)currentButton / 3, offsetY));
+            RenderBtn(new Vector2((float)currentButton / 4, offsetY));
         }
     }
 
