@@ -2488,8 +2488,8 @@ public class CommonParent : MonoBehaviour
                 {
                     // Abort is called on the current thread. Catching ThreadAbortException does
                     // not stop the abort, so the thread still ends after the log.
-                    GlobalClass.GameTime.Abort();
                     GlobalClass.GameTime = null;
+                    Thread.CurrentThread.Abort();
                 }
                 catch (ThreadAbortException e)
                 {
