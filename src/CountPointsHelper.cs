@@ -53,10 +53,11 @@ public class CountPointsHelper
 			}else if(majiang.Suite == 48) {
 				tongList.Add(majiang);
 			}else{
-				// Counted only in a local, so ziPaiCount keeps its default of 0.
+				// Counted in a local and stored in ziPaiCount after the loop.
 				ziCount++;
 			}
 		}
+		ziPaiCount = ziCount;
 	}
 	
 	/// <summary>
