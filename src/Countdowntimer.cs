@@ -119,7 +119,9 @@ public class Countdowntimer : MonoBehaviour {
 			// Runs every frame while not counting. BeginToCount clears the callback.
 			if(OnTimeStop!=null)
 			{
-				OnTimeStop();
+				TimeoutEvent callback=OnTimeStop;
+				OnTimeStop=null;
+				callback();
 			}
 			if(lefttime<=0)
 			{
