@@ -37,6 +37,10 @@ public class ExperienceLevel : IComparable<ExperienceLevel>
         {
             return 1;
         }
+        if (this.Experience == obj.Experience)
+        {
+            return 0;
+        }
         return -1;
     }
 
