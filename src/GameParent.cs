@@ -80,13 +80,13 @@ public class GameParent : CommonParent
                 if (BChangeRoom || BChangeRoomIng)
                     {
                         // 换桌、换房，直接连接游戏房间
-                        if (IsBigRoomConnect)
+                        if (!IsBigRoomConnect)
                         {
+                            IsBigRoomConnect = true;
                             ConnectRoom();
                             Debug.Log("===============ConnectRoom");
                             IsBigRoomConnect = false;
                         }
-                        IsBigRoomConnect = true;
                     }
                     else
                     {
@@ -581,19 +581,18 @@ public class GameParent : CommonParent
 	    string fromPlayerNickName = string.Empty;
 
         // The login name "admin" is shown as the system administrator. Other senders show their
-        // friend nickname if they are found. If not, the login name of the last friend checked is
-        // shown, or an empty name when the list is empty.
+        // friend nickname if they are found. If not, the sender's own login name is shown.
         if (fromPlayerName.Equals("admin"))
         {
             fromPlayerNickName = "系统管理员";
         }
         else
         {
+            fromPlayerNickName = fromPlayerName;
             for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
             {
                 MessageStruct.FriendInfo player = GlobalClass.MyFriendList[i];
-                fromPlayerNickName = player.loginName;
-                if (fromPlayerNickName.Equals(fromPlayerName))
+                if (fromPlayerName.Equals(player.loginName))
                 {
                     fromPlayerNickName = GlobalClass.MyFriendList[i].userNick;
                     break;
