@@ -304,7 +304,7 @@ public class GameUpdateEX : MonoBehaviour {
 	private void OnDownloadFileCompleted(object sender,  AsyncCompletedEventArgs e)
 	{
 
-		if(gui_currentPro >= gui_allPro){
+		if(!e.Cancelled && gui_currentPro >= gui_allPro){
 			isInstallComplete = true;
 			if(e.Error != null)
 			{
