@@ -273,7 +273,7 @@ public class HallRightNavUI
                 GlobalClass.MsgBox.AddToBuffer(ms);
                 return;
             }
-            else if (!GlobalClass.RoomUsersList.Exists(item => item.NickName.Equals(this.SearchName)))
+            else if (!GlobalClass.OtherUsersInRoom.Exists(item => item.userNick.Equals(this.SearchName)))
             {
                 MessageBufferStruct ms = new MessageBufferStruct();
                 ms.Msg = "未能找到您要查找的玩家！";
@@ -284,7 +284,7 @@ public class HallRightNavUI
             else
             {
                 this.SelectedFriendInfo =
-                    GlobalClass.OtherUsersInRoom.Single(item => item.userNick.Equals(this.SearchName));
+                    GlobalClass.OtherUsersInRoom.First(item => item.userNick.Equals(this.SearchName));
 
                 if (GlobalClass.LastViewFriendDetail == null || (GlobalClass.LastViewFriendDetail != null && GlobalClass.LastViewFriendDetail.Value.dwUserID != this.SelectedFriendInfo.userId))
                 {
@@ -470,7 +470,7 @@ public class HallRightNavUI
                                             select item).Single<GameInfo>()).Name;
                             GUI.Label(new Rect(885f, top, 100f, 25f), name);
                         }
-                        catch (ExitGUIException ex)
+                        catch (InvalidOperationException ex)
                         {
                             Common.Log(ex.Message);
                         }
@@ -948,7 +948,7 @@ public class HallRightNavUI
                                 where item.ID == fi.GameID.ToString()
                                 select item).Single<GameInfo>().Name;
                 }
-                catch (ExitGUIException ex)
+                catch (InvalidOperationException ex)
                 {
                     Common.Log(ex.Message);
                 }
@@ -1078,7 +1078,14 @@ public class HallRightNavUI
         {
             SmartForm = new SmartFox();
         }
-		this.SmartForm.SendData<MessageStruct.AddFriend>(afo, 200, 401);
+        if (this.SmartForm.IsConnected)
+        {
+            this.SmartForm.SendData<MessageStruct.AddFriend>(afo, 200, 401);
+        }
+        else
+        {
+            this.Form.SendData<MessageStruct.AddFriend>(afo, 200, 401);
+        }
 	}
 
 	private void GetUserDetailInfo()
