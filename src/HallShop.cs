@@ -1089,6 +1089,7 @@ public class HallShop
 
         Common.ScrollBackGround(new Rect(102, 0, 23, 100), Resources.Load("Common/images/gift_scroll") as Texture2D);
         GUI.contentColor = Color.black;
+        SelectFriendScrollPostion = GUI.BeginScrollView(new Rect(0, 0, SelectFriendsRect.width, 100), SelectFriendScrollPostion, new Rect(0, 0, 102, GlobalClass.MyFriendList.Count * 20 + 4));
         for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
         {
 
@@ -1099,6 +1100,7 @@ public class HallShop
                 ShowSelectFriends = false;
             }
         }
+        GUI.EndScrollView();
     }
     /// <summary>
     /// 显示可购买的道具列表
