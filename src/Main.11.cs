@@ -38,8 +38,8 @@ public partial class Main: GameParent
                 if (leftNum > haveCutPaiCount)
                 {
                     // The first stack index is 17 minus the dice count, shifted by half the kongs.
-                    // On our wall and the right wall the shift is added; on the opposite and left
-                    // walls it is subtracted. For example, dice 6 and 2 kongs gives 12 here.
+                    // The shift is added on every wall. For example, dice 6 and 2 kongs gives 12
+                    // here.
                     RecoverMyPaiQiang(17 - ShaiZiNum + GangNum / 2, haveCutPaiCount,true);
                     // Whatever the starting wall did not take. Each deeper branch subtracts a
                     // further 34 for every full wall already filled.
@@ -89,7 +89,7 @@ public partial class Main: GameParent
                 this.Direction = 2;
                 if (leftNum > haveCutPaiCount)
                 {
-                    RecoverDmPaiQiang(17 - ShaiZiNum - GangNum / 2, haveCutPaiCount,true);
+                    RecoverDmPaiQiang(17 - ShaiZiNum + GangNum / 2, haveCutPaiCount,true);
 
                     haveCutPaiCount = leftNum - (ShaiZiNum * 2 - GangNum);
                     if (haveCutPaiCount > 34)
@@ -120,7 +120,7 @@ public partial class Main: GameParent
                 }
                 else
                 {
-                    RecoverDmPaiQiang(17 - ShaiZiNum - GangNum / 2, leftNum,true);
+                    RecoverDmPaiQiang(17 - ShaiZiNum + GangNum / 2, leftNum,true);
                     PaiQiangIndex = 2;
                 }
                 break;
@@ -177,7 +177,7 @@ public partial class Main: GameParent
                 this.Direction = 3;
                 if (leftNum > haveCutPaiCount)
                 {
-                    RecoverLeftPaiQiang(17 - ShaiZiNum - GangNum / 2, haveCutPaiCount,true);
+                    RecoverLeftPaiQiang(17 - ShaiZiNum + GangNum / 2, haveCutPaiCount,true);
 
                     haveCutPaiCount = leftNum - (ShaiZiNum * 2 - GangNum);
                     if (haveCutPaiCount > 34)
@@ -209,7 +209,7 @@ public partial class Main: GameParent
                 }
                 else
                 {
-                    RecoverLeftPaiQiang(17 - ShaiZiNum - GangNum / 2, leftNum,true);
+                    RecoverLeftPaiQiang(17 - ShaiZiNum + GangNum / 2, leftNum,true);
                     PaiQiangIndex = 3;
                 }
                 break;
@@ -248,6 +248,7 @@ public partial class Main: GameParent
                 {
                     i = i + 1;
                     num = num + 1;
+                    pos.y = 2.1f;
                 }
             }
             // The name suffix counts down from 33, so after a skip the names start at 32.
@@ -279,6 +280,7 @@ public partial class Main: GameParent
                 {
                     i = i + 1;
                     num = num + 1;
+                    pos.y = 2.1f;
                 }
             }
             LeftPaiQiang.Insert(0, CreatePai(pos, LeftRotation, LeftPQParent.transform, "LeftMJ", "LeftMJ_" + (33 - i),true));
@@ -307,6 +309,7 @@ public partial class Main: GameParent
                 {
                     i = i + 1;
                     num = num + 1;
+                    pos.y = 2.1f;
                 }
             }
             DmPaiQiang.Insert(0, CreatePai(pos, DmRotation, DmPQParent.transform, "DmMJ", "DmMJ_" + (33 - i),true));
@@ -334,6 +337,7 @@ public partial class Main: GameParent
                 {
                     i = i + 1;
                     num = num + 1;
+                    pos.y = 2.1f;
                 }
             }
             RightPaiQiang.Insert(0, CreatePai(pos, RightRotation, RightPQParent.transform, "RightMJ", "RightMJ_" + (33 - i),true));
