@@ -151,11 +151,11 @@ public partial class Main : GameParent
                 
             }
             // ChaneRotation moves only part of the way per call, so the step only advances on the
-            // call where the last tile of the group reads exactly 270 degrees on x. The exact
-            // float comparison depends on Slerp landing on that value.
+            // call where the last tile of the group reads close to 270 degrees on x. The
+            // comparison allows a small tolerance because Slerp only approaches that value.
             Quaternion nowRotation = MyShouPai[step * 4 - 1].transform.rotation;
             Vector3 nowEuler = nowRotation.eulerAngles;
-            if (nowEuler.x == 270.0f)
+            if (Mathf.Abs(nowEuler.x - 270.0f) < 0.5f)
             {
                 for (int i = (step - 1) * 4; i < ((step - 1) * 4 + 4); i++)
                 {
@@ -187,7 +187,7 @@ public partial class Main : GameParent
             FourShouPai(12);
             // Finishing the final single tile clears IsPlayShopPai, which stops ShouPaiDonghua
             // from starting more steps, and then sorts the hand.
-            if(MyShouPai[12].transform.rotation.eulerAngles.x == 270.0f)
+            if(Mathf.Abs(MyShouPai[12].transform.rotation.eulerAngles.x - 270.0f) < 0.5f)
             {
                 RemoveZheZhao(12);
                 SpDhStep4 = false;
