@@ -680,6 +680,7 @@ public partial class Main : GameParent
 		if ((LeftMoveParent.transform.position - LeftParentEndPos).sqrMagnitude < 0.001f)
 		{
 			IsMoveLeftShouPai = false;
+			LeftMoveListSP.ForEach(item => item.transform.parent = LeftSPParent.transform);
 			LeftMoveListSP.Clear();
 			StartCoroutine(DrawLeftShouPai(0.5f));
 		}
