@@ -136,8 +136,8 @@ public partial class Main : GameParent
         }
         MessageStruct.RequestWeChatHead wh;
         // DeskIndex equal to Init means our own seat is not yet known. The seat is found in the
-        // desk's user list, and an avatar is requested for each other occupied seat that comes
-        // before ours. The loop stops once our seat is found.
+        // desk's user list, and an avatar is requested for each other occupied seat. The loop
+        // goes on past our seat so that later seats are covered too.
         if (GlobalClass.CurrentPlayer.DeskIndex == DeskPosition.Init)
         {
             wh = new RequestWeChatHead();
@@ -149,7 +149,7 @@ public partial class Main : GameParent
                     {
                         GlobalClass.CurrentPlayer.DeskIndex = item.DeskIndex;
                         GlobalClass.CurrentPlayer.DeskDirection = getPlayerDirection((int)(GlobalClass.CurrentPlayer.DeskIndex));
-                        break;
+                        continue;
                     }
                     else
                     {
