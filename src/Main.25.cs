@@ -667,7 +667,7 @@ public partial class Main : GameParent
             PublicChat.LaBaTipRect = new Rect(28, 534, 281, 126);
             Debug.Log("========================+4/3");
         }
-        else if (width > 1.5 && width < 1.6)
+        else if (width >= 1.5 && width < 1.6)
         {
             newVec = new Vector3(-2.1f, 0, 0);
             Debug.Log("========================+3/2");
