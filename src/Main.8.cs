@@ -797,9 +797,9 @@ private void ChiPaiBefore2(List<MaJiang> chiList)
       showList3.Add(chiList[5]);
 
       if (DuoXuan["chi3_01"].GetComponent<MjValueAttribute>() == null)
-        DuoXuan["chi3_01"].AddComponent<MjValueAttribute>().MjAttributeList = showList3;
+        DuoXuan["chi3_01"].AddComponent<MjValueAttribute>().MjAttributeList = new List<MaJiang>(showList3);
       else
-        DuoXuan["chi3_01"].GetComponent<MjValueAttribute>().MjAttributeList = showList3;
+        DuoXuan["chi3_01"].GetComponent<MjValueAttribute>().MjAttributeList = new List<MaJiang>(showList3);
 
       if (DuoXuan["chi3_02"].GetComponent<MjValueAttribute>() == null)
         DuoXuan["chi3_02"].AddComponent<MjValueAttribute>().MjAttributeList = showList2;
@@ -810,8 +810,8 @@ private void ChiPaiBefore2(List<MaJiang> chiList)
       else
         DuoXuan["chi3_03"].GetComponent<MjValueAttribute>().MjAttributeList = showList1;
 
-      // The discard is added only after showList3 was handed to chi3_01. Because the same list
-      // object is shared, that button's list now holds three tiles, unlike the other two choices.
+      // The discard is added only after chi3_01 received its own copy of the pair, so that
+      // button's list keeps two tiles, like the other two choices.
       showList3.Add(LastPlayerOutMj);
       showList3.Sort();
 
