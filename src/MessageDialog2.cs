@@ -24,7 +24,7 @@ public class MessageDialog2{
 	/// </summary>
 	public void Show(int winId){
 		if(MessageBuffer.Count<=0 || GlobalClass.CurrentPlayer.DeskNumber>-1) return;
-		MessageDialogRect = GUI.Window(winId, MessageDialogRect, CreateWindow, "friend_InfoBG");
+		MessageDialogRect = GUI.Window(winId, MessageDialogRect, CreateWindow, "", "friend_InfoBG");
 	}
 	
 	private void CreateWindow(int winId){
