@@ -595,7 +595,7 @@ public class PublicGameChat
             messages.RemoveAt(0);
         }
         UserInfo user = new UserInfo();
-        user = GlobalClass.RoomUsersList.Find((UserInfo item) => item.NickName.Equals(name));
+        user = GlobalClass.RoomUsersList.Find((UserInfo item) => item.NickName.Equals(name)) ?? user;
 
         PublicGameChat.ChatMessage chatMessage = new PublicGameChat.ChatMessage();
         chatMessage.type = PublicGameChat.ChatMessage.ChatType.PUBLICCHAT;
