@@ -555,9 +555,10 @@ public class RoomChatWindow
                         string aaa=string.Empty;
                         aaa="【发自安卓手机】";
                         // The text is re-read from the input every call and the fixed suffix is
-                        // appended, so LabaMessage is never empty while the panel is active; the
-                        // emptiness check above therefore sees the suffix as content.
-                        LabaMessage =Form.laba_input.GetComponent<UIInput>().value.Trim()+aaa;
+                        // appended only when the input has content, so a blank input leaves
+                        // LabaMessage empty for the emptiness check above.
+                        string labaInput = Form.laba_input.GetComponent<UIInput>().value.Trim();
+                        LabaMessage = string.IsNullOrEmpty(labaInput) ? string.Empty : labaInput + aaa;
                         
                         return;
                 }
