@@ -236,8 +236,8 @@ public class StateEditPhoto : IState
             //按钮缩小背景
             if (GUI.Button(new Rect(237, 85, 57, 37), string.Empty, "bt_zoomOut"))
             {
-                // Zooming out changes the photo size but does not move the grid, which can then
-                // sit partly outside the photo.
+                // Zooming out changes the photo size, and the grid is then moved back inside the
+                // photo.
                 if (roomOutVaryValue < MiniRoomOutValue)
                 {
                     this.roomInVaryValue = roomInVaryValue - 4;
@@ -247,6 +247,7 @@ public class StateEditPhoto : IState
                     photoPosition.y = photoPosition.y + 2;
                     photoPosition.width = photoPosition.width - 4;
                     photoPosition.height = photoPosition.height - 4;
+                    ReviseOutFramePosition(new Vector2(clipGridPosition.x, clipGridPosition.y));
                 }
             }
             #endregion
@@ -311,7 +312,7 @@ public class StateEditPhoto : IState
 
             GUI.DrawTexture(photoPosition, this.photo);
         }
-        else
+        else if (settingForm.Photo != null)
         {
             this.photo.LoadImage(settingForm.Photo);
             GUI.DrawTexture(photoPosition, this.photo);
