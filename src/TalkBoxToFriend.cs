@@ -351,12 +351,11 @@ public class TalkBoxToFriend
                                         try
                                         {
                                                 // Single throws if no game or more than one game
-                                                // matches the ID, and the catch only handles
-                                                // ExitGUIException, so a missing game ID escapes
-                                                // this handler.
+                                                // matches the ID; the catch logs it and the game
+                                                // name stays empty.
                                                 gameName = GlobalClass.AllGamesInfo.Single(item => item.ID == SelectedFriendInfo.GameID.ToString()).Name;
                                         }
-                                        catch (ExitGUIException ex)
+                                        catch (InvalidOperationException ex)
                                         {
                                                 Common.Log(ex.Message);
                                         }
@@ -396,7 +395,7 @@ public class TalkBoxToFriend
                         GUI.Label(new Rect(19, 317, 297, 25), string.Empty, "private_chat_box");
 
                         TalkContent = GUI.TextField(new Rect(23, 317, 263, 25), TalkContent,"private_chat_none");
-                        if (GUI.Button(new Rect(293, 321, 16, 16), string.Empty, "chat_enter") || (Event.current.isKey && Event.current.keyCode == KeyCode.Return))
+                        if (GUI.Button(new Rect(293, 321, 16, 16), string.Empty, "chat_enter") || (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return))
                         {
                                 // Empty input shows the tip popup instead of sending;
                                 // whitespace-only text is not caught here.
