@@ -64,13 +64,13 @@ public class Texture2dUtility
 			for(j=0;j<texture.height;j++)
 			{
 				// The step is added before sampling, so row j reads the source at offset j+1 along
-				// the rotated x axis.
-				finalOffset_x+=deltaX_X;
-				finalOffset_y+=deltaX_Y;
+				// the rotated y axis.
+				finalOffset_x+=deltaY_X;
+				finalOffset_y+=deltaY_Y;
 				result.SetPixel((int)Math.Floor((float)i),(int)Math.Floor((float)(j)),GetPixel(texture,finalOffset_x,finalOffset_y));
 			}
-			tmpDeltaY_X+=deltaY_X;
-			tmpDeltaY_Y+=deltaY_Y;
+			tmpDeltaY_X+=deltaX_X;
+			tmpDeltaY_Y+=deltaX_Y;
 		}
 		result.Apply();
 		return result;
