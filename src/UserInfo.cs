@@ -45,6 +45,14 @@ public class UserInfo : IEquatable<UserInfo>, ICloneable
         this.VipEndTime = user.VipEndTime;
         this.HasSelectedRole = user.HasSelectedRole;
         this.CanNotGive = user.CanNotGive;
+        this.WinCount = user.WinCount;
+        this.MidCount = user.MidCount;
+        this.EscapeCount = user.EscapeCount;
+        this.LoseCount = user.LoseCount;
+        this.Experience = user.Experience;
+        this.FigureImg = user.FigureImg;
+        this.fenxiangcount = user.fenxiangcount;
+        this.weixincount = user.weixincount;
     }
 
     public UserInfo(int deskIndex, int deskDirection)
