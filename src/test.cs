@@ -71,6 +71,7 @@ public class test : MonoBehaviour
 			b.Apply();
 			RenderTexture.active = null;
 			System.IO.File.WriteAllBytes(Application.streamingAssetsPath + "/11.png",b.EncodeToPNG());
+			Destroy(b);
 		}
 	}
 	
@@ -126,8 +127,8 @@ public class test : MonoBehaviour
 		
 		camera1.orthographicSize = orthoHalfsize/ 1.8f;
 		
-		// Covers the depth span of the characters plus a margin of 50.
-		camera1.farClipPlane = diagnalSize.z  + 50;
+		// Reaches the farthest character (view space looks down -z) plus a margin of 50.
+		camera1.farClipPlane = -MinPosInView.z  + 50;
 		
 		matVP = GL. GetGPUProjectionMatrix (camera1.projectionMatrix, true)* camera1.worldToCameraMatrix;
 
