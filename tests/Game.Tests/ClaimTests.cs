@@ -131,6 +131,21 @@ public class ClaimTests : IDisposable
     }
 
     [Fact]
+    public void Three_ways_to_chow_each_offer_their_own_pair_and_a_lapsed_choice_passes_once()
+    {
+        Deal("12,13,15,16,21,22,24,31,32,35,41,41,43,51");
+        Discard("single_mj");
+        OtherDiscards(3, 0x14);
+        Click("chi_button");
+        Assert.True(Shows("chi3_01") && Shows("chi3_02") && Shows("chi3_03"), EngineHost.Look());
+        foreach (string choice in new[] { "chi3_01", "chi3_02", "chi3_03" })
+            Assert.Equal(2, GameObject.Find(choice).GetComponent<MjValueAttribute>().MjAttributeList.Count);
+        // Left alone for the 9 s of the choice, the claim is passed, once.
+        EngineHost.RunFrames(800);
+        Assert.Equal(1, Sent(8));
+    }
+
+    [Fact]
     public void On_the_own_turn_two_concealed_kongs_offer_a_choice_and_a_drawn_fourth_tile_adds_to_the_pung()
     {
         Deal("11,11,21,21,21,21,31,31,31,41,42,43,44,53");
