@@ -199,6 +199,20 @@ public class RoomTests
     }
 
     [Fact]
+    public void Room_loudspeaker_sends_the_typed_line_and_a_blank_send_uses_none()
+    {
+        EnterRoom("test1");
+        int count = GlobalClass.LabaCount;
+        Harness.Typed("click laba_button", "frames 2", "click ButtonCent", "frames 10");
+        Assert.Equal(count, GlobalClass.LabaCount);
+        Harness.Typed("click laba_button", "frames 2", "type laba_input 三缺一速来", "frames 2", "click ButtonCent", "frames 2");
+        Assert.True(Harness.Until(() => Harness.Shows("三缺一速来【发自安卓手机】")), EngineHost.Look());
+        Assert.Equal(count - 1, GlobalClass.LabaCount);
+        // The server gets its loudspeaker back, for the tests that count them.
+        lock (Server.Sync) server.Accounts["test1"].Laba++;
+    }
+
+    [Fact]
     public void Loudspeaker_and_system_notice_from_the_server_are_shown()
     {
         EnterRoom("test1");
