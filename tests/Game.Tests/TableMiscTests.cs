@@ -120,6 +120,14 @@ public class TableMiscTests : IDisposable
         Assert.Equal(0, Count(EngineHost.Look(), "lengquezhezhao"));
     }
 
+    [Fact]
+    public void A_room_chat_line_from_a_player_not_in_the_room_list_shows_in_the_table_chat()
+    {
+        Harness.SitAtTable("test1");
+        ToTable((int)RoomDeskID.DeskID.RoomGeneralMsg, GameServer.Wire.Pack(GameServer.Wire.Make("ChatMessageResult", "loginname", "路人甲", "msg", "有人吗")));
+        Assert.True(Harness.Until(() => Harness.Shows("[6a9bff]路人甲") && Harness.Shows("[6a9bff]有人吗[-]")), EngineHost.Look());
+    }
+
     static void ToTable(int assistant, byte[] body)
     {
         lock (GameServer.Server.Sync)
