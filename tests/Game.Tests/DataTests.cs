@@ -36,7 +36,7 @@ public class DataTests
         Assert.Equal(new[] { "1a", "2b" }, list.Select(r => r.uRoomID + r.szGameRoomName).ToArray());
     }
 
-    // The round-end record carries four ints a seat per field (Main.7.cs CircleEnd).
+    // The round-end record carries four ints a seat per field (Main.RecomeAndRequests.cs CircleEnd).
     [Fact]
     public void Round_end_record_carries_four_ints_a_field()
     {

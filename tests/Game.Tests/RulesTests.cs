@@ -45,7 +45,7 @@ public class RulesTests
 
     static int[] Ints(List<MaJiang> l) { return l.Select(m => m.ToInt()).ToArray(); }
 
-    // Main.5.cs checks every win through PiaoTingHu; type -1 is the plain IsHuPai.
+    // Main.GameMessages.cs checks every win through PiaoTingHu; type -1 is the plain IsHuPai.
     [Theory]
     [InlineData("111w 234t 567b 789w 5t", "", "5t", true)]   // three suits, a triplet kept whole
     [InlineData("111w 234t 567t 789w 5t", "", "5t", false)]  // exactly two numbered suits
@@ -127,7 +127,7 @@ public class RulesTests
         Assert.Empty(Rule.JianGang(T("7t")[0], Melds("c:789t")));
     }
 
-    // Main.8.cs asks GangPai with type 1, which also offers the 风 and 中发白 kongs on a discard.
+    // Main.ClaimOffers.cs asks GangPai with type 1, which also offers the 风 and 中发白 kongs on a discard.
     [Theory]
     [InlineData("5b 5b 5b 1w", "5b", 0, "5b 5b 5b")]
     [InlineData("F P C 1w", "C", 1, "F P C")]
