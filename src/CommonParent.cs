@@ -335,7 +335,7 @@ public class CommonParent : MonoBehaviour
             return;
         }
 
-        MessageStruct.DeskInfo deskinfo = (MessageStruct.DeskInfo)DataParse.AnalysisData<MessageStruct.DeskInfo>((byte[])message);
+        MessageStruct.DeskInfo deskinfo = DataParse.AnalysisData<MessageStruct.DeskInfo>((byte[])message);
 
         // Updates for desks not in the local list are dropped rather than added.
         if (!GlobalClass.RoomDeskList.Exists(item => item.DeskID == deskinfo.deskId))
@@ -441,7 +441,7 @@ public class CommonParent : MonoBehaviour
             return;
         }
   
-        MessageStruct.OnePersonDeskInfo deskinfo = (MessageStruct.OnePersonDeskInfo)DataParse.AnalysisData<MessageStruct.OnePersonDeskInfo>((byte[])message);
+        MessageStruct.OnePersonDeskInfo deskinfo = DataParse.AnalysisData<MessageStruct.OnePersonDeskInfo>((byte[])message);
 
         if (!GlobalClass.RoomDeskList.Exists(item => item.DeskID == deskinfo.deskId))
         {
@@ -547,7 +547,7 @@ public class CommonParent : MonoBehaviour
         // payload handed to the handler.
         byte[] reData = DataParse.ReceiveData(data, out value);//消息的前20个字节（包头），所有的消息都包含的东西
         MessageStruct.NetMessageHead netMessage =
-         (MessageStruct.NetMessageHead)DataParse.AnalysisData<MessageStruct.NetMessageHead>(reData);//解析消息头
+         DataParse.AnalysisData<MessageStruct.NetMessageHead>(reData);//解析消息头
         Debug.Log("MianID:" + netMessage.bMainID + "____bAssistantID:" + netMessage.bAssistantID);
         string methodName = string.Empty;
 
@@ -781,7 +781,7 @@ public class CommonParent : MonoBehaviour
     public void ReceiveFriendDetailInfo(object data)
     {
         MessageStruct.GetUserInfoResult fdi =
-            (MessageStruct.GetUserInfoResult)DataParse.AnalysisData<MessageStruct.GetUserInfoResult>
+            DataParse.AnalysisData<MessageStruct.GetUserInfoResult>
             ((byte[])data);
 
         GlobalClass.LastViewFriendDetail = fdi;
@@ -792,7 +792,7 @@ public class CommonParent : MonoBehaviour
     public void ReceiveFriendToBlackList(object data)
     {
         MessageStruct.AddToBlackListResult result =
-            (MessageStruct.AddToBlackListResult)DataParse.AnalysisData<MessageStruct.AddToBlackListResult>
+            DataParse.AnalysisData<MessageStruct.AddToBlackListResult>
             ((byte[])data);
 
 
@@ -845,7 +845,7 @@ public class CommonParent : MonoBehaviour
     public void ReceiveDelFriend(object data)
     {
         MessageStruct.DelFriendResult result =
-            (MessageStruct.DelFriendResult)DataParse.AnalysisData<MessageStruct.DelFriendResult>
+            DataParse.AnalysisData<MessageStruct.DelFriendResult>
             ((byte[])data);
 
         if (result.result == 1)
@@ -893,7 +893,7 @@ public class CommonParent : MonoBehaviour
     public void ReceiveAddFriendOK(object data)
     {
         MessageStruct.AddFriendRequestSuccess sf =
-            (MessageStruct.AddFriendRequestSuccess)DataParse.AnalysisData<MessageStruct.AddFriendRequestSuccess>
+            DataParse.AnalysisData<MessageStruct.AddFriendRequestSuccess>
             ((byte[])data);
 
         // Result codes: 1 request sent, 2 own friend limit reached, 3 player not found, 4 blocked
@@ -936,7 +936,7 @@ public class CommonParent : MonoBehaviour
     public void ReceiveAskForYou(object data)
     {
         MessageStruct.FriendUpdateYou fuy =
-            (MessageStruct.FriendUpdateYou)DataParse.AnalysisData<MessageStruct.FriendUpdateYou>
+            DataParse.AnalysisData<MessageStruct.FriendUpdateYou>
             ((byte[])data);
 
         // An Agree flag here is an incoming friend request. It is queued in MsgBox and also shown
@@ -1063,7 +1063,7 @@ public class CommonParent : MonoBehaviour
     public void ReceiveAddFriendResult(object data)
     {
         MessageStruct.AddFriendResult sf =
-            (MessageStruct.AddFriendResult)DataParse.AnalysisData<MessageStruct.AddFriendResult>
+            DataParse.AnalysisData<MessageStruct.AddFriendResult>
             ((byte[])data);
 
         MessageBufferStruct MsgBuffer = new MessageBufferStruct();
@@ -1120,7 +1120,7 @@ public class CommonParent : MonoBehaviour
     /// <param name="message"></param>
     public void FriendStateUpdate(object message)
     {
-        MessageStruct.FriendStatusUpdate friendupdate = (MessageStruct.FriendStatusUpdate)DataParse.AnalysisData<MessageStruct.FriendStatusUpdate>((byte[])message);
+        MessageStruct.FriendStatusUpdate friendupdate = DataParse.AnalysisData<MessageStruct.FriendStatusUpdate>((byte[])message);
 
         // Find returns a default entry when the user is not a friend. That entry is still updated
         // and added to both lists below.
@@ -1171,7 +1171,7 @@ public class CommonParent : MonoBehaviour
     /// <param name="message"></param>
     public void AllPlayerCountsUpdate(object message)
     {
-        MessageStruct.onlinePlayerCount allpc = (MessageStruct.onlinePlayerCount)DataParse.AnalysisData<MessageStruct.onlinePlayerCount>((byte[])message);
+        MessageStruct.onlinePlayerCount allpc = DataParse.AnalysisData<MessageStruct.onlinePlayerCount>((byte[])message);
 
         GlobalClass.HallInfo.onlinePlayers = allpc.playerCount;
     }
@@ -1241,7 +1241,7 @@ public class CommonParent : MonoBehaviour
     public virtual void UserEnterRoom(object message)
     {
         MessageStruct.PlayerList play =
-            (MessageStruct.PlayerList)DataParse.AnalysisData<MessageStruct.PlayerList>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.PlayerList>((byte[])message);
 
         //如果玩家是VIP会员，则将他放到最前边
         SetPlayerInfo(play);
@@ -1278,7 +1278,7 @@ public class CommonParent : MonoBehaviour
     public virtual void UpdateSingleInfo(object message)
     {
         MessageStruct.PlayerList play =
-            (MessageStruct.PlayerList)DataParse.AnalysisData<MessageStruct.PlayerList>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.PlayerList>((byte[])message);
         SetPlayerInfo(play);
 
     }
@@ -1579,7 +1579,7 @@ public class CommonParent : MonoBehaviour
             return;
         }
 
-        MessageStruct.ChatMessageResult ChatResult = (MessageStruct.ChatMessageResult)DataParse.AnalysisData<MessageStruct.ChatMessageResult>((byte[])message);
+        MessageStruct.ChatMessageResult ChatResult = DataParse.AnalysisData<MessageStruct.ChatMessageResult>((byte[])message);
 
         // Messages from accounts not in the friend list are discarded.
         if (!GlobalClass.MyFriendList.Exists(item => item.loginName == ChatResult.loginname))
@@ -1701,7 +1701,7 @@ public class CommonParent : MonoBehaviour
     public void ReceivedPropCount(object message)
     {
         MessageStruct.GetPropNumResult gpnr =
-            (MessageStruct.GetPropNumResult)DataParse.AnalysisData<MessageStruct.GetPropNumResult>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.GetPropNumResult>((byte[])message);
         Common.Log("接收返回的道具数量，数量为：" + gpnr.num);
         if (gpnr.propID.Equals((int)PropType.Laba))
         {
@@ -1716,7 +1716,7 @@ public class CommonParent : MonoBehaviour
     public void ReceivePresent(object message)
     {
         Present.Add(
-            (MessageStruct.ReceivedPresent)DataParse.AnalysisData<MessageStruct.ReceivedPresent>((byte[])message));
+            DataParse.AnalysisData<MessageStruct.ReceivedPresent>((byte[])message));
         Common.FlashWindow();
         if (SmartClient.IsConnected())
         {
@@ -1796,7 +1796,7 @@ public class CommonParent : MonoBehaviour
     public void GetGameConfigData(object message)
     {
         GlobalClass.ConfigData =
-            (MessageStruct.MaJiangSettingData)DataParse.AnalysisData<MessageStruct.MaJiangSettingData>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.MaJiangSettingData>((byte[])message);
         Common.Log("GetGameConfigData  获取游戏的配置信息 ConfigData.diZhu" + GlobalClass.ConfigData.diZhu);
         SetGameConfigData();
 
@@ -1821,7 +1821,7 @@ public class CommonParent : MonoBehaviour
     public virtual void GetUserMoneyInfo(object message)
     {
         MessageStruct.LobbyLoginResult result =
-                (MessageStruct.LobbyLoginResult)DataParse.AnalysisData<MessageStruct.LobbyLoginResult>((byte[])message);
+                DataParse.AnalysisData<MessageStruct.LobbyLoginResult>((byte[])message);
         GlobalClass.CurrentPlayer.WalletMoney = result.coin;
         print("=========================="
             + "ShenQiBi:" + Common.SQChu10(result.shenqi) + "__金币：" + result.coin);
@@ -1992,7 +1992,7 @@ public class CommonParent : MonoBehaviour
     public virtual void ReceiveSystemAffiche(object message)
     {
         MessageStruct.Announcement Announcement =
-                (MessageStruct.Announcement)DataParse.AnalysisData<MessageStruct.Announcement>((byte[])message);
+                DataParse.AnalysisData<MessageStruct.Announcement>((byte[])message);
         Announcement Announcement_New = new Announcement();
         Announcement_New.Id = Announcement.id;
         foreach (char ch in Announcement.message.ToCharArray())
@@ -2028,7 +2028,7 @@ public class CommonParent : MonoBehaviour
     public virtual void WEIXIN_Result(object message)
     {
         MessageStruct.WEIXINMoney sendMoney =
-            (MessageStruct.WEIXINMoney)DataParse.AnalysisData<MessageStruct.WEIXINMoney>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.WEIXINMoney>((byte[])message);
         Debug.Log("====sendMoney.WXMoney=CommonParent==" + sendMoney.WXMoney + "==sendMoney.WXCount==" + sendMoney.WXCount);
         // WXMoney > 0 means a reward was granted. WXCount non-zero means the daily limit was hit.
         // Both zero means today's task is already done. The first two blocks can both run, and the
@@ -2212,7 +2212,7 @@ public class CommonParent : MonoBehaviour
     public virtual void SystemSendMoney(object message)
     {
         MessageStruct.PresentMoney Money =
-            (MessageStruct.PresentMoney)DataParse.AnalysisData<MessageStruct.PresentMoney>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.PresentMoney>((byte[])message);
         NGUITools.SetActive(Tip2, true);
         Tip2.animation.Play("creatRoom");
         Tip2.GetComponent<UIPanel>().Refresh();
@@ -2388,7 +2388,7 @@ public class CommonParent : MonoBehaviour
     public virtual void UserRank(object message)
     {
         MessageStruct.UserRank RoomMyRank=
-            (MessageStruct.UserRank)DataParse.AnalysisData<MessageStruct.UserRank>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.UserRank>((byte[])message);
         GlobalClass.Level = RoomMyRank.level;
         GlobalClass.WinMoney = RoomMyRank.winMoney;
         GlobalClass.MatchCount = RoomMyRank.matchCount;
@@ -2401,7 +2401,7 @@ public class CommonParent : MonoBehaviour
     public void UserOtherInfo(object message)
     {
         MessageStruct.UserOtherInfo OtherInfo =
-            (MessageStruct.UserOtherInfo)DataParse.AnalysisData<MessageStruct.UserOtherInfo>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.UserOtherInfo>((byte[])message);
         // .Value throws if no friend detail has been requested yet. The reply is applied only when
         // it matches the last requested user.
         MessageStruct.GetUserInfoResult result = GlobalClass.LastViewFriendDetail.Value;
@@ -2442,7 +2442,7 @@ public class CommonParent : MonoBehaviour
     public void GetMsgFroGm(object message)
     {
         MessageStruct.GMToPlayer Msg =
-            (MessageStruct.GMToPlayer)DataParse.AnalysisData<MessageStruct.GMToPlayer>((byte[])message);
+            DataParse.AnalysisData<MessageStruct.GMToPlayer>((byte[])message);
 
         NGUITools.SetActive(Tip2, true);
         Tip2.animation.Play("creatRoom");
