@@ -215,7 +215,7 @@ public class PublicGameChat
     {
         if (!DDZGame)
         {
-            if (GUI.Button(new Rect(375f, 1f, 24f, 24f), string.Empty, (GUIStyle)("bt_close")))
+            if (GUI.Button(new Rect(375f, 1f, 24f, 24f), string.Empty, "bt_close"))
             {
                 TalkContent = string.Empty;
                 ShowChatWindow = false;
@@ -230,11 +230,11 @@ public class PublicGameChat
             GUI.SetNextControlName("txtMessage");
             if (this.DDZGame)
             {
-                TalkContent = GUI.TextField(new Rect(43f, 141f, 193f, 25f), TalkContent, (GUIStyle)("NoneStyle"));
+                TalkContent = GUI.TextField(new Rect(43f, 141f, 193f, 25f), TalkContent, "NoneStyle");
             }
             else
             {
-                TalkContent = GUI.TextField(new Rect(43f, 141f, 325f, 25f), TalkContent, (GUIStyle)("NoneStyle"));
+                TalkContent = GUI.TextField(new Rect(43f, 141f, 325f, 25f), TalkContent, "NoneStyle");
             }
             // SetFocusControl is a one-shot request. It is reset before focusing, so focus is
             // forced only once.
@@ -250,7 +250,7 @@ public class PublicGameChat
         {
             // The Return key triggers the same path as the send button, through the current IMGUI
             // event.
-            if (GUI.Button(new Rect(240f, 143f, 20f, 20f), string.Empty, (GUIStyle)("chat_enter")) || Event.current.isKey && Event.current.keyCode == KeyCode.Return)
+            if (GUI.Button(new Rect(240f, 143f, 20f, 20f), string.Empty, "chat_enter") || Event.current.isKey && Event.current.keyCode == KeyCode.Return)
             {
                 if (TalkContent.Length <= 0)
                 {
@@ -272,7 +272,7 @@ public class PublicGameChat
                 }
             }
         }
-        else if (GUI.Button(new Rect(369f, 143f, 20f, 20f), string.Empty, (GUIStyle)("chat_enter")) || Event.current.isKey && Event.current.keyCode == KeyCode.Return)
+        else if (GUI.Button(new Rect(369f, 143f, 20f, 20f), string.Empty, "chat_enter") || Event.current.isKey && Event.current.keyCode == KeyCode.Return)
         {
             if (TalkContent.Length <= 0)
             {
@@ -297,14 +297,14 @@ public class PublicGameChat
         {
             if (this.DDZGame)
             {
-                TalkContent = GUI.TextField(new Rect(153f, 141f, 85f, 25f), TalkContent, (GUIStyle)("NoneStyle"));
+                TalkContent = GUI.TextField(new Rect(153f, 141f, 85f, 25f), TalkContent, "NoneStyle");
             }
             else
             {
-                TalkContent = GUI.TextField(new Rect(153f, 141f, 210f, 25f), TalkContent, (GUIStyle)("NoneStyle"));
+                TalkContent = GUI.TextField(new Rect(153f, 141f, 210f, 25f), TalkContent, "NoneStyle");
             }
-            GUI.TextField(new Rect(41f, 143f, 86f, 20f), SelectFriendName, (GUIStyle)("friends_box"));
-            if (GUI.Button(new Rect(128f, 143f, 20f, 20f), string.Empty, (GUIStyle)("selectFriend_xiala")))
+            GUI.TextField(new Rect(41f, 143f, 86f, 20f), SelectFriendName, "friends_box");
+            if (GUI.Button(new Rect(128f, 143f, 20f, 20f), string.Empty, "selectFriend_xiala"))
             {
                 // The list is rebuilt from the online friends on each click. Friends seated at the
                 // current desk are then removed, so private chat only lists friends who are not at
@@ -330,13 +330,13 @@ public class PublicGameChat
             }
             // The second chat-mode icon shows only while ShowSelectChatEnum is set. Picking it
             // switches mode and closes both pop-ups.
-            if (ShowSelectChatEnum && GUI.Button(new Rect(12f, 117f, 24f, 24f), string.Empty, (GUIStyle)("publicchat")))
+            if (ShowSelectChatEnum && GUI.Button(new Rect(12f, 117f, 24f, 24f), string.Empty, "publicchat"))
             {
                 GameChatEnum = PublicGameChat.ChatEnum.PUBLIC_CHAT;
                 ShowSelectChatEnum = false;
                 ShowSelectFriends = false;
             }
-            if (GUI.Button(new Rect(12f, 141f, 24f, 24f), string.Empty, (GUIStyle)("privatechat")))
+            if (GUI.Button(new Rect(12f, 141f, 24f, 24f), string.Empty, "privatechat"))
             {
                 GameChatEnum = PublicGameChat.ChatEnum.PRIVATE_CHAT;
                 ShowSelectChatEnum = !ShowSelectChatEnum;
@@ -344,12 +344,12 @@ public class PublicGameChat
         }
         if (GameChatEnum == PublicGameChat.ChatEnum.PUBLIC_CHAT)
         {
-            if (ShowSelectChatEnum && GUI.Button(new Rect(12f, 117f, 24f, 24f), string.Empty, (GUIStyle)("privatechat")))
+            if (ShowSelectChatEnum && GUI.Button(new Rect(12f, 117f, 24f, 24f), string.Empty, "privatechat"))
             {
                 GameChatEnum = PublicGameChat.ChatEnum.PRIVATE_CHAT;
                 ShowSelectChatEnum = false;
             }
-            if (GUI.Button(new Rect(12f, 141f, 24f, 24f), string.Empty, (GUIStyle)("publicchat")))
+            if (GUI.Button(new Rect(12f, 141f, 24f, 24f), string.Empty, "publicchat"))
             {
                 GameChatEnum = PublicGameChat.ChatEnum.PUBLIC_CHAT;
                 ShowSelectChatEnum = !ShowSelectChatEnum;
@@ -364,11 +364,11 @@ public class PublicGameChat
         {
             return;
         }
-        GUI.Label(new Rect(10f, 20f, 13f, 16f), string.Empty, (GUIStyle)("labalaba"));
+        GUI.Label(new Rect(10f, 20f, 13f, 16f), string.Empty, "labalaba");
         GUI.Label(new Rect(25f, 15f, 100f, 20f), LaBaTipMessage.name, VIPNameStyle);
         GUI.Label(new Rect(10f, 50f, 255f, 50f), LaBaTipMessage.message, LabaTipStyle);
         // The close button only sets TipLb; it does not clear bLaBaTip here.
-        if (GUI.Button(new Rect(175f, 20f, 70f, 22f), string.Empty, (GUIStyle)("laba_close")))
+        if (GUI.Button(new Rect(175f, 20f, 70f, 22f), string.Empty, "laba_close"))
         {
             TipLb = true;
         }
@@ -476,7 +476,7 @@ public class PublicGameChat
                     break;
                 case PublicGameChat.ChatMessage.ChatType.PUBLICCHAT:
                     GUILayout.BeginHorizontal(GUILayout.MaxWidth(ScrollviewWidth1));
-                    GUILayout.Label(string.Empty, (GUIStyle)("chat_rentou"), GUILayout.Width(16f), GUILayout.Height(16f));
+                    GUILayout.Label(string.Empty, "chat_rentou", GUILayout.Width(16f), GUILayout.Height(16f));
                     if (chatMessage.IsVIP)
                     {
                         GUILayout.Label(chatMessage.name, VIPNameStyle, GUILayout.Width(100f));
@@ -494,7 +494,7 @@ public class PublicGameChat
                     break;
                 case PublicGameChat.ChatMessage.ChatType.PRIVATECHAT:
                     GUILayout.BeginHorizontal(GUILayout.MaxWidth(ScrollviewWidth1));
-                    GUILayout.Label(string.Empty, (GUIStyle)("privatechat_flag"), GUILayout.Width(14f), GUILayout.Height(13f));
+                    GUILayout.Label(string.Empty, "privatechat_flag", GUILayout.Width(14f), GUILayout.Height(13f));
                     if (chatMessage.IsVIP)
                     {
                         GUILayout.Label(chatMessage.name, PrivateChatStyle, GUILayout.Width(100f));
@@ -512,7 +512,7 @@ public class PublicGameChat
                     break;
                 case PublicGameChat.ChatMessage.ChatType.LABA:
                     GUILayout.BeginHorizontal(GUILayout.MaxWidth(ScrollviewWidth1));
-                    GUILayout.Label(string.Empty, (GUIStyle)("labalaba"), GUILayout.Width(13f), GUILayout.Height(16f));
+                    GUILayout.Label(string.Empty, "labalaba", GUILayout.Width(13f), GUILayout.Height(16f));
                     if (chatMessage.IsVIP)
                     {
                         GUILayout.Label(chatMessage.name, LabaStyle, GUILayout.Width(100f));
@@ -548,7 +548,7 @@ public class PublicGameChat
         SelectFriendScrollPostion = GUI.BeginScrollView(new Rect(0f, 0f, 106f, 100f), SelectFriendScrollPostion, new Rect(0f, 0f, 90f, num), false, false);
         for (int i = 0; i < tempFriendList.Count; i++)
         {
-            if (GUI.Button(new Rect(0f, (float)(i * 20), 90f, 20f), tempFriendList[i].userNick, (GUIStyle)("FriendName")))
+            if (GUI.Button(new Rect(0f, (float)(i * 20), 90f, 20f), tempFriendList[i].userNick, "FriendName"))
             {
                 SelectFriendName = tempFriendList[i].userNick;
                 ShowSelectFriends = false;
