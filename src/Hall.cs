@@ -2069,9 +2069,9 @@ public class Hall : CommonParent
 		
 		// The date is parsed from MatchBeginTime. Characters from index 10 onward of each time
 		// string supply the clock part of the range.
-		DateTime aa=DateTime.Parse(MatchBeginTime);
+		DateTime beginTime=DateTime.Parse(MatchBeginTime);
 		if(quewang_time.activeInHierarchy){
-			quewang_time.GetComponent<UILabel>().text=aa.ToString("yyyy年MM月dd日")+" "+MatchBeginTime.Substring(10,MatchBeginTime.Length-10)+" 至"+MatchEndTime.Substring(10,MatchEndTime.Length-10);
+			quewang_time.GetComponent<UILabel>().text=beginTime.ToString("yyyy年MM月dd日")+" "+MatchBeginTime.Substring(10,MatchBeginTime.Length-10)+" 至"+MatchEndTime.Substring(10,MatchEndTime.Length-10);
 		}
 	}
 	void Quewang(GameObject go)
@@ -3312,9 +3312,9 @@ public class Hall : CommonParent
 		GUI.Label(new Rect(130, 6, 200, 40), temp.MatchName,
 			SetGUIStyle.SetFontStyle(20, Color.black, FontStyle.Bold));
 
-		DateTime aa=DateTime.Parse(MatchBeginTime);
+		DateTime beginTime=DateTime.Parse(MatchBeginTime);
 		GUI.contentColor = Color.red;
-		GUI.Label (new Rect (113, 42, 300, 40), aa.ToString("yyyy年MM月dd日")+" "+MatchBeginTime.Substring(10,MatchBeginTime.Length-10)+" 至"+MatchEndTime.Substring(10,MatchEndTime.Length-10), 
+		GUI.Label (new Rect (113, 42, 300, 40), beginTime.ToString("yyyy年MM月dd日")+" "+MatchBeginTime.Substring(10,MatchBeginTime.Length-10)+" 至"+MatchEndTime.Substring(10,MatchEndTime.Length-10), 
 		           SetGUIStyle.SetFontStyle (16, Color.red, FontStyle.Bold));
 		GUI.BringWindowToBack(36);
 	}

@@ -959,7 +959,7 @@ internal class LoginClass : MonoBehaviour
             this.IsRememberPw = true;
         }
     }
-    private void ReLogin(GameObject go, bool aa)
+    private void ReLogin(GameObject go, bool state)
     {
         GlobalClass.iswixinilogin = false;
         if (!IsStartLoadIng)

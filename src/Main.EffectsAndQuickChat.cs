@@ -491,12 +491,11 @@ public partial class Main: GameParent
 	
 	private void newkusaisuclick(GameObject go)
 	{
-		string androidprefix = string.Empty;
-		androidprefix = "【发自安卓手机】";
+		string androidSuffix = "【发自安卓手机】";
 
 		// This sends the label text, which may already be cut to 25 characters, with the suffix
 		// added after it.
-		PublicChat.TalkContent = go.GetComponentInChildren<UILabel>().text + androidprefix;
+		PublicChat.TalkContent = go.GetComponentInChildren<UILabel>().text + androidSuffix;
 		PublicChat.SendBtn();
 		NGUITools.SetActive(QucikSp, false);
 		NGUITools.SetActive(QucikSP_BG, false);

@@ -552,13 +552,12 @@ public class RoomChatWindow
                                 LabaMessage = string.Empty;
                                 Form.BlabaCent = false;
                         }
-                        string aaa=string.Empty;
-                        aaa="【发自安卓手机】";
+                        string androidSuffix = "【发自安卓手机】";
                         // The text is re-read from the input every call and the fixed suffix is
                         // appended only when the input has content, so a blank input leaves
                         // LabaMessage empty for the emptiness check above.
                         string labaInput = Form.laba_input.GetComponent<UIInput>().value.Trim();
-                        LabaMessage = string.IsNullOrEmpty(labaInput) ? string.Empty : labaInput + aaa;
+                        LabaMessage = string.IsNullOrEmpty(labaInput) ? string.Empty : labaInput + androidSuffix;
                         
                         return;
                 }

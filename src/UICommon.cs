@@ -289,14 +289,14 @@ public class UICommon{
 
                 // Both the confirm and close buttons only play the closing animation; neither one
                 // touches the queue.
-                UIEventListener.Get(transform.Tip2_confirm).onClick = (aa) =>
+                UIEventListener.Get(transform.Tip2_confirm).onClick = (go) =>
                 {
                     Debug.Log("=========UIEventListener2=====11=====");
                     transform.Tip2.animation.Play("creatRoom1");
 
                 };
 
-                UIEventListener.Get(transform.TIp2_close).onClick = (bb) =>
+                UIEventListener.Get(transform.TIp2_close).onClick = (go) =>
                 {
                     Debug.Log("=========UIEventListener2=======22===");
                     transform.Tip2.animation.Play("creatRoom1");
