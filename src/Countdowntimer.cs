@@ -116,7 +116,8 @@ public class Countdowntimer : MonoBehaviour {
 				}
 			}
 		}else{
-			// Runs every frame while not counting. BeginToCount clears the callback.
+			// Runs every frame while not counting. The callback is cleared before it runs, so it fires
+			// once even when it sets no new one; BeginToCount clears it too.
 			if(OnTimeStop!=null)
 			{
 				TimeoutEvent callback=OnTimeStop;
