@@ -353,7 +353,7 @@ internal class LoginClass : MonoBehaviour
         #region Pick item
         this.bFlag = true;
         this.PopupLs();
-        this.IsRememberPw = true;
+        rempas.GetComponent<UIToggle>().value = this.IsRememberPw;
         #endregion
         if (GlobalClass.isweichengnian){
 

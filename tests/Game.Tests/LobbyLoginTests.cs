@@ -69,6 +69,12 @@ public class LobbyLoginTests
         string look = EngineHost.Look();
         Assert.Contains("username  [UIInput] test1", look);
         Assert.Contains("password  [UIInput] \n", look.Replace("\r", ""));
+        // The box stays unticked on this start: a password typed again is not kept either.
+        Harness.Server();
+        Harness.Login("test1", "123456");
+        Assert.True(GlobalClass.IsRequestHallData, EngineHost.Look());
+        Harness.Restart();
+        Assert.Contains("password  [UIInput] \n", EngineHost.Look().Replace("\r", ""));
     }
 
     [Fact]
