@@ -71,18 +71,18 @@ public class UICommon{
 
         transform.money.GetComponent<UILabel>().text = GlobalClass.CurrentPlayer.WalletMoney.ToString("N0");
 
-        // blevel acts as a one-shot guard shared by the head sprite and the level sprite.
-        // Whichever branch runs first clears it, so later branches in this call, and later calls,
-        // skip their sprite updates until something sets it back to true.
+        // blevel acts as a one-shot guard shared by the head sprite and the level sprite. The head
+        // step leaves it set while the profile panel is active, so the level step below still runs
+        // and clears it; later calls skip both sprite updates until something sets it back to true.
         if (GlobalClass.CurrentPlayer.Sex && transform.blevel)
         {
             transform.myinfo_head.GetComponent<UISprite>().spriteName = "Nan";
-            transform.blevel = false;
+            transform.blevel = transform.MyPlayInfo.activeInHierarchy;
         }
         if (!GlobalClass.CurrentPlayer.Sex && transform.blevel)
         {
             transform.myinfo_head.GetComponent<UISprite>().spriteName = "Nv";
-            transform.blevel = false;
+            transform.blevel = transform.MyPlayInfo.activeInHierarchy;
         }
 
         // The detailed profile labels are written only while the profile panel is active in the

@@ -213,4 +213,14 @@ public class LobbyTests : IDisposable
         Assert.Contains("JinBiPlayer_rank  [UILabel] 1\n    jinbipaihang_tuhao\n    JinBiPlayer_name  [UILabel] 会员玩家  (colour RGBA(1.000, 0.000, 0.000, 1.000))\n    JinBI_money  [UILabel] 1,000,000\n", look);
         Assert.Contains("JinBiPlayer_rank  [UILabel] 4\n    JinBiPlayer_name  [UILabel] 穷玩家\n    JinBI_money  [UILabel] 100\n", look);
     }
+
+    [Fact]
+    public void My_info_shows_the_players_head_and_level_badge()
+    {
+        LogIn("test1");
+        Harness.Typed("click touxiang", "frames 2");
+        Assert.Contains("Mydengji_Lable  [UILabel] ([e5d200]0[-]/100)", EngineHost.Look());
+        Assert.Equal("L1", GameObject.Find("myinfo_level").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(GameObject.Find("myinfo_head").GetComponent<UISprite>().spriteName);
+    }
 }
