@@ -362,7 +362,7 @@ public partial class Main : GameParent
             private void updatepaiqiang()
             {
                 int pailiangcount = MyPaiQiang.Count + LeftPaiQiang.Count + DmPaiQiang.Count + RightPaiQiang.Count;
-                    if (pailiangcount != PaiQiangNum && pailiangcount <= 84)
+                    if (pailiangcount > PaiQiangNum && pailiangcount <= 84)
                     {
                         Debug.Log("=====error===error===errorerrorerrorerrorerror=");
                         List<GameObject> reducePaiqiang;

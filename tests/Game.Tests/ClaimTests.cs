@@ -253,4 +253,21 @@ public class ClaimTests : IDisposable
         Assert.Contains("huStyleSouth  [TextMesh] 点炮", look);
         Assert.True(Shows("jixu_button"), look);
     }
+
+    [Fact]
+    public void A_replacement_draw_just_after_another_draw_takes_one_tile_and_the_wall_does_not_drain()
+    {
+        Deal("12,14,15,21,21,21,33,33,35,41,42,43,44,51");
+        Discard("single_mj");
+        int wall = Count("MyMJ_") + Count("RightMJ_") + Count("DmMJ_") + Count("LeftMJ_");
+        // This seat's draw shows 0.45 s after its message and seat 1's after 0.4 s; seat 1's kong in
+        // between makes this seat's draw the replacement from the wall's other end.
+        Push(YbmjMessageID.ReceiveID.MySendPai, "SendPai", "num", 0x19, "shouPai", "18,20,21,33,33,33,51,51,53,65,66,67,68");
+        Push(YbmjMessageID.ReceiveID.OtherSendPai, "SendOtherPai", "num", 1);
+        EngineHost.RunFrames(21);
+        Push(YbmjMessageID.ReceiveID.MingGang, "LanPaiAction", "mj1", 0x31, "mj2", 0x31, "deskStation", 1, "lanPaiPiaoTingType", 255);
+        EngineHost.RunFrames(300);
+        // Two draws: the wall ends at most one tile short of them, where it drained without end before.
+        Assert.InRange(Count("MyMJ_") + Count("RightMJ_") + Count("DmMJ_") + Count("LeftMJ_"), wall - 3, wall - 2);
+    }
 }
