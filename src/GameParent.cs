@@ -1249,7 +1249,10 @@ public class GameParent : CommonParent
                 // The last 5 characters are cut from match times; shorter strings throw.
                 temp.BeginTime = temp.BeginTime.Substring(0, temp.BeginTime.Length - 5);
                 temp.EndTime = temp.EndTime.Substring(0, temp.EndTime.Length - 5);
-                MatchRoom = temp;
+                if (temp.RoomID == MatchRoom.RoomID)
+                {
+                    MatchRoom = temp;
+                }
             }
 
             if (!GlobalClass.RoomList.Contains(temp))
@@ -1262,7 +1265,7 @@ public class GameParent : CommonParent
                 GlobalClass.RoomList.Add(temp);
             }
         }
-        // Each match room overwrites MatchRoom, so the last one in the list wins.
+        // MatchRoom now holds the listed entry of the announced room, when the list names it.
         GlobalClass.RoomList.Sort();
     }
     /// <summary>

@@ -3216,6 +3216,7 @@ public class RoomParent : CommonParent
             }
         }
         GlobalClass.RoomList.Sort();
+        MatchRoom = GlobalClass.RoomList.Find( item => item.RoomID == nb.roomid );
         GlobalClass.CurrentRoomInfo = MatchRoom;
         SmartClient.Logout();
         SmartClient.Disconnect();

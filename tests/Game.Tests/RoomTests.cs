@@ -189,6 +189,36 @@ public class RoomTests
         Assert.Equal("YbmjRoom", Application.loadedLevelName);
     }
 
+    // A match room of another game's list, as the lobby lists one.
+    static object MatchRoom(int id, int port)
+    {
+        return Wire.Make("GameRoomInfo", "uRoomID", id, "uGameID", 20000400, "coin", 100, "maxRoomPlayers", 240, "szGameRoomName", "比赛场",
+            "szServiceIP", "127.0.0.1", "uServicePort", port, "bMatchRoom", 1, "beginTime", "2026-08-01 19:30:00.0", "endTime", "2026-08-01 21:30:00.0");
+    }
+
+    [Fact]
+    // A notice of another game's match asks for that game's room list; of its match rooms, the announced one is joined.
+    public void Match_notice_of_another_game_switches_to_the_announced_room_of_its_list()
+    {
+        EnterRoom("test1");
+        lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
+            Wire.Pack(Wire.Make("MatchBeginNotcie", "gameid", 20000400, "roomid", 2)));
+        Assert.True(Harness.Until(() => Harness.Shows("比赛正在进行中")), EngineHost.Look());
+        // The stand-in lobby serves no other game: that game's list is sent as a lobby would answer the confirm's request.
+        lock (Server.Sync) server.LoggedIn("test1").Last(s => s.Endpoint is Lobby).Send(200, (int)MessageID.AssistantID.GameRoomList,
+            Wire.PackList(new[] { MatchRoom(2, server.Rooms[1].Def.Port), MatchRoom(9, server.Rooms[0].Def.Port) }));
+        // The client logs in to the announced room's server (its game's room scene is not among the start's).
+        bool joined = Harness.Until(() => RoomId("test1") == 2);
+        int current = GlobalClass.CurrentRoomInfo.RoomID;
+        // The next start lists the stand-in's rooms again.
+        Harness.CloseRoomLink();
+        GlobalClass.RoomList.Clear();
+        GlobalClass.AllGamesInfo.Clear();
+        GlobalClass.CurrentRoomInfo = null;
+        Assert.True(joined, EngineHost.Look());
+        Assert.Equal(2, current);
+    }
+
     [Fact]
     public void Room_chat_is_sent_and_shown()
     {
