@@ -166,7 +166,7 @@ public class GameUpdateEX : MonoBehaviour {
 			}
 		}
 
-		CurFileName = DownloadFileList[0].InnerText.Substring(DownloadFileList[0].InnerText.LastIndexOf('/') + 1);
+		CurFileName = DownloadFileList[0].InnerText.Substring(DownloadFileList[0].InnerText.LastIndexOfAny(new char[]{'/', '\\'}) + 1);
 		CurVer = int.Parse(DownloadFileList[0].GetAttribute("Ver"));
 		
 		loader.DownloadFileAsync(new System.Uri(DownloadFileList[0].InnerText),application_dataPath + "\\temp\\" + CurFileName + ".tmp");
@@ -343,7 +343,7 @@ public class GameUpdateEX : MonoBehaviour {
 
 		
 			if(DownloadFileList.Count > 0){
-				CurFileName = DownloadFileList[0].InnerText.Substring(DownloadFileList[0].InnerText.LastIndexOf('/') + 1);
+				CurFileName = DownloadFileList[0].InnerText.Substring(DownloadFileList[0].InnerText.LastIndexOfAny(new char[]{'/', '\\'}) + 1);
 				CurVer = int.Parse(DownloadFileList[0].GetAttribute("Ver"));
 			
 				loader.DownloadFileAsync(new System.Uri(DownloadFileList[0].InnerText),application_dataPath + "\\temp\\" + CurFileName + ".tmp");
