@@ -47,10 +47,12 @@ public class ClaimTests : IDisposable
     static void Push(YbmjMessageID.ReceiveID id, string name, params object[] fields)
     {
         GameServer.Server server = Harness.Server();
-        lock (GameServer.Server.Sync)
-            foreach (GameServer.Session s in server.LoggedIn("test1").Where(s => s.Endpoint is GameServer.RoomServer))
-                s.Send(302, (int)id, GameServer.Wire.Pack(GameServer.Wire.Make(name, fields)));
-        System.Threading.Thread.Sleep(50);
+        Harness.Pushed(() =>
+        {
+            lock (GameServer.Server.Sync)
+                foreach (GameServer.Session s in server.LoggedIn("test1").Where(s => s.Endpoint is GameServer.RoomServer))
+                    s.Send(302, (int)id, GameServer.Wire.Pack(GameServer.Wire.Make(name, fields)));
+        });
     }
 
     // How many game requests 302/assistant the server received.
@@ -242,6 +244,7 @@ public class ClaimTests : IDisposable
         Push(YbmjMessageID.ReceiveID.MySendPai, "SendPai", "num", 0x41, "shouPai", "17,18,19,33,34,35,49,50,51,57,57,57,25");
         EngineHost.RunFrames(200);
         OtherDiscards(1, 0x19);
+        Assert.True(Shows("hu_button"), EngineHost.Look());
         Click("hu_button");
         Assert.Equal(1, Sent(13));
         Push(YbmjMessageID.ReceiveID.HuPaiEnd, "HuPaiEnd", "wDeskStation", 0, "lDeskStation", 1, "laiZi", 0x19,

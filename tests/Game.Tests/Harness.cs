@@ -80,6 +80,16 @@ public static class Harness
         return done();
     }
 
+    // Runs `send` (the server sends on the room link) and waits until the client's link has queued what came.
+    public static void Pushed(Action send)
+    {
+        System.Collections.ICollection queue = (System.Collections.ICollection)typeof(SmartFoxClientAPI.SmartFoxClient)
+            .GetField("events", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(SmartFox.Connection);
+        int before = queue.Count;
+        send();
+        for (int i = 0; i < 500 && queue.Count <= before; i++) Thread.Sleep(10);
+    }
+
     // Login, the lobby's first coin room, quick join: the table scene.
     public static void SitAtTable(string account)
     {

@@ -20,9 +20,11 @@ public class MatchTests : IDisposable
 
     static void Send(int main, int assistant, byte[] body)
     {
-        lock (GameServer.Server.Sync)
-            Harness.Server().LoggedIn("test1").Last(s => s.Endpoint is GameServer.RoomServer).Send(main, assistant, body);
-        System.Threading.Thread.Sleep(50);
+        Harness.Pushed(() =>
+        {
+            lock (GameServer.Server.Sync)
+                Harness.Server().LoggedIn("test1").Last(s => s.Endpoint is GameServer.RoomServer).Send(main, assistant, body);
+        });
     }
 
     // The hall, once its start-up web calls (version check) are answered.

@@ -37,11 +37,12 @@ public class RoomTests
     void Seat(int desk, int userId, string nick, int guestPwd = 0)
     {
         Session me = Room("test1");
-        lock (Server.Sync)
+        lock (Server.Sync) me.Send(300, 14, Wire.Pack(RoomServer.Player(userId, "p" + userId, nick, true, 5000, 0)));
+        Harness.Pushed(() =>
         {
-            me.Send(300, 14, Wire.Pack(RoomServer.Player(userId, "p" + userId, nick, true, 5000, 0)));
-            me.Send(300, 16, Wire.Pack(Wire.Make("DeskInfo", "deskId", desk, "moenylimi", 1, "userCount", 1, "isGuiBin", guestPwd, "deskPwd", guestPwd, "deskPlayersInfo", "0," + userId + ",2;")));
-        }
+            lock (Server.Sync)
+                me.Send(300, 16, Wire.Pack(Wire.Make("DeskInfo", "deskId", desk, "moenylimi", 1, "userCount", 1, "isGuiBin", guestPwd, "deskPwd", guestPwd, "deskPlayersInfo", "0," + userId + ",2;")));
+        });
         Assert.True(Harness.Until(() => Harness.Shows(nick)), EngineHost.Look());
     }
 
