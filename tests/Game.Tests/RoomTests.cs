@@ -180,14 +180,20 @@ public class RoomTests
     // The switch disconnects, and onConnectionLost (raised for the client's own Disconnect too) connects and logs in to the match room.
     public void Match_notice_asks_and_switches_to_the_match_room()
     {
-        EnterRoom("test1");
-        lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
-            Wire.Pack(Wire.Make("MatchBeginNotcie", "gameid", 20038400, "roomid", 2)));
-        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 比赛正在进行中，参加比赛赢好礼！")), EngineHost.Look());
+        MatchNotice(20038400);
         EngineHost.Click("Tip2_confirm");
         Assert.True(Harness.Until(() => GlobalClass.CurrentRoomInfo.RoomID == 2 && !SmartFox.Connection.IsConnected()), EngineHost.Look());
         Assert.True(Harness.Until(() => RoomId("test1") == 2 && GlobalClass.RoomDeskList.Count == 60), EngineHost.Look());
         Assert.Equal("YbmjRoom", Application.loadedLevelName);
+    }
+
+    // In the room, the server announces a match in room 2 of the game: the tip asks to join it.
+    void MatchNotice(int gameId)
+    {
+        EnterRoom("test1");
+        lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
+            Wire.Pack(Wire.Make("MatchBeginNotcie", "gameid", gameId, "roomid", 2)));
+        Assert.True(Harness.Until(() => Harness.Shows("Tip2_content  [UILabel] 比赛正在进行中，参加比赛赢好礼！")), EngineHost.Look());
     }
 
     // A match room of another game's list, as the lobby lists one.
@@ -201,10 +207,7 @@ public class RoomTests
     // A notice of another game's match asks for that game's room list; of its match rooms, the announced one is joined.
     public void Match_notice_of_another_game_switches_to_the_announced_room_of_its_list()
     {
-        EnterRoom("test1");
-        lock (Server.Sync) Room("test1").Send(200, (int)MessageID.AssistantID.MatchBeginNotice,
-            Wire.Pack(Wire.Make("MatchBeginNotcie", "gameid", 20000400, "roomid", 2)));
-        Assert.True(Harness.Until(() => Harness.Shows("比赛正在进行中")), EngineHost.Look());
+        MatchNotice(20000400);
         // The stand-in lobby serves no other game: that game's list is sent as a lobby would answer the confirm's request.
         lock (Server.Sync) server.LoggedIn("test1").Last(s => s.Endpoint is Lobby).Send(200, (int)MessageID.AssistantID.GameRoomList,
             Wire.PackList(new[] { MatchRoom(2, server.Rooms[1].Def.Port), MatchRoom(9, server.Rooms[0].Def.Port) }));
